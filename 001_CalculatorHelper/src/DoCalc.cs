@@ -1,0 +1,46 @@
+using System.Collections.Generic;
+
+namespace CalculatorHelper
+{
+    public static class DoCalc
+    {
+        public static List<ResultDataView> resultDataViewList;
+        public static Calculate calculate;
+
+        public static bool DoCalculation(Base projectData, List<Product> products, CalcDefiner calcDefiner)
+        {
+            resultDataViewList = new List<ResultDataView>();
+            calculate = calcDefiner.GetCalculator();
+            if(!calculate.HardInputPrechecks(projectData)) { return false; }
+            calculate.SoftInputPrechecks(projectData);
+            calculate.Evaluate(projectData);
+            if (!calculate.HardEvaluationPrecheks(projectData)) { return false; }
+            calculate.SoftEvaluationPrechecks(projectData);
+
+            foreach (Product product in products)
+            {
+
+                // evaluate product data
+                ProductDependantData pdd = calculate.EvaluateProductDependantData(projectData, product);
+    
+                // validate product data
+                OutputList outputList = calculate.Validate(projectData, product, pdd);
+
+                if (outputList.CountErrors() > 0) { resultDataViewList.Add(calcDefiner.NewResultDataViewItem(product, outputList.errorsList)); continue; }
+
+
+                // start calculations
+                ResultData resultData = calculate.StartCalc(projectData, product, pdd);
+                resultData.SetProductDependantData(pdd);
+
+                // store calculation results in a data view list
+                resultDataViewList.Add(calcDefiner.NewResultDataViewItem(product, resultData));
+
+
+                // reset output
+                OutputManager.OutputManager.Reset();
+            }
+            return true;
+        }
+    }
+}

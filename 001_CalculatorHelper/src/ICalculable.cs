@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+
+namespace CalculatorHelper
+{
+    public interface ICalculable
+    {
+        CalcDefiner GetCalcDefiner();
+        List<Product> GenerateProductList();
+    }
+}

@@ -1,0 +1,6 @@
+namespace CalculatorHelper
+{
+    public abstract class ProductDependantData
+    {
+    }
+}

@@ -1,0 +1,11 @@
+namespace OutputManager
+{
+    public enum Level
+    {
+        USER,
+        WARNING,
+        ERROR,
+        DEBUG,
+        TXT
+    };
+}

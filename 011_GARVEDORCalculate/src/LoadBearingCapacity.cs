@@ -1,0 +1,4 @@
+namespace GARVEDOR.Calculate {
+    public abstract class LoadBearingCapacity {
+    }
+}

@@ -1,0 +1,15 @@
+using GARVEDOR.Project;
+
+namespace GARVEDOR.Calculate {
+    public class WM_Connection : CalcConnection {
+
+        #region Methods implementation
+        public override ConnectionType GetConnectionType() {
+            return ConnectionType.WoodMetal;
+        }
+        #endregion
+
+        public WM_Connection(PlatesType plateType) :
+            base(plateType) { }
+    }
+}

@@ -1,0 +1,14 @@
+using CalculatorHelper;
+
+namespace RES.Calculate
+{
+    public class ResultDataRES:ResultData
+    {
+        public DesignProcedure designProcedure;
+
+        public ResultDataRES() : base()
+        {
+            designProcedure = new DesignProcedure();
+        }
+    }
+}
