@@ -1,0 +1,4 @@
+namespace System.Windows
+{
+    public enum WindowState { Normal, Minimized, Maximized }
+}
