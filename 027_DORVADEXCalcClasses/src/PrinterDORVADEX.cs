@@ -59,7 +59,7 @@ namespace DORVADEX.CalcClasses
             OutputManager.OutputManager.EndParagraph();
         }
 
-        protected void PrintMaterial(Material material)
+        protected void PrintMaterial(DORVADEX.Project.Material material)
         {
             OutputManager.OutputManager.StartParagraph("Material");
             OutputManager.OutputManager.AddTxtMessage("id: " + material.id);
