@@ -278,7 +278,7 @@ namespace SCREWS.Calculate
             else
             {
                 double x;
-                if (!(headType == TypeHead.WAFER) || ((headType == TypeHead.WAFER) && washer))
+                if (!(headType == TypeHead.PAN) || ((headType == TypeHead.PAN) && washer))
                 {
                     x = l - h1 - h2 - lhead;
                 }
@@ -297,7 +297,7 @@ namespace SCREWS.Calculate
             double t_2;
             if (!doubleConnection)
             {
-                if (!(headType == TypeHead.WAFER) || ((headType == TypeHead.WAFER) && washer))
+                if (!(headType == TypeHead.PAN) || ((headType == TypeHead.PAN) && washer))
                 {
                     t_2 = l - lhead - h1;
                 }
@@ -570,11 +570,11 @@ namespace SCREWS.Calculate
             ConnectionSplittingCapacity m1 = resultData.resultMember1.splittingCapacity;
             ConnectionSplittingCapacity m2 = resultData.resultMember2.splittingCapacity;
 
-            double b1 = geometryData.member1.width;
-            double h1 = geometryData.member1.height;
+            double b1 = geometryData.member1.height;
+            double h1 = geometryData.member1.width;
             double psid1 = resultData.resultMember1.lateralLoadBearingDesignFactors.psid;
-            double b2 = geometryData.member2.width;
-            double h2 = geometryData.member2.height;
+            double b2 = geometryData.member2.height;
+            double h2 = geometryData.member2.width;
             double psid2 = resultData.resultMember2.lateralLoadBearingDesignFactors.psid;
             double he1 = geometryData.member1.he;
             double he2 = geometryData.member2.he;
@@ -621,12 +621,12 @@ namespace SCREWS.Calculate
             double alpha2 = geometryData.member2.alpha;
 
             double fvrdefc1 = m1.Fvrdefac(fvrk, nss, ns, psiefla1, psid1);
-            double fvrdefc2 = m2.Fvrdefac(fvrk, nss, ns, psiefla2, psid1);
-            double fvrdef0c1 = m1.Fvrdef0c(m1fvrk, nss, ns, psiefl1, psid2);
+            double fvrdefc2 = m2.Fvrdefac(fvrk, nss, ns, psiefla2, psid2);
+            double fvrdef0c1 = m1.Fvrdef0c(m1fvrk, nss, ns, psiefl1, psid1);
             double fvrdef0c2 = m2.Fvrdef0c(m2fvrk, nss, ns, psiefl2, psid2);
 
             double fvrdef90c;
-            if(m1fvrd90c <= Fd * Math.Sin(Helper.Helper.DegreeToRadian(alpha1)) || m2fvrd90c <= Fd * Math.Sin(Helper.Helper.DegreeToRadian(alpha2)))
+            if(m1fvrd90c <= Fd * 1000 * Math.Sin(Helper.Helper.DegreeToRadian(alpha1)) || m2fvrd90c <= Fd * 1000 * Math.Sin(Helper.Helper.DegreeToRadian(alpha2)))
             {
                 fvrdef90c = fvrd90c;
             }
@@ -675,7 +675,7 @@ namespace SCREWS.Calculate
             EmbedmentStrength member1Calc = resultData.resultMember1.strength.embedmentStrength;
             EmbedmentStrength member2Calc = resultData.resultMember2.strength.embedmentStrength;
 
-            if (geometryData.member1.material.Equals(MaterialCategory.Wood))
+            if (geometryData.member1.material.Equals(MaterialCategory.PLYWOOD))
             {
                 EmbedmentStrengthPly(member1Calc, screwData.rhok1);
             }
@@ -683,7 +683,7 @@ namespace SCREWS.Calculate
                 EmbedmentStrengthOther(member1Calc, screwData.rhok1, geometryData.member1, geometryData.member2, true);
             }
 
-            if (geometryData.member2.material.Equals(MaterialCategory.Wood))
+            if (geometryData.member2.material.Equals(MaterialCategory.PLYWOOD))
             {
                 EmbedmentStrengthPly(member2Calc, screwData.rhok2);
             }
@@ -740,7 +740,7 @@ namespace SCREWS.Calculate
         private double CalculateK90(MaterialCategory material, double rhok)
         {
             double k90;
-            if (material == MaterialCategory.Glulam || material == MaterialCategory.Lvl)
+            if (material == MaterialCategory.GLULAM || material == MaterialCategory.LVL)
             {
                 if (rhok <= 465)
                 {

@@ -28,7 +28,7 @@ namespace SCREWS.Pdf
             this.loads = new PdfLoads(projectData);
             this.edges = new PdfEdges(geometryData);
             bool checkDoubleConnection = false;
-            if (projectData.connectionType == ConnectionType.DOUBLE_CONNECTION_CENTER)
+            if (projectData.connectionType == ConnectionType.DOUBLE)
             {
                 checkDoubleConnection = true;
             }
@@ -49,7 +49,7 @@ namespace SCREWS.Pdf
 
             this.pdfWords.structure = Helper.Helper.getWords("0007");
             this.pdfWords.connectionType = Helper.Helper.getWords("0013");
-            if (projectData.connectionType == ConnectionType.DOUBLE_CONNECTION_CENTER)
+            if (projectData.connectionType == ConnectionType.DOUBLE)
             {
                 this.pdfWords.connectionTypeValue = Helper.Helper.getWords("0045");
             }
@@ -58,7 +58,7 @@ namespace SCREWS.Pdf
                 this.pdfWords.connectionTypeValue = Helper.Helper.getWords("0044");
             }
             this.pdfWords.calculationType = Helper.Helper.getWords("0129");
-            if (projectData.calculationType == CalculationType.ERM)
+            if (projectData.calculationType == CalculationType.VERIFICATION)
             {
                 this.pdfWords.calculationTypeValue = Helper.Helper.getWords("0014");
             }
@@ -230,7 +230,7 @@ namespace SCREWS.Pdf
                 case LoadDuration.SHORT_TERM:
                     this.pdfWords.loadDurationValue = Helper.Helper.getWords("0070");
                     break;
-                case LoadDuration.INSTANTANEOUS:
+                case LoadDuration.INSTANTANEOUSE:
                     this.pdfWords.loadDurationValue = Helper.Helper.getWords("0073");
                     break;
                 default:
@@ -433,7 +433,7 @@ namespace SCREWS.Pdf
             this.predrill = projectData.fastener.predrill;
             this.washer = projectData.fastener.washer;
 
-            if (projectData.connectionType.Equals(ConnectionType.DOUBLE_CONNECTION_CENTER))
+            if (projectData.connectionType.Equals(ConnectionType.DOUBLE))
             {
                 this.doubleConnection = true;
                 this.member3 = this.member1;

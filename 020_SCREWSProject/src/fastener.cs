@@ -23,6 +23,7 @@ namespace SCREWS.Project
     }
     public Fastener(Fastener sourceFastener)
     {
+      ID = sourceFastener.ID;
       type_id = sourceFastener.type_id;
       headType = sourceFastener.headType;
       diameter = new Diameter(sourceFastener.diameter);
