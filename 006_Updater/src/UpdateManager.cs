@@ -194,6 +194,7 @@ namespace Updater {
                 return;
             }
             MessageBox.Show(Helper.getWords("1006") + ". " + Helper.getWords("1005") + ": " + this.retryMax, Helper.getWords("997"));
+            OnEndUpdating(null);
             return;
         }
     }
