@@ -178,6 +178,7 @@ namespace Launcher
 
             logger.Debug("User ID loading...");
             loadUserID();
+            settingsPath = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\ZALVALOR\\GALDAVO_SUITE\\usr" + userID + "\\";
             logger.Debug("User ID loaded");
 
             WindowStartupLocation = System.Windows.WindowStartupLocation.CenterScreen;
@@ -627,7 +628,7 @@ namespace Launcher
             {
                 launcherdataSQLite.LoadData(Helper.Helper.unpackDirectory);
             }
-            catch (FileNotFoundException fnfe)
+            catch (System.Data.SQLite.SQLiteException fnfe)
             {
                 MessageBox.Show("No SQLite database!", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
                 Close();
