@@ -102,21 +102,17 @@ namespace SCREWS
                             }
                             return false;
                         }
+                        PopulateDowelData(diameter);
                         prechecks = Precheck.DoSoftPrecheck(calculate);
                         if (prechecks.Count > 0) //Continue calculation but show warning messages
                         {
                             PopulatePrechecksList(prechecks);
                             System.Windows.MessageBox.Show("Warning:\n-" + String.Join("\n- ", prechecks));
-                            if (txtDebug)
-                            {
-                                tw.Close();
-                            }
 
                         }
 
-                        PopulateDowelData(diameter);
-                        Evaluation.EvaluateDiameter(calculate, projectData, diameter.d);
-                        Evaluation.EvaluateEffectiveNumberOfFastenersFactors(calculate, projectData, diameter.d);
+                        Evaluation.EvaluateDiameter(calculate, projectData, (double)diameter.d);
+                        Evaluation.EvaluateEffectiveNumberOfFastenersFactors(calculate, projectData, (double)diameter.d);
 
                         validateDiameter = Validate.StartDiameterValidation(calculate);
                         if (txtDebug)
@@ -129,6 +125,7 @@ namespace SCREWS
                             foreach (Screw_length length in diameter.lengths)
                             {
                                 resDataView.Add(new ResultDataView(dowel, length.product_code, diameter, length, validateDiameter));
+                                progressBar.Value += 1;
                             }
                         }
 
@@ -230,7 +227,7 @@ namespace SCREWS
             calculate.predrilling                       =   projectData.fastener.predrill;
             calculate.washer                            =   projectData.fastener.washer;
 
-            if (projectData.connectionType == ConnectionType.DoubleConnection)
+            if (projectData.connectionType == ConnectionType.DOUBLE)
             {
                 calculate.doubleConnection              =   true;
             }
@@ -266,17 +263,17 @@ namespace SCREWS
         /// <param name="screwDiameter">MDB database diameter diagram</param>
         private static void PopulateDowelData(Screw_diameter screwDiameter)
         {
-            calculate.screwData.def         =   screwDiameter.d_eff;
-            calculate.screwData.d1          =   screwDiameter.d1;
-            calculate.screwData.Myk         =   screwDiameter.my_k;
-            calculate.screwData.faxk        =   screwDiameter.fax_k;
-            calculate.screwData.rhok1a      =   screwDiameter.rho_a1;
-            calculate.screwData.rhok2a      =   screwDiameter.rho_a2;
-            calculate.screwData.fheadk      =   screwDiameter.fhead_k;
-            calculate.screwData.ftensk      =   screwDiameter.ftens_k;
-            calculate.screwData.lhead       =   screwDiameter.i_head;
-            calculate.screwData.dhead       =   screwDiameter.dh;
-            calculate.screwData.d           =   screwDiameter.d;
+            calculate.screwData.def         =   (double)screwDiameter.d_eff;
+            calculate.screwData.d1          =   (double)screwDiameter.d1;
+            calculate.screwData.Myk         =   (double)screwDiameter.my_k;
+            calculate.screwData.faxk        =   (double)screwDiameter.fax_k;
+            calculate.screwData.rhok1a      =   (double)screwDiameter.rho_a1;
+            calculate.screwData.rhok2a      =   (double)screwDiameter.rho_a2;
+            calculate.screwData.fheadk      =   (double)screwDiameter.fhead_k;
+            calculate.screwData.ftensk      =   (double)screwDiameter.ftens_k;
+            calculate.screwData.lhead       =   (double)screwDiameter.i_head;
+            calculate.screwData.dhead       =   (double)screwDiameter.dh;
+            calculate.screwData.d           =   (double)screwDiameter.d;
         }
 
         /// <summary>
@@ -285,7 +282,7 @@ namespace SCREWS
         /// <param name="material">MDB materials tables</param>
         /// <param name="table">MDB library table name</param>
         /// <param name="line">MDB library ID</param>
-        private static void PopulateFu(Material material, string table, int line)
+        private static void PopulateFu(GALDAVO.Data.Material material, string table, int line)
         {
             double fu = 0;
 
@@ -312,8 +309,8 @@ namespace SCREWS
         /// <param name="screwLength">Current dowel length diagram</param>
         private static void PopulateLengthData(Screw_length screwLength)
         {
-            calculate.screwData.length      =   screwLength.l;
-            calculate.screwData.lg          =   screwLength.lg;
+            calculate.screwData.length      =   (double)screwLength.l;
+            calculate.screwData.lg          =   (double)screwLength.lg;
         }
 
         private static void PrintProjectAndEvalData()

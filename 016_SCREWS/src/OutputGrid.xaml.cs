@@ -2,6 +2,7 @@ using CommonData;
 using Newtonsoft.Json;
 using Screws.Graphics3D;
 using SCREWS.Properties;
+using SCREWS.Calculate;
 using GALDAVO.Data;
 using System;
 using System.Collections.Generic;
@@ -301,7 +302,7 @@ namespace SCREWS
                 string temppath = Path.GetTempPath();
                 Guid g = Guid.NewGuid();
                 File.Copy(Helper.Helper.unpackDirectory + "\\" + pdfid.ToString(), temppath + g + ".pdf");
-                Process.Start(temppath + g + ".pdf");
+                Process.Start(new ProcessStartInfo(temppath + g + ".pdf") { UseShellExecute = true });
             }
             catch (IOException ex1)
             {
@@ -338,6 +339,7 @@ namespace SCREWS
         private void BuildPdfStaticImages(string screwPicture)
         {
             string unpackDirectory = Helper.Helper.unpackDirectory + "pdfreport\\img";
+            Directory.CreateDirectory(unpackDirectory);
             WriteFile(unpackDirectory, "logo.jpg", parent.ScrewsSQLiteData.printLogo);
             try
             {
@@ -410,7 +412,7 @@ namespace SCREWS
                     exist = File.Exists(pdf.pdfInfo.resourcesPath + pdf.pdfInfo.fileName);
                     Thread.Sleep(750);
                 }
-                Process.Start(pdf.pdfInfo.resourcesPath + pdf.pdfInfo.fileName);
+                Process.Start(new ProcessStartInfo(pdf.pdfInfo.resourcesPath + pdf.pdfInfo.fileName) { UseShellExecute = true });
             }
             else
             {

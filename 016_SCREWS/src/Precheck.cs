@@ -50,7 +50,7 @@ namespace SCREWS
             bool a = calcData.predrilling;
             bool b = (calcData.screwData.d <= 6);
             SCREWS.Project.MaterialCategory matCategory = calcData.geometryData.member1.material;
-            Boolean c = (matCategory.Equals(Project.MaterialCategory.Type2) || matCategory.Equals(Project.MaterialCategory.Type1) || matCategory.Equals(Project.MaterialCategory.Type3));
+            Boolean c = (matCategory.Equals(Project.MaterialCategory.GLULAM) || matCategory.Equals(Project.MaterialCategory.SOLID) || matCategory.Equals(Project.MaterialCategory.LVL));
             Boolean d = calcData.screwData.rhok1 <= 500 && calcData.screwData.rhok2 <= 500;
 
             return (!(a && b && c && d));
@@ -62,7 +62,7 @@ namespace SCREWS
             bool a = calcData.predrilling == false;
             bool b = (calcData.screwData.d <= 6);
             SCREWS.Project.MaterialCategory matCategory = calcData.geometryData.member1.material;
-            Boolean c = (matCategory.Equals(Project.MaterialCategory.Type2) || matCategory.Equals(Project.MaterialCategory.Type1) || matCategory.Equals(Project.MaterialCategory.Type3));
+            Boolean c = (matCategory.Equals(Project.MaterialCategory.GLULAM) || matCategory.Equals(Project.MaterialCategory.SOLID) || matCategory.Equals(Project.MaterialCategory.LVL));
             Boolean d = calcData.screwData.rhok1 > 500 && calcData.screwData.rhok2 > 500;
 
             return (!(a && b && c && d));

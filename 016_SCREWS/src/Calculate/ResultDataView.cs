@@ -61,8 +61,8 @@ namespace SCREWS.Calculate
             this.description = screw.GetDescription();
             this.type = screw.Screws_type_Head.GetName();
             
-            this.diameter = diam.d;
-            this.length = length.l;
+            this.diameter = (double)diam.d;
+            this.length = (double)length.l;
             this.utilization = (Int32) (utilization * 100) + " %";
             this.picture = this.GetProductPicture(screw);
 
@@ -80,8 +80,8 @@ namespace SCREWS.Calculate
             this.description = screw.GetDescription();
             this.productCode = productCode;
            
-            this.diameter = diam.d;
-            this.length = length.l;
+            this.diameter = (double)diam.d;
+            this.length = (double)length.l;
            
             this.picture = this.GetProductPicture(screw);
 

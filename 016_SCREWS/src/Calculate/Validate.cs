@@ -40,12 +40,12 @@ namespace SCREWS.Calculate
             var penetration = calcData.geometryData.penetration;
             double t1 = calcData.geometryData.member1.height;
             double t2 = calcData.geometryData.member2.height;
-            double l = screwLength.l;
-            double ltip = screwLength.lg;
-            double dh_head = screwDiam.i_head;
+            double l = (double)screwLength.l;
+            double ltip = (double)screwLength.lg;
+            double dh_head = (double)screwDiam.i_head;
             SCREWS.Project.TypeHead headType = calcData.screwData.headType;
             bool doubleConnection = calcData.doubleConnection;
-            double odd = calcData.washer;
+            bool odd = calcData.washer;
 
             double geo1 = penetration.T1(t1, t2, l, dh_head, headType, doubleConnection, odd);
             double geo2 = penetration.T2(t1, t2, l, dh_head, headType, doubleConnection, odd);
@@ -72,8 +72,8 @@ namespace SCREWS.Calculate
 
             double membersHeight = (calculate.doubleConnection ? ((2 * projectData.projectArea.mainMember.height) + (projectData.projectArea.secondMember.height)) : (projectData.projectArea.mainMember.height + projectData.projectArea.secondMember.height));
 
-            if (screwLength.l > membersHeight) screwReasons.Add(Helper.Helper.getWords("0089") + " - " + Helper.Helper.getWords("0091"));
-            if (screwLength.l <= (calculate.doubleConnection ? projectData.projectArea.mainMember.height + projectData.projectArea.secondMember.height 
+            if ((double)screwLength.l > membersHeight) screwReasons.Add(Helper.Helper.getWords("0089") + " - " + Helper.Helper.getWords("0091"));
+            if ((double)screwLength.l <= (calculate.doubleConnection ? projectData.projectArea.mainMember.height + projectData.projectArea.secondMember.height 
                                                              : projectData.projectArea.mainMember.height)) screwReasons.Add(Helper.Helper.getWords("0089") + " - " + Helper.Helper.getWords("0092"));
 
             if (!CheckMinimmumPenetrationLength(calculate, screwLength, screwDiam))   screwReasons.Add(Helper.Helper.getWords("0093"));
