@@ -11,6 +11,7 @@
  * Helper.Helper.getWords, so TranslateForm runs again on every language change.
  */
 using CommonData;
+using CommonGraphics;
 using Helper;
 using Microsoft.Win32;
 using GARVEDOR.Graphics3D;

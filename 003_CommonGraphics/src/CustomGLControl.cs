@@ -9,7 +9,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace GARVEDOR
+namespace CommonGraphics
 {
     public class CustomGLControl : OpenTK.GLControl
     {
