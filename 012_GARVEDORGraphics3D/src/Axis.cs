@@ -93,7 +93,7 @@ namespace GARVEDOR.Graphics3D {
         /// </summary>
         internal void DrawForces(float m1Height, float m1Depth, float m1Width, float m2Height, float m2Depth, float m2Width, PlatesType type, ConnectionType connType) {
             switch(type) {
-                case (PlatesType.Direct):
+                case (PlatesType.JOIST_HANGER):
                     // Starts at +spacing/2 and steps by -spacing, so with the default of 1 the
                     // pair sits at x = 0.5 and x = -0.5.
                     float dist = 0f + forceSpacing / 2;
@@ -118,7 +118,7 @@ namespace GARVEDOR.Graphics3D {
                         dist -= forceSpacing;
                     }
                     break;
-                case (PlatesType.Orizontal):
+                case (PlatesType.ANGLE_BRACKETS):
                     float distX = 0f + forceSpacing / 2;
                     // Adding half a spacing here and subtracting a full spacing each pass gives Z
                     // the same ±spacing/2 layout as distX; m2Depth = 2 gives 2.5, then 1.5.
@@ -146,7 +146,7 @@ namespace GARVEDOR.Graphics3D {
                         m2Depth -= forceSpacing;
                     }
                     break;
-                case (PlatesType.IShaped):
+                case (PlatesType.POST_BASE):
                     // m1Dist shifts the X arrow along Z, and m2Dist shifts the vertical and Z
                     // arrows along X; both follow the ±spacing/2 pattern.
                     float m1Dist= 0f + forceSpacing / 2;

@@ -59,9 +59,9 @@ namespace GARVEDOR.Graphics3D
             Vector3 norm = new Vector3();
             List<Vector3> vertices = new List<Vector3>();
             List<Vector3> norms = new List<Vector3>();
-            // Only cov_plate gets the bottom plate; half_plate and any other type start with the
+            // Only JOIST_HANGER gets the bottom plate; POST_BASE and any other type start with the
             // side walls.
-            if(plate == PlatesType.cov_plate)
+            if(plate == PlatesType.JOIST_HANGER)
             {
                 
                 // The bottom plate sits just below startY, from -0.15 to 0. It runs in X from
@@ -142,14 +142,14 @@ namespace GARVEDOR.Graphics3D
             this.generalGeom.DrawParallelepiped(vertices, norms, this.alpha, this.r, this.g, this.b, true, angle, this.Texture, 0);
 
             //If the type is not half plate there remains draw the other parts (2 other plates and 2 other half plates)
-            if (plate != PlatesType.half_plate)
+            if (plate != PlatesType.POST_BASE)
             {
 
             
                 //4- With similar x,z values cover the left part of top plate
                 norms.Clear(); vertices.Clear();
-                // These pieces are drawn for every type except half_plate, so cov_plate gets all
-                // five pieces and half_plate only the two walls. The left flange extends outward
+                // These pieces are drawn for every type except POST_BASE, so JOIST_HANGER gets all
+                // five pieces and POST_BASE only the two walls. The left flange extends outward
                 // from the wall's outer face by plateDepth, X -1.15 to -0.15, but is only
                 // plateThickness deep in Z, 0 to 0.15.
                 vertex.X = norm.X = startX - plateDepth - plateThickness;
@@ -296,10 +296,10 @@ namespace GARVEDOR.Graphics3D
 
             this.generalGeom.DrawParallelepiped(vertices, norms,this.alpha, this.r, this.g, this.b, true, angle, this.Texture, 0);
 
-            // Only half_plate adds the two end plates, which close the front and rear plates into
-            // a rectangular ring; other types leave the ends open. Here half_plate draws more
+            // Only POST_BASE adds the two end plates, which close the front and rear plates into
+            // a rectangular ring; other types leave the ends open. Here POST_BASE draws more
             // pieces, while in DrawPlates it draws fewer.
-            if (plate == PlatesType.half_plate)
+            if (plate == PlatesType.POST_BASE)
             {
                 //3- With similar x,z values cover the right part of left long plate
                 norms.Clear(); vertices.Clear();
@@ -393,8 +393,8 @@ namespace GARVEDOR.Graphics3D
 
             this.generalGeom.DrawParallelepiped(vertices, norms,this.alpha, this.r, this.g, this.b, true, angle, this.Texture, 0);
 
-            // The side flanges, like the end plates, appear only for half_plate.
-            if (plate == PlatesType.half_plate)
+            // The side flanges, like the end plates, appear only for POST_BASE.
+            if (plate == PlatesType.POST_BASE)
             {
                 //7- With similar x,z values cover the right part of right long plate
                 norms.Clear(); vertices.Clear();

@@ -103,19 +103,19 @@ namespace GARVEDOR.Graphics3D
       // member's front face. Example: a main member 20 wide gives member1.depth 0.2, and
       // member2.depth is 5, so member2's centre sits at z = 0.1 + 2.5 = 2.6. Its back face is then
       // at z = 0.1, exactly where the plates and axes are drawn.
-      if (data.connectionType == ConnectionType.Timber || data.connectionType == ConnectionType.Steel)
+      if (data.connectionType == ConnectionType.WOOD_TO_WOOD || data.connectionType == ConnectionType.WOOD_TO_MASONRY)
       {
         this.member1.DrawMember1(0.0f, 0.0f, 0.0f, 0.0);
         this.member2.DrawMember2(0.0f, 0.0f, (float) ((double) this.member1.depth / 2.0 + (double) this.member2.depth / 2.0), 0.0, false);
         this.plate.DrawPlates(data.platesType, -this.member2.width / 2f, (float) (-(double) this.member2.height / 2.0), this.member1.depth / 2f, this.member2.width, this.member2.height, 0.0f);
         this.axis.DrawElement(0.0f, 0.0f, this.member1.depth / 2f);
       }
-      else if (data.connectionType == ConnectionType.Masonry)
+      else if (data.connectionType == ConnectionType.WOOD_TO_CONCRETE)
       {
         // With a post base, the second member stands on top of the first along Y. Its centre is at
         // half of each height added together, and the plates and axes sit on the top face at y =
         // member1.height / 2.
-        if (data.platesType == PlatesType.PostBase)
+        if (data.platesType == PlatesType.POST_BASE)
         {
           this.member1.DrawMember1(0.0f, 0.0f, 0.0f, 0.0);
           this.member2.DrawMember2(0.0f, (float) ((double) this.member1.height / 2.0 + (double) this.member2.height / 2.0), 0.0f, 0.0, data.circular);
@@ -130,7 +130,7 @@ namespace GARVEDOR.Graphics3D
           this.axis.DrawElement(0.0f, 0.0f, this.member1.depth / 2f);
         }
       }
-      else if (data.connectionType == ConnectionType.Ground && data.platesType != PlatesType.JoistHanger)
+      else if (data.connectionType == ConnectionType.WOOD_TO_GROUND && data.platesType != PlatesType.JOIST_HANGER)
       {
         this.member1.DrawMember1(0.0f, 0.0f, 0.0f, 0.0);
         this.member2.DrawMember2(0.0f, (float) ((double) this.member1.height / 2.0 + (double) this.member2.height / 2.0), 0.0f, 0.0, data.circular);
@@ -173,7 +173,7 @@ namespace GARVEDOR.Graphics3D
     {
       switch (data.platesType)
       {
-        case PlatesType.JoistHanger:
+        case PlatesType.JOIST_HANGER:
           this.lblVupPerm = new Label((Decimal) (double) data.loads.permanentLoads.joistHangerLoads.Vup, "VupPerm");
           this.lblVupVar = new Label((Decimal) (double) data.loads.variableLoads.joistHangerLoads.Vup, "VupVar");
           this.lblVdownPerm = new Label((Decimal) (double) data.loads.permanentLoads.joistHangerLoads.Vdown, "VdownPerm");
@@ -194,7 +194,7 @@ namespace GARVEDOR.Graphics3D
           this.pickingLabels.Add(this.lblVdownPerm);
           this.pickingLabels.Add(this.lblVdownVar);
           break;
-        case PlatesType.AngleBrackets:
+        case PlatesType.ANGLE_BRACKETS:
           this.lblF1perm = new Label((Decimal) (double) data.loads.permanentLoads.angleBracketsLoads.F1, "F1Perm");
           this.lblF1var = new Label((Decimal) (double) data.loads.variableLoads.angleBracketsLoads.F1, "F1Var");
           this.lblF4perm = new Label((Decimal) (double) data.loads.permanentLoads.angleBracketsLoads.F4, "F4Perm");
@@ -232,7 +232,7 @@ namespace GARVEDOR.Graphics3D
           this.pickingLabels.Add(this.lblF5perm);
           this.pickingLabels.Add(this.lblF5var);
           break;
-        case PlatesType.PostBase:
+        case PlatesType.POST_BASE:
           this.lblF1perm = new Label((Decimal) (double) data.loads.permanentLoads.postBaseLoads.F1, "F1PBPerm");
           this.lblF1var = new Label((Decimal) (double) data.loads.variableLoads.postBaseLoads.F1, "F1PBVar");
           this.lblF2perm = new Label((Decimal) (double) data.loads.permanentLoads.postBaseLoads.F2, "F2PBPerm");
@@ -289,7 +289,7 @@ namespace GARVEDOR.Graphics3D
       // This condition is the same test that AxisLabels uses for the standing layout: any post
       // base, or angle brackets on ground. ManageMembers uses a different test to choose the
       // member sizes, so the two can disagree, for example for a post base on timber.
-      if (data.platesType == PlatesType.PostBase || data.platesType == PlatesType.AngleBrackets && data.connectionType == ConnectionType.Ground)
+      if (data.platesType == PlatesType.POST_BASE || data.platesType == PlatesType.ANGLE_BRACKETS && data.connectionType == ConnectionType.WOOD_TO_GROUND)
       {
         this.lblMember1Width.SetLabelParameters(0.0f, this.member1.height / 2f, -this.member1.depth / 2f - this.labelDistance, 0.0f, camera.GetRadius(), 90.0, camera.GetTheta(), camera.GetPhi());
         this.quote.DrawQuote(new Vector3((float) (-(double) this.member1.width / 2.0), this.member1.height / 2f, (float) (-(double) this.member1.depth / 2.0)), new Vector3(this.member1.width / 2f, this.member1.height / 2f, (float) (-(double) this.member1.depth / 2.0)), "xz", 180);
@@ -355,7 +355,7 @@ namespace GARVEDOR.Graphics3D
       this.lblX = new Label("X", 2, "");
       this.lblY = new Label("Y", 2, "");
       this.lblZ = new Label("Z", 2, "");
-      if (data.platesType == PlatesType.PostBase || data.platesType == PlatesType.AngleBrackets && data.connectionType == ConnectionType.Ground)
+      if (data.platesType == PlatesType.POST_BASE || data.platesType == PlatesType.ANGLE_BRACKETS && data.connectionType == ConnectionType.WOOD_TO_GROUND)
       {
         // In the standing layout the X letter is placed at the main member's top face. The fourth
         // argument carries its offset: half the member width plus the arrow height plus
@@ -394,7 +394,7 @@ namespace GARVEDOR.Graphics3D
       this.axis.axisLenghtY = (float) (-(double) this.member1.height + 1.2000000476837158);
       // For a standing post, the Y axis spans both members' heights as a negative length. Example:
       // heights 0.3 and 1.0 give -1.3. Z is then measured from the main member's centre plane.
-      if (projectData.platesType == PlatesType.PostBase || projectData.platesType == PlatesType.AngleBrackets && projectData.connectionType == ConnectionType.Ground)
+      if (projectData.platesType == PlatesType.POST_BASE || projectData.platesType == PlatesType.ANGLE_BRACKETS && projectData.connectionType == ConnectionType.WOOD_TO_GROUND)
       {
         this.axis.axisLenghtY = -this.member1.height - this.member2.height;
         this.axis.axisLenghtZ = this.member1.depth / 2f + 1f;
@@ -434,28 +434,28 @@ namespace GARVEDOR.Graphics3D
       this.member2.textureName = "wood";
       switch (data.connectionType)
       {
-        case ConnectionType.Masonry:
+        case ConnectionType.WOOD_TO_CONCRETE:
           this.member1.alpha = (byte) byte.MaxValue;
           this.member1.r = (byte) 124;
           this.member1.g = (byte) 126;
           this.member1.b = (byte) 115;
           this.member1.textureName = "concrete";
           break;
-        case ConnectionType.Ground:
+        case ConnectionType.WOOD_TO_GROUND:
           this.member1.alpha = (byte) byte.MaxValue;
           this.member1.r = (byte) 160;
           this.member1.g = (byte) 82;
           this.member1.b = (byte) 45;
           this.member1.textureName = "ground";
           break;
-        case ConnectionType.Steel:
+        case ConnectionType.WOOD_TO_MASONRY:
           this.member1.alpha = (byte) byte.MaxValue;
           this.member1.r = (byte) 178;
           this.member1.g = (byte) 34;
           this.member1.b = (byte) 34;
           this.member1.textureName = "masonry";
           break;
-        case ConnectionType.Timber:
+        case ConnectionType.WOOD_TO_WOOD:
           this.member1.alpha = this.member2.alpha;
           this.member1.r = this.member2.r;
           this.member1.g = this.member2.g;
@@ -482,7 +482,7 @@ namespace GARVEDOR.Graphics3D
     /// </summary>
     private void ManageMembers(Base projectData)
     {
-      if (projectData.connectionType == ConnectionType.Ground || projectData.connectionType == ConnectionType.Masonry && projectData.platesType == PlatesType.PostBase)
+      if (projectData.connectionType == ConnectionType.WOOD_TO_GROUND || projectData.connectionType == ConnectionType.WOOD_TO_CONCRETE && projectData.platesType == PlatesType.POST_BASE)
       {
         this.member1.depth = 5f;
         this.member1.width = (float) projectData.mainMember.width / 100f;
@@ -499,7 +499,7 @@ namespace GARVEDOR.Graphics3D
       this.member2.depth = 5f;
       // This test is the exact negation of the first branch's condition, so the early return keeps
       // the depth of 5. Only the ground and masonry-post-base cases reach the 1.5 assignment.
-      if (projectData.connectionType != ConnectionType.Ground && (projectData.connectionType != ConnectionType.Masonry || projectData.platesType != PlatesType.PostBase))
+      if (projectData.connectionType != ConnectionType.WOOD_TO_GROUND && (projectData.connectionType != ConnectionType.WOOD_TO_CONCRETE || projectData.platesType != PlatesType.POST_BASE))
         return;
       this.member2.depth = 1.5f;
     }

@@ -16,7 +16,7 @@ namespace Screws.Graphics3D
             distance = d;
         }
 
-        internal void DrawQuote(Vector3 startPoint, Vector3 endPoint, string direction, int angle)
+        internal void DrawQuote(Vector3 startPoint, Vector3 endPoint, string direction, int angle = 0)
         {
             generalGeom.DrawQuote(startPoint, endPoint, distance, direction, angle);
         }

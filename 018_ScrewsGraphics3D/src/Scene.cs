@@ -49,7 +49,7 @@ namespace Screws.Graphics3D
         private const float inputedScaledBy = 100;
 
         /// <summary>
-        /// True only for ConnectionType.Half, where a third member (member3) is drawn on the other
+        /// True only for ConnectionType.DOUBLE, where a third member (member3) is drawn on the other
         /// side of member2.
         /// </summary>
         private bool setDouble;
@@ -100,7 +100,7 @@ namespace Screws.Graphics3D
             member3 = new Wood();
         }
   
-        protected internal void loadtexture(Boolean NPOT)
+        protected internal void loadtexture(bool NPOT)
         {
             this.NPOT = NPOT;
         }
@@ -173,7 +173,7 @@ namespace Screws.Graphics3D
             // In a Half connection, member1 is drawn shifted by member2.height/2 toward -X, so its
             // labels get the same shift to stay on its outer face.
             float offsetY1 = 0;
-            if (projectData.connectionType == ConnectionType.Half)
+            if (projectData.connectionType == ConnectionType.DOUBLE)
             { 
                 offsetY1 = member2.height/2; //need to move the text on Y if the second wood is present
             }
@@ -184,7 +184,7 @@ namespace Screws.Graphics3D
             
             // In a Full connection member2 spans X from 0 to its height; in a Half connection it
             // is centred on X = 0, so its outer face is at height/2.
-            if (projectData.connectionType == ConnectionType.Full)
+            if (projectData.connectionType == ConnectionType.SINGLE)
             {
                 lblWidth2.SetLabelParameters(member2.height + labelDistance, GetRotatedY(length, projectData.projectArea.secondMember.loadAngle), GetRotatedZ(length,projectData.projectArea.secondMember.loadAngle), 0, camera.GetRadius(), 0, camera.GetTheta(), camera.GetPhi());
             }
@@ -203,7 +203,7 @@ namespace Screws.Graphics3D
                 (length * (float)Math.Cos(loadA)) - (member1.width/2 * (float)Math.Sin(loadA)), 0, camera.GetRadius(), 0, camera.GetTheta(), camera.GetPhi());
 
             
-            if (projectData.connectionType == ConnectionType.Full)
+            if (projectData.connectionType == ConnectionType.SINGLE)
             {
                 // Same construction for member2, using length + offset to match where it is drawn;
                 // X is member2's centre, height/2 in Full and 0 in Half.
@@ -416,7 +416,7 @@ namespace Screws.Graphics3D
             float zPos = length, zPos2 = length+offset;
             
             float offsetY1 = 0.0f;
-            if (projectData.connectionType == ConnectionType.Half)
+            if (projectData.connectionType == ConnectionType.DOUBLE)
             {
                 offsetY1 = member2.height/2; //need to move the text on Y if the second wood is present
             }
@@ -428,7 +428,7 @@ namespace Screws.Graphics3D
             quote.DrawQuote(new Vector3(-member1.height-offsetY1, zPos * (float)Math.Sin(loadA) + member1.width / 2 * (float)Math.Cos(loadA), zPos * (float)Math.Cos(loadA) - member1.width / 2 * (float)Math.Sin(loadA)), new Vector3(0.0f-offsetY1, zPos * (float)Math.Sin(loadA) + member1.width / 2 * (float)Math.Cos(loadA), zPos * (float)Math.Cos(loadA) - member1.width / 2 * (float)Math.Sin(loadA)), "y+");
 
             // Second member quotes
-            if (projectData.connectionType == ConnectionType.Full)
+            if (projectData.connectionType == ConnectionType.SINGLE)
             {
                 // Full: width quote on member2's outer face at x = height, then a height quote
                 // from there back to X = 0.
@@ -516,7 +516,7 @@ namespace Screws.Graphics3D
             member2.loadAngle = projectData.projectArea.secondMember.loadAngle;
             member2.material = projectData.projectArea.secondMember.material.category;
             
-            if (projectData.connectionType == ConnectionType.Half){
+            if (projectData.connectionType == ConnectionType.DOUBLE){
                 setDouble = true;
             } else{
                 setDouble = false;

@@ -69,7 +69,7 @@ namespace Screws.Graphics3D
             // All three types draw the same shank and tip first. For "x-" center moves back by
             // length so the tip lands at the far end. Because center changes in place, each
             // further call moves it again.
-            if (type == SCREWS.Project.TypeHead.CONICAL)
+            if (type == SCREWS.Project.TypeHead.COUNTERSUNK)
             {
                 // Dibujar un tubo con tapas con un semicircunferencia al final
                 // llamada a la función base.
@@ -84,7 +84,7 @@ namespace Screws.Graphics3D
                 // Cono en el extremo
                 generalGeom.DrawPyramid(center2, radius * 4, 3.6f * radius, nSample, direction, alpha, r, g, b);
             }
-            else if (type == SCREWS.Project.TypeHead.CYLINDRICAL)
+            else if (type == SCREWS.Project.TypeHead.HEXAGONAL)
             {
                 // Dibujar un tubo con tapas con un semicircunferencia al final
                 // llamada a la función base.
@@ -102,7 +102,7 @@ namespace Screws.Graphics3D
                 points = generalGeom.DrawCylinder(center2, radius * 4, radius * 2, 6, "x", alpha, g, secondG, b, 0, 0);
                 generalGeom.DrawCaps(points, center2, alpha, r, g, b, 0);
             }
-            else if (type == SCREWS.Project.TypeHead.SPHERICAL)
+            else if (type == SCREWS.Project.TypeHead.ROUND)
             {
                 // Dibujar un tubo con tapas con un semicircunferencia al final
                 // llamada a la función base.

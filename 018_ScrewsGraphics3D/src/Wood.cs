@@ -90,7 +90,7 @@ namespace Screws.Graphics3D
         //---------------------------------------------------------------------
         private void ManageMemberColor()
         {
-            if (material == SCREWS.Project.MaterialCategory.SoftWood)   // MaderaBlanda
+            if (material == SCREWS.Project.MaterialCategory.SOLID)   // MaderaBlanda
             {
                 alpha = 255;
                 r = 205;
@@ -99,7 +99,7 @@ namespace Screws.Graphics3D
 
                 textureName = "softwood";
             }
-            else if (material == SCREWS.Project.MaterialCategory.HardWood)  // MaderaDura
+            else if (material == SCREWS.Project.MaterialCategory.PLYWOOD)  // MaderaDura
             {
                 alpha = 255;
                 r = 101;
@@ -107,7 +107,7 @@ namespace Screws.Graphics3D
                 b = 33;
                 textureName = "hardwood";
             }
-            else if (material == SCREWS.Project.MaterialCategory.HardWood_GluLam)  // MadLaminada
+            else if (material == SCREWS.Project.MaterialCategory.GLULAM)  // MadLaminada
             {
                 alpha = 255;
                 r = 64;
@@ -115,7 +115,7 @@ namespace Screws.Graphics3D
                 b = 64;
                 textureName = "glulam";
             }
-            else if (material == SCREWS.Project.MaterialCategory.HardWood_LVL)  // MadChapa
+            else if (material == SCREWS.Project.MaterialCategory.LVL)  // MadChapa
             {
                 alpha = 255;
                 r = 47;
