@@ -213,7 +213,7 @@ namespace DORVADEX.Graphics3D {
                     // member1's lower half (y = -height/2) and the mirrored set starts one member1
                     // width to the left. Otherwise the arrows sit at mid-height and the mirrored
                     // set starts at member2's left edge.
-                    if (((ProjectAreaMRC)projectData.projectArea).applicationType == ApplicationTypeMRC.a) {
+                    if (((ProjectAreaMRC)projectData.projectArea).applicationType == ApplicationTypeMRC.RELATIVE_ANGLE_90) {
                         y = -this.member1.height / 2;
                         x2 = 0f;
                         x = -this.member1.width;
@@ -243,7 +243,7 @@ namespace DORVADEX.Graphics3D {
                 case "RES":
                     ProjectAreaRES pa = (ProjectAreaRES)projectData.projectArea;
 
-                    if (pa.applicationType == ApplicationTypeRES.a) {
+                    if (pa.applicationType == ApplicationTypeRES.NOTCHED_BEAM) {
                         // The single downward load starts above the tip of the Y axis: axisLenghtY
                         // + 1 + arrow length. Example: axis 2.2 and arrow length 1 put it at y =
                         // 4.2.
@@ -312,7 +312,7 @@ namespace DORVADEX.Graphics3D {
                 this.AddScrews(selectedProduct, screwCoordinates, startZ, "z+", projectData.program, 315);
                 // With screw arrangement a, a second row is mirrored to the positive z side,
                 // points along -z and uses angle 45.
-                if (((ProjectAreaSLS)projectData.projectArea).screwArrangement == ScrewArrangement.a) {
+                if (((ProjectAreaSLS)projectData.projectArea).screwArrangement == ScrewArrangement.CROSSED_SCREW_PAIR) {
                     if (selectedProduct != null) {
                         if (installationDistance > 0) {
                             startZ = (Single)installationDistance / inputedScaledBy;
@@ -338,7 +338,7 @@ namespace DORVADEX.Graphics3D {
                 // For RES type a, startZ is the same z offset DrawMembers gives member1, so the
                 // screws start at the notched beam. The unscaled overhang length is passed on to
                 // shift the screws along x.
-                if (((ProjectAreaRES)projectData.projectArea).applicationType == ApplicationTypeRES.a) {
+                if (((ProjectAreaRES)projectData.projectArea).applicationType == ApplicationTypeRES.NOTCHED_BEAM) {
                     startZ = -this.member3.thickness / 2 - this.member2.thickness + this.member1.thickness;
                     this.AddScrews(selectedProduct, screwCoordinates, startZ, "y+", projectData.program, 0, ((ProjectAreaRES)projectData.projectArea).applicationType, (float)((MemberRES)projectData.projectArea.member1).overhangLength);
                 }
@@ -355,7 +355,7 @@ namespace DORVADEX.Graphics3D {
         /// Adds screws at startZ for one row. Each screw is given a radius, a length, a direction
         /// and an angle. With no coordinate list it adds a single default screw.
         /// </summary>
-        private void AddScrews(CalcClasses.ProductDORVADEX selectedProduct, List<Point> screwCoordinates, Single startZ, String direction, String program, Int32 angle = 0, ApplicationTypeRES type = ApplicationTypeRES.b, Single over = 0f) {
+        private void AddScrews(CalcClasses.ProductDORVADEX selectedProduct, List<Point> screwCoordinates, Single startZ, String direction, String program, Int32 angle = 0, ApplicationTypeRES type = ApplicationTypeRES.REINFORCEMENT_AT_SUPPORT, Single over = 0f) {
             Single diameter = 0f;
             Single length = 0f;
             Single x = 0f;
@@ -423,7 +423,7 @@ namespace DORVADEX.Graphics3D {
                         z = startZ + 1f;
                         break;
                     case "RES":
-                        if (type == ApplicationTypeRES.a) {
+                        if (type == ApplicationTypeRES.NOTCHED_BEAM) {
                             // RES type a puts the default screw 1 unit past the right edge of the
                             // support (member3).
                             x = this.member3.width / 2 + 1f;
@@ -475,10 +475,10 @@ namespace DORVADEX.Graphics3D {
                     // In application type a, member2 is drawn with its top edge at y = 0. member1
                     // lies behind it on the -z side and hangs below, raised by the overlap so the
                     // two share that height.
-                    if (area.applicationType == ApplicationTypeMRC.a) {
+                    if (area.applicationType == ApplicationTypeMRC.RELATIVE_ANGLE_90) {
                         this.member2.DrawMember(0f, -this.member2.height / 2, this.member2.thickness / 2, 0, this.member2.material);
                         this.member1.DrawMember(0f, -this.member2.height / 2 - this.member1.height + this.overlap, -this.member2.thickness / 2, 0, this.member1.material);
-                        if (area.connectionType == ConnectionType.b) {
+                        if (area.connectionType == ConnectionType.DOUBLE) {
                             // When member2's material group contains Helper.getWords("932"),
                             // member3 is aligned with member2's top edge instead of hanging below
                             // it by the overlap.
@@ -496,7 +496,7 @@ namespace DORVADEX.Graphics3D {
                         // overlap.
                         this.member2.DrawMember(0f, -this.member2.height / 2, this.member2.thickness / 2, 0, this.member2.material);
                         this.member1.DrawMember(this.member1.width / 2 - this.overlap / 2, -this.member1.height / 2, -this.member2.thickness / 2, 0, this.member1.material);
-                        if (area.connectionType == ConnectionType.b) {
+                        if (area.connectionType == ConnectionType.DOUBLE) {
                             this.member3.DrawMember(this.member1.width / 2 - this.overlap / 2, -this.member3.height / 2, this.member2.thickness / 2 + this.member3.thickness, 0, this.member3.material);
                         }
                     }
@@ -509,7 +509,7 @@ namespace DORVADEX.Graphics3D {
                     // RES type a is drawn rotated by -90. member1 sits to the right of member2,
                     // offset by half of both widths. member2 and member3 are centred on x = 0 and
                     // stacked in z by their thicknesses.
-                    if (resArea.applicationType == ApplicationTypeRES.a) {
+                    if (resArea.applicationType == ApplicationTypeRES.NOTCHED_BEAM) {
                         this.member1.DrawMember(this.member1.width / 2 + this.member2.width / 2, -this.member1.height / 2, -this.member3.thickness / 2 - this.member2.thickness + this.member1.thickness, -90, this.member1.material);
                         this.member2.DrawMember(0f, -this.member2.height / 2, -this.member3.thickness / 2, -90, this.member2.material);
                         this.member3.DrawMember(0f, -this.member3.height / 2, this.member3.thickness / 2, -90, this.member3.material);
@@ -524,7 +524,7 @@ namespace DORVADEX.Graphics3D {
                         // With support type a, the beam is moved left so that it reaches past the
                         // support by the overhang, and one block is drawn at +loadSpan. Otherwise
                         // the beam is centred and two blocks are drawn at ±loadSpan.
-                        if (resArea.support.type == SupportType.a) {
+                        if (resArea.support.type == SupportType.END_SUPPORT) {
                             this.member1.DrawMember(this.member1.width / 2 - over - this.member2.width / 2, -this.member1.height / 2, 0f, -90, this.member1.material);
                             this.member3.DrawMember(0f + loadSpan, -this.member3.height / 2, -this.member1.thickness, -90, this.member3.material);
                         }
@@ -567,14 +567,14 @@ namespace DORVADEX.Graphics3D {
 
             // member3 is only rebuilt for connection type b; in other cases the field keeps
             // whatever it held before.
-            if (PA.connectionType == ConnectionType.b) {
+            if (PA.connectionType == ConnectionType.DOUBLE) {
                 this.member3 = new Wood();
             }
 
             // The drawn member is twice as long as its input width, which stands in for the
             // member's length. In type a, member1 stands upright: input width 120 gives width 1.2
             // and height 2.4. The other type lays it flat with width 2.4 and height 1.2.
-            if (PA.applicationType == ApplicationTypeMRC.a) {
+            if (PA.applicationType == ApplicationTypeMRC.RELATIVE_ANGLE_90) {
                 this.member1.width = (Single)((MemberMRC)member1).width / inputedScaledBy;
                 this.member1.height = (Single)((MemberMRC)member1).width * 2f / inputedScaledBy;
             }
@@ -586,15 +586,15 @@ namespace DORVADEX.Graphics3D {
             this.member1.thickness = (Single)((MemberMRC)member1).thickness / inputedScaledBy;
             this.member1.material = member1.material;
 
-            if (PA.connectionType == ConnectionType.b) {
+            if (PA.connectionType == ConnectionType.DOUBLE) {
                 ((Wood)this.member3).thickness = (Single)((MemberMRC)member3).thickness / inputedScaledBy;
 
-                if (((ProjectAreaMRC)projectData.projectArea).applicationType == ApplicationTypeMRC.a) {
+                if (((ProjectAreaMRC)projectData.projectArea).applicationType == ApplicationTypeMRC.RELATIVE_ANGLE_90) {
                     // For the material group that matches Helper.getWords("932"), member3 spans
                     // member1's width plus two member3 widths plus 0.5. Example: widths 120 and
                     // 100 give (120 + 200) / 100 + 0.5 = 3.7. Otherwise member3 is upright like
                     // member1.
-                    if (PA.connectionType == ConnectionType.b && ((MemberMRC)member2).material.group.Contains(Helper.getWords("932"))) {
+                    if (PA.connectionType == ConnectionType.DOUBLE && ((MemberMRC)member2).material.group.Contains(Helper.getWords("932"))) {
                         ((Wood)this.member3).width = (Single)(((MemberMRC)member1).width + 2 * ((MemberMRC)member3).width) / inputedScaledBy + 0.5f;
                         ((Wood)this.member3).height = (Single)((MemberMRC)member3).width / inputedScaledBy;
                     }
@@ -614,8 +614,8 @@ namespace DORVADEX.Graphics3D {
             // member2's width always includes member1's scene width, so member2 is wider than
             // member1. Example in type a: member1 width 1.2 and member2 width 140 give 1.2 + 2.8 +
             // 0.5 = 4.5.
-            if (((ProjectAreaMRC)projectData.projectArea).applicationType == ApplicationTypeMRC.a) {
-                if (PA.connectionType == ConnectionType.b && ((MemberMRC)member2).material.group.Contains(Helper.getWords("932"))) {
+            if (((ProjectAreaMRC)projectData.projectArea).applicationType == ApplicationTypeMRC.RELATIVE_ANGLE_90) {
+                if (PA.connectionType == ConnectionType.DOUBLE && ((MemberMRC)member2).material.group.Contains(Helper.getWords("932"))) {
                     ((Wood)this.member2).width = (Single)((MemberMRC)member2).width / inputedScaledBy;
                     ((Wood)this.member2).height = (Single)((MemberMRC)member3).width / inputedScaledBy;
                 }
@@ -670,7 +670,7 @@ namespace DORVADEX.Graphics3D {
             // section, 3 × the beam height long. member2 is the overhang part, with the notch
             // depth taken off its thickness. Example: height 240 and notch 80 give thicknesses 2.4
             // and 1.6. member3 is the steel support.
-            if (area.applicationType == ApplicationTypeRES.a) { // Notch On Beam
+            if (area.applicationType == ApplicationTypeRES.NOTCHED_BEAM) { // Notch On Beam
                 beam1 = (NotchedBeam)projectData.projectArea.member1;
 
                 this.member1 = new Wood();
@@ -698,7 +698,7 @@ namespace DORVADEX.Graphics3D {
                 this.member2 = new Wood();
                 this.member3 = new Wood();
 
-                if (area.support.type == SupportType.a) {
+                if (area.support.type == SupportType.END_SUPPORT) {
                     this.member1.width = (Single)(area.support.length + (beam2.loadSpan + 2 * beam2.height) + beam2.overhangLength) / inputedScaledBy;
                 }
                 else {
@@ -735,7 +735,7 @@ namespace DORVADEX.Graphics3D {
 
             // In type a, member1's width is drawn along the top of its overlap on its outer face,
             // at the same height as the lblWidth1 label.
-            if (area.applicationType == ApplicationTypeMRC.a) {
+            if (area.applicationType == ApplicationTypeMRC.RELATIVE_ANGLE_90) {
                 point1.X = this.member1.width / 2f;
                 point2.X = -this.member1.width / 2f;
 
@@ -745,7 +745,7 @@ namespace DORVADEX.Graphics3D {
 
                 // In the group case, member2's width is drawn along its top edge. This pairs with
                 // the width label that SetMRCMembersLabels shows for that case.
-                if (area.connectionType == ConnectionType.b && ((ProjectAreaMRC)area).member2.material.group.Contains(Helper.getWords("932"))) {
+                if (area.connectionType == ConnectionType.DOUBLE && ((ProjectAreaMRC)area).member2.material.group.Contains(Helper.getWords("932"))) {
                     point1.X = -this.member2.width / 2f;
                     point2.X = this.member2.width / 2f;
 
@@ -754,7 +754,7 @@ namespace DORVADEX.Graphics3D {
                     this.quote.DrawQuote(point1, point2, "y+", 180);
                 }
 
-                if (area.connectionType == ConnectionType.b) {
+                if (area.connectionType == ConnectionType.DOUBLE) {
                     point1.X = this.member3.width / 2f;
                     point2.X = -this.member3.width / 2f;
 
@@ -765,7 +765,7 @@ namespace DORVADEX.Graphics3D {
 
                 // member2's height line is only drawn when the group case does not apply, matching
                 // the choice between lblWidth2 and lblHeight2.
-                if (area.connectionType != ConnectionType.b || !((ProjectAreaMRC)area).member2.material.group.Contains(Helper.getWords("932"))) {
+                if (area.connectionType != ConnectionType.DOUBLE || !((ProjectAreaMRC)area).member2.material.group.Contains(Helper.getWords("932"))) {
                     point1.X = point2.X = -this.member2.width / 2f;
 
                     point1.Z = point2.Z = this.member2.thickness / 2f;
@@ -790,7 +790,7 @@ namespace DORVADEX.Graphics3D {
                 point2.Z = -this.member2.thickness / 2 - member1.thickness;
                 this.quote.DrawQuote(point1, point2, "xz", 270);
 
-                if (area.connectionType == ConnectionType.b) {
+                if (area.connectionType == ConnectionType.DOUBLE) {
                     point1.X = point2.X = -this.member3.width / 2f;
 
                     point1.Y = point2.Y = -this.member2.height / 2 + this.overlap;
@@ -817,7 +817,7 @@ namespace DORVADEX.Graphics3D {
                 point2.Y = -this.member1.height / 2;
                 this.quote.DrawQuote(point1, point2, "xz", 270);
 
-                if (area.connectionType == ConnectionType.b) {
+                if (area.connectionType == ConnectionType.DOUBLE) {
                     point1.X = point2.X = - this.overlap / 2f;
 
                     point1.Z = point2.Z = this.member2.thickness / 2 + this.member3.thickness;
@@ -841,7 +841,7 @@ namespace DORVADEX.Graphics3D {
                 point2.Z = -this.member2.thickness / 2 - this.member1.thickness;
                 this.quote.DrawQuote(point1, point2, "xz", 270);
 
-                if (area.connectionType == ConnectionType.b) {
+                if (area.connectionType == ConnectionType.DOUBLE) {
                     point1.X = point2.X = -this.overlap / 2f;
 
                     point1.Y = point2.Y = this.member3.height / 2;
@@ -865,7 +865,7 @@ namespace DORVADEX.Graphics3D {
 
             // Type a draws widths of member2 and member3, heights at the right end of member1 and
             // at the left edges of member2 and member3, then the thickness of each.
-            if (area.applicationType == ApplicationTypeRES.a) {
+            if (area.applicationType == ApplicationTypeRES.NOTCHED_BEAM) {
                 point1 = new Vector3();
                 point2 = new Vector3();
 
@@ -955,7 +955,7 @@ namespace DORVADEX.Graphics3D {
 
                 // With support type a, the beam's left end is the support's left edge minus the
                 // overhang. Otherwise the beam is centred, so its left end is at -width / 2.
-                if (area.support.type == SupportType.a) {
+                if (area.support.type == SupportType.END_SUPPORT) {
                     point2.X = coord = -this.member2.width / 2f - over;
                     point1.X = coord;
                 }
@@ -977,7 +977,7 @@ namespace DORVADEX.Graphics3D {
                 point2.Z = this.member2.height / 2f;
                 this.quote.DrawQuote(point1, point2, "xz", 270);
 
-                if (area.support.type == SupportType.a) {
+                if (area.support.type == SupportType.END_SUPPORT) {
                     point2.X = coord = -this.member2.width / 2f - over;
                     point1.X = coord;
                 }
@@ -1106,7 +1106,7 @@ namespace DORVADEX.Graphics3D {
             this.lblHeight1 = new Label(Math.Round((Decimal)this.member1.height * 100), "lblRESHeight1");
             this.lblDepth1 = new Label(Math.Round((Decimal)this.member1.thickness * 100), "lblRESDepth1");
 
-            if (area.applicationType == ApplicationTypeRES.a) {
+            if (area.applicationType == ApplicationTypeRES.NOTCHED_BEAM) {
                 // Type a puts member1's labels past its right end, by labelDistance plus
                 // quote.distance plus 0.3. The other type puts them left of the beam's left end,
                 // which includes the overhang for support type a.
@@ -1116,7 +1116,7 @@ namespace DORVADEX.Graphics3D {
             }
             else {
                 Single over = (Single)((ReinforcementBeam)area.member1).overhangLength / inputedScaledBy;
-                if (area.support.type == SupportType.b) {
+                if (area.support.type == SupportType.INTERMEDIATE_SUPPORT) {
                     x1 = x2 = -this.member1.width / 2 - this.labelDistance - this.quote.distance - 0.3f;
                 }
                 else {
@@ -1136,7 +1136,7 @@ namespace DORVADEX.Graphics3D {
             this.pickingLabels.Add(this.lblHeight1);
             this.pickingLabels.Add(this.lblDepth1);
                         
-            if (area.applicationType == ApplicationTypeRES.a) {
+            if (area.applicationType == ApplicationTypeRES.NOTCHED_BEAM) {
                 // Type a labels member2 as the notched part. Otherwise member2 is the support and
                 // its labels use the support keys.
                 this.lblWidth2 = new Label(Math.Round((decimal)this.member2.width * 100), "lblRESWidth2");
@@ -1149,7 +1149,7 @@ namespace DORVADEX.Graphics3D {
                 this.lblDepth2 = new Label(Math.Round((decimal)this.member2.thickness * 100), "lblRESsupportDepth");            
             }
 
-            if (area.applicationType == ApplicationTypeRES.a) {
+            if (area.applicationType == ApplicationTypeRES.NOTCHED_BEAM) {
                 // The z offsets follow the side where member2 sits. In type a it is stacked behind
                 // member3 on the negative side; otherwise it lies on the positive side at its own
                 // thickness.
@@ -1181,13 +1181,13 @@ namespace DORVADEX.Graphics3D {
             this.pickingLabels.Add(this.lblHeight2);
             // member2's depth label can only be picked when member2 is the support (type b). For
             // the notched part it is drawn but not pickable.
-            if (area.applicationType == ApplicationTypeRES.b) {
+            if (area.applicationType == ApplicationTypeRES.REINFORCEMENT_AT_SUPPORT) {
                 this.pickingLabels.Add(this.lblDepth2);
             }
 
             // Only type a has a support as member3, so only then are its three labels placed,
             // drawn and made pickable.
-            if (area.applicationType == ApplicationTypeRES.a) {
+            if (area.applicationType == ApplicationTypeRES.NOTCHED_BEAM) {
                 this.lblWidth3 = new Label(Math.Round((decimal)this.member3.width * 100), "lblRESsupportWidth");
                 this.lblHeight3 = new Label(Math.Round((decimal)this.member3.height * 100), "lblRESsupportHeight");
                 this.lblDepth3 = new Label(Math.Round((decimal)this.member3.thickness * 100), "lblRESsupportDepth");
@@ -1235,7 +1235,7 @@ namespace DORVADEX.Graphics3D {
 
             // Type a places member1's width label at the overlap height, past its outer face. The
             // other type places its labels relative to x = -overlap / 2.
-            if (area.applicationType == ApplicationTypeMRC.a) {
+            if (area.applicationType == ApplicationTypeMRC.RELATIVE_ANGLE_90) {
                 this.lblWidth1.SetLabelParameters(0f, -this.member2.height / 2 + this.overlap, -this.member2.thickness / 2 - this.member1.thickness - this.labelDistance - this.quote.distance, 0f, camera.GetRadius(), 90, camera.GetTheta(), camera.GetPhi());
                 this.lblHeight1.SetLabelParameters(-this.labelDistance - this.quote.distance, 0f, -this.member2.thickness / 2 - this.member1.thickness, 0f, camera.GetRadius(), 90, camera.GetTheta(), camera.GetPhi());
                 this.lblDepth1.SetLabelParameters(-this.member1.width / 2 - this.labelDistance - this.quote.distance, -this.member2.height / 2 + this.overlap, -this.member2.thickness / 2 - this.member1.thickness / 2, 0f, camera.GetRadius(), 90, camera.GetTheta(), camera.GetPhi());
@@ -1252,7 +1252,7 @@ namespace DORVADEX.Graphics3D {
             this.orderedLabels.Add(this.lblDepth1);
 
             this.pickingLabels.Add(this.lblDepth1);
-            if (area.applicationType == ApplicationTypeMRC.a) {
+            if (area.applicationType == ApplicationTypeMRC.RELATIVE_ANGLE_90) {
                 this.orderedLabels.Add(this.lblWidth1);
                 this.pickingLabels.Add(this.lblWidth1);
             }
@@ -1265,7 +1265,7 @@ namespace DORVADEX.Graphics3D {
             this.lblHeight2 = new Label(Math.Round((Decimal)this.member2.height * 100), "lblMRCHeight2");
             this.lblDepth2 = new Label(Math.Round((Decimal)this.member2.thickness * 100), "lblMRCDepth2");
 
-            if (area.applicationType == ApplicationTypeMRC.a) {
+            if (area.applicationType == ApplicationTypeMRC.RELATIVE_ANGLE_90) {
                 this.lblWidth2.SetLabelParameters(0f, this.member2.height / 2 + this.quote.distance + this.labelDistance, this.member2.thickness / 2f, 0f, camera.GetRadius(), 90, camera.GetTheta(), camera.GetPhi());
                 this.lblHeight2.SetLabelParameters(-this.member2.width / 2 - this.labelDistance - this.quote.distance, 0f, this.member2.thickness / 2f, 0f, camera.GetRadius(), 90, camera.GetTheta(), camera.GetPhi());
                 this.lblDepth2.SetLabelParameters(-this.member2.width / 2 - this.labelDistance - this.quote.distance, this.member2.height / 2, 0f, 0f, camera.GetRadius(), 90, camera.GetTheta(), camera.GetPhi());
@@ -1278,7 +1278,7 @@ namespace DORVADEX.Graphics3D {
 
             // In the group case, member2 shows its width instead of its height. This matches the
             // dimension lines DrawQuoteMRC draws for that case.
-            if (area.connectionType == ConnectionType.b && ((ProjectAreaMRC)area).member2.material.group.Contains(Helper.getWords("932"))) {
+            if (area.connectionType == ConnectionType.DOUBLE && ((ProjectAreaMRC)area).member2.material.group.Contains(Helper.getWords("932"))) {
                 this.orderedLabels.Add(this.lblWidth2);
                 this.pickingLabels.Add(this.lblWidth2);
             }
@@ -1292,13 +1292,13 @@ namespace DORVADEX.Graphics3D {
 
             // member3 labels exist only for connection type b. They mirror member1's on the
             // positive z side.
-            if (area.connectionType == ConnectionType.b) {
+            if (area.connectionType == ConnectionType.DOUBLE) {
                 this.lblWidth3 = new Label(Math.Round((Decimal)this.member3.width * 100), "lblMRCWidth3");
                 this.lblHeight3 = new Label(Math.Round((Decimal)this.member3.height * 100), "lblMRCHeight3");
                 this.lblDepth3 = new Label(Math.Round((Decimal)this.member3.thickness * 100), "lblMRCDepth3");
 
                 this.lblWidth3.SetLabelParameters(0f, -this.member2.height / 2 + this.overlap, this.member2.thickness / 2 + this.member3.thickness + this.labelDistance + this.quote.distance, 0f, camera.GetRadius(), 90, camera.GetTheta(), camera.GetPhi());
-                if (area.applicationType == ApplicationTypeMRC.a) {
+                if (area.applicationType == ApplicationTypeMRC.RELATIVE_ANGLE_90) {
                     this.lblHeight3.SetLabelParameters(-this.labelDistance - this.quote.distance, 0f, this.member2.thickness / 2f + this.member3.thickness, 0f, camera.GetRadius(), 90, camera.GetTheta(), camera.GetPhi());
                     this.lblDepth3.SetLabelParameters(-this.member3.width / 2 - this.labelDistance - this.quote.distance, -this.member2.height / 2 + this.overlap, this.member2.thickness / 2 + this.member3.thickness / 2, 0f, camera.GetRadius(), 90, camera.GetTheta(), camera.GetPhi());
                 }
@@ -1310,7 +1310,7 @@ namespace DORVADEX.Graphics3D {
                 this.orderedLabels.Add(lblDepth3);
 
                 this.pickingLabels.Add(this.lblDepth3);
-                if (area.applicationType == ApplicationTypeMRC.a) {
+                if (area.applicationType == ApplicationTypeMRC.RELATIVE_ANGLE_90) {
                     this.orderedLabels.Add(this.lblWidth3);
                     this.pickingLabels.Add(this.lblWidth3);
                 }
@@ -1412,11 +1412,11 @@ namespace DORVADEX.Graphics3D {
 
             // MRC with connection type b reaches past member3 on the +z side. Other MRC and SLS
             // layouts reach past member2's thickness.
-            if (program.Equals("MRC") && ((ProjectAreaMRC)area).connectionType == ConnectionType.b) {
+            if (program.Equals("MRC") && ((ProjectAreaMRC)area).connectionType == ConnectionType.DOUBLE) {
                 this.axis.axisLenghtZ = this.member3.thickness + this.member2.thickness / 2 + 1f;
             }
             else if (program.Equals("RES")) {
-                this.axis.axisLenghtY = (((ProjectAreaRES)area).applicationType == ApplicationTypeRES.a ? this.member2.thickness + this.member3.thickness / 2 : this.member1.thickness) + 1;
+                this.axis.axisLenghtY = (((ProjectAreaRES)area).applicationType == ApplicationTypeRES.NOTCHED_BEAM ? this.member2.thickness + this.member3.thickness / 2 : this.member1.thickness) + 1;
             }
             else {
                 this.axis.axisLenghtZ = this.member2.thickness + 1f;
@@ -1426,10 +1426,10 @@ namespace DORVADEX.Graphics3D {
             // beam runs from the support's left edge minus the overhang. Example: width 9.5,
             // overhang 1.5 and support width 1.0 give 9.5 - 1.5 - 0.5 + 1 = 8.5.
             if (program.Equals("RES")) {
-                if (((ProjectAreaRES)area).applicationType == ApplicationTypeRES.a) {
+                if (((ProjectAreaRES)area).applicationType == ApplicationTypeRES.NOTCHED_BEAM) {
                     this.axis.axisLenghtX = (this.member2.width > this.member3.width ? this.member2.width : this.member3.width) / 2 + this.member1.width + 1;
                 }
-                else if (((ProjectAreaRES)area).support.type == SupportType.a) {
+                else if (((ProjectAreaRES)area).support.type == SupportType.END_SUPPORT) {
                     this.axis.axisLenghtX = this.member1.width - (Single)((ReinforcementBeam)area.member1).overhangLength / inputedScaledBy - this.member2.width / 2 + 1f;
                 }
                 else {
