@@ -2,7 +2,6 @@ using System;
 using CalculatorHelper;
 using Helper;
 using OutputManager;
-using GALDAVO.Project;
 using DORVADEX.CalcClasses;
 using DORVADEX.Project;
 
@@ -54,7 +53,7 @@ namespace MRC.Calculate
                 result.warning = Helper.Helper.getWords("900") + " " + 2;
                 return result;
             }
-            if (area.connectionType == ConnectionType.DoubleShear)
+            if (area.connectionType == ConnectionType.DOUBLE)
             {
                 if (!result.member3.StartCalculation(data, (MemberMRC)area.member3, layout.member3.forces, prod, result.thicknessPenetrationLength, layout.member3.l, layout.member3.h, result.strengths, result.axialLoadCarryingCapacity))
                 {
@@ -86,7 +85,7 @@ namespace MRC.Calculate
             var m1 = (MemberMRC)area.member1;
             var m2 = (MemberMRC)area.member2;
             var lay = (ConnectionLayoutMRC)area.layout;
-            if (area.applicationType == ApplicationTypeMRC.PerpendicularToFiber)
+            if (area.applicationType == ApplicationTypeMRC.RELATIVE_ANGLE_90)
             {
                 if (area.member1.material.group.Equals(Helper.Helper.getWords("932")))
                 {
@@ -120,7 +119,7 @@ namespace MRC.Calculate
                     layout.member2.l = 0; layout.member2.h = 0;
                 }
                 else {
-                    if (m1.material.group.Equals(Helper.Helper.getWords("932")) && area.connectionType == ConnectionType.SingleShear)
+                    if (m1.material.group.Equals(Helper.Helper.getWords("932")) && area.connectionType == ConnectionType.SINGLE)
                     {
                         layout.member2.l = m1.width/2;
                         layout.member2.h = m2.width;
@@ -132,14 +131,14 @@ namespace MRC.Calculate
                 }
             }
 
-            if (area.connectionType == ConnectionType.DoubleShear)
+            if (area.connectionType == ConnectionType.DOUBLE)
             {
                 if (m1.material.group.Equals(Helper.Helper.getWords("932")) &&
                     m2.material.group.Equals(Helper.Helper.getWords("931")))
                 {
                     layout.member3.l = 0; layout.member3.h = 0;
                 }
-                else if (area.applicationType == ApplicationTypeMRC.PerpendicularToFiber)
+                else if (area.applicationType == ApplicationTypeMRC.RELATIVE_ANGLE_90)
                 {
                     layout.member3.l = m2.width/2; layout.member3.h = m1.width;        
                 }
@@ -156,7 +155,7 @@ namespace MRC.Calculate
             var area = (ProjectAreaMRC) data.projectArea;
             Coordinate[] coord;
             double[] inputForces;
-            var nsp = area.connectionType.Equals(ConnectionType.SingleShear) ? 1 : 2;
+            var nsp = area.connectionType.Equals(ConnectionType.SINGLE) ? 1 : 2;
             designActions.StartDesignActionsEvaluation(data.safetyFactors.loadPartialSafetyFactors, (PermanentLoadsMRC)data.loads.permanent, 
                                                       (VariableLoadsMRC)data.loads.variable);
             if (connectionLayout.member1.coordinates != null)
@@ -170,8 +169,8 @@ namespace MRC.Calculate
                 coord = connectionLayout.member2.coordinates;
                 inputForces = new double[3];
                 inputForces[0] = designActions.Md;
-                if (area.applicationType.Equals(ApplicationTypeMRC.PerpendicularToFiber) ||
-                    (area.connectionType.Equals(ConnectionType.SingleShear) &&
+                if (area.applicationType.Equals(ApplicationTypeMRC.RELATIVE_ANGLE_90) ||
+                    (area.connectionType.Equals(ConnectionType.SINGLE) &&
                      area.member1.material.group.Equals(Helper.Helper.getWords("932"))))
                 {
                     inputForces[1] = designActions.Vd;
@@ -184,7 +183,7 @@ namespace MRC.Calculate
                 }
                 connectionLayout.member2.forces = CalculateForceDistribution(coord, inputForces, nsp);
             }
-            if(area.connectionType.Equals(ConnectionType.DoubleShear) && connectionLayout.member3.coordinates!=null)
+            if(area.connectionType.Equals(ConnectionType.DOUBLE) && connectionLayout.member3.coordinates!=null)
             {
                 coord = connectionLayout.member1.coordinates;
                 inputForces = new[] { designActions.Md, designActions.Hd, designActions.Vd };
@@ -213,56 +212,56 @@ namespace MRC.Calculate
             //Message for two is number of screws
             if ((data.layout.nPar*data.layout.nPerp) < 2)
             {
-                OutputManager.OutputManager.AddMessage(Level.Error,
+                OutputManager.OutputManager.AddMessage(Level.ERROR,
                                                        "There should be at least 2 screw in a connection");
             }
             //Message for three minimum width of member is sPerp*nPerp 
             if (member1.width <=
                 (data.layout.sPerp*(data.layout.nPerp - 1) + 10 + 10))
             { 
-                OutputManager.OutputManager.AddMessage(Level.Error, "Member 1 width is too small." +
+                OutputManager.OutputManager.AddMessage(Level.ERROR, "Member 1 width is too small." +
                                                              "Please increase it or reduce the perpendicular spacing or the number of perpendicular screws");
             }
             //Message for four minimum width of member is sPar*nPar
             if (member2.width <=
                 (data.layout.sPar*(data.layout.nPar - 1) + 10 + 10))
             {
-                OutputManager.OutputManager.AddMessage(Level.Error, "Member 2 width is too small." +
+                OutputManager.OutputManager.AddMessage(Level.ERROR, "Member 2 width is too small." +
                                                              " Please increase it or reduce the parallel spacing or the number of parallel screws");
             }
             //Message for five wood to wood connection must have the same width in both member
-            if (data.applicationType.Equals(ApplicationTypeMRC.ParallelToFiber) && (member1.width != member2.width))
+            if (data.applicationType.Equals(ApplicationTypeMRC.RELATIVE_ANGLE_180) && (member1.width != member2.width))
             {
-                OutputManager.OutputManager.AddMessage(Level.Error, "Member 1 and member 2 must have the same width");
+                OutputManager.OutputManager.AddMessage(Level.ERROR, "Member 1 and member 2 must have the same width");
 
             }
             //Message for six in double shear
-            if (data.connectionType.Equals(ConnectionType.DoubleShear))
+            if (data.connectionType.Equals(ConnectionType.DOUBLE))
             {
-                if ((data.applicationType.Equals(ApplicationTypeMRC.ParallelToFiber) && member1.width != member3.width)
+                if ((data.applicationType.Equals(ApplicationTypeMRC.RELATIVE_ANGLE_180) && member1.width != member3.width)
                     ||
-                    (data.applicationType.Equals(ApplicationTypeMRC.PerpendicularToFiber) && member2.material.group.Equals(Helper.Helper.getWords("931")) && member1.width != member3.width))
+                    (data.applicationType.Equals(ApplicationTypeMRC.RELATIVE_ANGLE_90) && member2.material.group.Equals(Helper.Helper.getWords("931")) && member1.width != member3.width))
                 {
-                    OutputManager.OutputManager.AddMessage(Level.Error, "Member 1 and member 3 must have the same width");
+                    OutputManager.OutputManager.AddMessage(Level.ERROR, "Member 1 and member 3 must have the same width");
                 }
                 //Message for seven
-                if (data.applicationType.Equals(ApplicationTypeMRC.PerpendicularToFiber) &&
+                if (data.applicationType.Equals(ApplicationTypeMRC.RELATIVE_ANGLE_90) &&
                     member1.material.group.Equals(Helper.Helper.getWords("931")) &&
                     member2.material.group.Equals(Helper.Helper.getWords("932")) && member1.width != member3.width)
                 {
-                    OutputManager.OutputManager.AddMessage(Level.Error, "Member 2 and member 3 must have the same width");
+                    OutputManager.OutputManager.AddMessage(Level.ERROR, "Member 2 and member 3 must have the same width");
                 }
             }
             //Message for eight overlapping
             double overlapLength = ((ConnectionLayoutMRC) data.layout).overlapLength;
-            if ((data.applicationType.Equals(ApplicationTypeMRC.PerpendicularToFiber) && overlapLength < member2.width)
+            if ((data.applicationType.Equals(ApplicationTypeMRC.RELATIVE_ANGLE_90) && overlapLength < member2.width)
                 ||
-                (data.applicationType.Equals(ApplicationTypeMRC.ParallelToFiber) &&
+                (data.applicationType.Equals(ApplicationTypeMRC.RELATIVE_ANGLE_180) &&
                  (overlapLength < (data.layout.sPar*(data.layout.nPar - 1) + 20))))
             {
-                OutputManager.OutputManager.AddMessage(Level.Error, "Overlapping length is too small");
+                OutputManager.OutputManager.AddMessage(Level.ERROR, "Overlapping length is too small");
             }
-            return (OutputManager.OutputManager.GetAllOfLevel(Level.Error, false).Count == 0);
+            return (OutputManager.OutputManager.GetAllOfLevel(Level.ERROR, false).Count == 0);
         }
 
         public override OutputList Validate(Base abstractProjectData, Product abstractProduct, ProductDependantData productDependantData)
@@ -286,13 +285,13 @@ namespace MRC.Calculate
             var thickness_d = member1.thickness + member2.thickness;
             var thickness_min = member1.thickness + member2.thickness;
             
-            if (area.connectionType == ConnectionType.DoubleShear)
+            if (area.connectionType == ConnectionType.DOUBLE)
             {
                 var member3 = (MemberMRC)area.member3;
                 thickness_min += member3.thickness;
             }
             
-            if (area.connectionType == ConnectionType.SingleShear)
+            if (area.connectionType == ConnectionType.SINGLE)
             {
                 if ((double)product.screw_length.l < (thickness_s + 1) || (double)product.screw_length.l > thickness_min)
                     list.AddError(Helper.Helper.getWords("899"));

@@ -17,7 +17,7 @@ namespace MRC.Calculate
         {
             member1 = new EvalMember();
             member2 = new EvalMember();
-            if(type==ConnectionType.DoubleShear)
+            if(type==ConnectionType.DOUBLE)
                 member3 = new EvalMember();
         }
         
@@ -53,7 +53,7 @@ namespace MRC.Calculate
             }
             Xg = xcor / (npar * nPerp);
             Yg = ycor / (npar * nPerp);
-            if (area.connectionType == ConnectionType.SingleShear)
+            if (area.connectionType == ConnectionType.SINGLE)
             {
                 if (area.member1.material.group.Equals(Helper.Helper.getWords("931")) && area.member2.material.group.Equals(Helper.Helper.getWords("931")))
                 {
@@ -105,7 +105,7 @@ namespace MRC.Calculate
             var xy2G = new Coordinate[member1.coordinates.Length];
             foreach (var coordinate in member1.coordinates)
             {
-                if (area.applicationType == ApplicationTypeMRC.PerpendicularToFiber)
+                if (area.applicationType == ApplicationTypeMRC.RELATIVE_ANGLE_90)
                 {
                     xy2G[i] = new Coordinate(-coordinate.Y, coordinate.X, coordinate.align_y, coordinate.align_x);
                 }

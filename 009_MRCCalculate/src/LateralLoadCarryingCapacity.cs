@@ -40,7 +40,7 @@ namespace MRC.Calculate
             d_eff = (double) product.screw_diam.d_eff;
             if (member1.material.group.Equals(Helper.Helper.getWords("931")) && member2.material.group.Equals(Helper.Helper.getWords("931")))
                  {
-                if (area.connectionType == ConnectionType.SingleShear)
+                if (area.connectionType == ConnectionType.SINGLE)
                 {
                     LATLCC = CalculateWWSingleShearCarryingCapacity(str.embedmentStrength, th, d_eff, str, i, n_tot);
                 }
@@ -51,7 +51,7 @@ namespace MRC.Calculate
             }
             else
             {
-                if (area.connectionType == ConnectionType.SingleShear)
+                if (area.connectionType == ConnectionType.SINGLE)
                 {
                     LATLCC = CalculateSWSingleShearCarryingCapacity(str.embedmentStrength, th, product, d_eff, str, member2.thickness, i, n_tot);
                 }

@@ -50,7 +50,7 @@ namespace MRC.Calculate
             OutputManager.OutputManager.AddTxtMessage("Washer: " + projectAreaMRC.washer.ToString());
             base.PrintMember(projectAreaMRC.member1, "Member1");
             base.PrintMember(projectAreaMRC.member2, "Member2");
-            if (projectAreaMRC.connectionType.Equals(ConnectionType.threeMembers))
+            if (projectAreaMRC.connectionType.Equals(ConnectionType.DOUBLE))
             {
                 base.PrintMember(projectAreaMRC.member3, "Member3");
             }
@@ -155,7 +155,7 @@ namespace MRC.Calculate
             PrinAxialLoadCarringCapacity(resultDataMRC.axialLoadCarryingCapacity);
             PrintResultMember(resultDataMRC.member1, "Result Member 1");
             PrintResultMember(resultDataMRC.member2, "Result Member 2");
-            if (projectAreaMRC.connectionType.Equals(ConnectionType.threeMembers))
+            if (projectAreaMRC.connectionType.Equals(ConnectionType.DOUBLE))
             {
                 PrintResultMember(resultDataMRC.member3, "Result Member 3");
             }

@@ -21,7 +21,7 @@ namespace MRC.Calculate
         {
             member1 = new ResultMember();
             member2 = new ResultMember();
-            if (type == ConnectionType.threeMembers) member3 = new ResultMember();
+            if (type == ConnectionType.DOUBLE) member3 = new ResultMember();
             strengths = new Strengths();
             thicknessPenetrationLength = new ThicknessPenetrationLength();
             axialLoadCarryingCapacity = new AxialLoadCarryingCapacity();
@@ -33,7 +33,7 @@ namespace MRC.Calculate
             result = (memberSteel1 || member1.designVerification.Verified())
                 && (memberSteel2 || member2.designVerification.Verified());
             
-            if (connectionType.Equals(ConnectionType.threeMembers))
+            if (connectionType.Equals(ConnectionType.DOUBLE))
             {
                 result = result && (memberSteel3 || member3.designVerification.Verified());
             }

@@ -1,7 +1,6 @@
 using System;
 using CalculatorHelper;
 using GALDAVO.Data;
-using GALDAVO.Project;
 using Helper;
 
 namespace MRC.Calculate

@@ -2,7 +2,6 @@ using System;
 using CalculatorHelper;
 using DORVADEX.CalcClasses;
 using DORVADEX.Project;
-using GALDAVO.Project;
 
 
 namespace MRC.Calculate
@@ -71,7 +70,7 @@ namespace MRC.Calculate
 
             if (d <= 6) //Nail
             {
-                if (projectArea.connectionType == ConnectionType.WOOD_WOOD_STEEL) //quantity fhk parameter filling
+                if (projectArea.connectionType == ConnectionType.DOUBLE) //quantity fhk parameter filling
                 {
                     fhk = new double[n_tot * 3];
                 }
@@ -102,7 +101,7 @@ namespace MRC.Calculate
             }
             else //Bolt
             {
-                if (projectArea.connectionType == ConnectionType.WOOD_WOOD_STEEL) //quantity fhk parameter filling
+                if (projectArea.connectionType == ConnectionType.DOUBLE) //quantity fhk parameter filling
                 {
                     fhk = new double[n_tot * 3];
                 }
@@ -115,7 +114,7 @@ namespace MRC.Calculate
                 BoltsCalculation(layout.member1.forces, ((ProjectAreaMRC)data.projectArea).member1.material.rho_k, d, count);
                 count = n_tot;
                 BoltsCalculation(layout.member2.forces, ((ProjectAreaMRC)data.projectArea).member2.material.rho_k, d, count);
-                if (projectArea.connectionType == ConnectionType.WOOD_WOOD_STEEL)
+                if (projectArea.connectionType == ConnectionType.DOUBLE)
                 {
                     count += n_tot;
                     BoltsCalculation(layout.member3.forces, ((ProjectAreaMRC)data.projectArea).member3.material.rho_k, d, count);

@@ -43,7 +43,7 @@ namespace MRC.Calculate
             {
                 //// Determine the thickness of the timber. If it's a single shear, it will be equal to the thickness of the first member.
                 //// If its a double shear one, it will be determined from total l, penetr. l., dowel head dim and el1 thickness
-                if (area.connectionType == ConnectionType.singleShear)
+                if (area.connectionType == ConnectionType.SINGLE)
                 {
                     //// timber thickness is equal to the perforated element 1 thickness
                     t1 = member1.thickness;
@@ -53,24 +53,24 @@ namespace MRC.Calculate
                     if (product.dowel.type_head_ID != 1)
                     {
                         //// for 6-sided heads, screw length is level with head. Length of head has to be subtracted
-                        t2 = product.screw_length.l - product.screw_diam.i_head - member1.thickness;
+                        t2 = (double)product.screw_length.l - (double)product.screw_diam.i_head - member1.thickness;
                     }
                     else
 
                     {
                         //// for Round headed screws, length is for last face under the head. No head size has to be subtraccted
-                        t2 = product.screw_length.l - member1.thickness;
+                        t2 = (double)product.screw_length.l - member1.thickness;
                     }
 
-                    if (product.screw_length.lg > t2)
+                    if ((double)product.screw_length.lg > t2)
                     {
-                        lef1 = product.screw_length.lg - t2;
+                        lef1 = (double)product.screw_length.lg - t2;
                         lef2 = t2;
                     }
                     else
                     {
                         lef1 = 0.0;
-                        lef2 = product.screw_length.lg;
+                        lef2 = (double)product.screw_length.lg;
                     }
                 }
                 else
@@ -80,12 +80,12 @@ namespace MRC.Calculate
                     if (product.dowel.type_head_ID != 1)
                     {
                         //// dimension of dowel head has to be subtracted for 6-sided hex head
-                        remainingLength = product.screw_length.l - product.screw_diam.i_head - member1.thickness - member2.thickness;
+                        remainingLength = (double)product.screw_length.l - (double)product.screw_diam.i_head - member1.thickness - member2.thickness;
                     }
                     else
                     {
                         //// for flat headed screws no element thickness has to be subtracted
-                        remainingLength = product.screw_length.l - member1.thickness - member2.thickness;
+                        remainingLength = (double)product.screw_length.l - member1.thickness - member2.thickness;
                     }
 
                     t2 = member2.thickness;
@@ -93,20 +93,20 @@ namespace MRC.Calculate
                     t1 = Math.Min(member1.thickness, remainingLength);
 
                     //// the timber thickness plus the first element thickness will be lef1
-                    if (product.screw_length.lg > t1)
+                    if ((double)product.screw_length.lg > t1)
                     {
                         lef1 = t1;
                     }
                     else
                     {
-                        lef1 = product.screw_length.lg;
+                        lef1 = (double)product.screw_length.lg;
                     }
 
-                    if (product.screw_length.lg > t1 && product.screw_length.lg < t1 + t2)
+                    if ((double)product.screw_length.lg > t1 && (double)product.screw_length.lg < t1 + t2)
                     {
-                        lef2 = product.screw_length.lg - t1;
+                        lef2 = (double)product.screw_length.lg - t1;
                     }
-                    else if (product.screw_length.lg > t1 && product.screw_length.lg >= t1 + t2)
+                    else if ((double)product.screw_length.lg > t1 && (double)product.screw_length.lg >= t1 + t2)
                     {
                         lef2 = member2.thickness;
                     }
@@ -118,7 +118,7 @@ namespace MRC.Calculate
             }
             else if (area.member1.material.group.Equals(Helper.Helper.getWords("932")) || area.member2.material.group.Equals(Helper.Helper.getWords("932")))
             {
-                if (area.connectionType == ConnectionType.singleShear)
+                if (area.connectionType == ConnectionType.SINGLE)
                 {
                     //// timber thickness is equal to the perforated element 1 thickness
                     t1 = member1.thickness;
@@ -128,12 +128,12 @@ namespace MRC.Calculate
                     if (product.dowel.type_head_ID != 1)
                     {
                         //// for 6-sided heads, screw length is level with head. Length of head has to be subtracted
-                        t2 = product.screw_length.l - product.screw_diam.i_head - member1.thickness;
+                        t2 = (double)product.screw_length.l - (double)product.screw_diam.i_head - member1.thickness;
                     }
                     else
                     {
                         //// for round headed screws, length is for last face under the head. No head size has to be subtraccted
-                        t2 = product.screw_length.l - member1.thickness;
+                        t2 = (double)product.screw_length.l - member1.thickness;
                     }
 
                     lef1 = t1;
@@ -146,12 +146,12 @@ namespace MRC.Calculate
                     if (product.dowel.type_head_ID != 1)
                     {
                         //// for 6-sided heads, screw length is level with head. Length of head has to be subtracted
-                        remainingLength = product.screw_length.l - product.screw_diam.i_head - member1.thickness - member2.thickness;
+                        remainingLength = (double)product.screw_length.l - (double)product.screw_diam.i_head - member1.thickness - member2.thickness;
                     }
                     else
                     {
                         //// for round headed screws, length is for last face under the head. No head size has to be subtraccted
-                        remainingLength = product.screw_length.l - member1.thickness - member2.thickness;
+                        remainingLength = (double)product.screw_length.l - member1.thickness - member2.thickness;
                     }
 
                     //// thickness min element 

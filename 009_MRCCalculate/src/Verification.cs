@@ -41,7 +41,7 @@ namespace MRC.Calculate
         {
             switch (loadsDuration)
             {
-                case LoadsDuration.permament:
+                case LoadsDuration.PERMANENT:
                     if (sc == 3)
                     {
                         return 0.5;
@@ -51,7 +51,7 @@ namespace MRC.Calculate
                         return 0.6;
                     }
 
-                case LoadsDuration.long_term:
+                case LoadsDuration.LONG_TERM:
                     if (sc == 3)
                     {
                         return 0.5;
@@ -61,7 +61,7 @@ namespace MRC.Calculate
                         return 0.6;
                     }
 
-                case LoadsDuration.medium_term:
+                case LoadsDuration.MEDIUM_TERM:
                     if (sc == 3)
                     {
                         return 0.5;
@@ -71,7 +71,7 @@ namespace MRC.Calculate
                         return 0.6;
                     }
 
-                case LoadsDuration.short_term:
+                case LoadsDuration.SHORT_TERM:
                     if (sc == 3)
                     {
                         return 0.5;
@@ -81,7 +81,7 @@ namespace MRC.Calculate
                         return 0.6;
                     }
 
-                case LoadsDuration.instant:
+                case LoadsDuration.INSTANTANEOUS:
                     if (sc == 3)
                     {
                         return 0.5;

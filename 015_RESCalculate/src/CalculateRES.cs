@@ -227,7 +227,7 @@ namespace RES.Calculate
                         kmod = 0.9;
                     }
                     break;
-                case LoadsDuration.LONGTERM:
+                case LoadsDuration.LONG_TERM:
                     if (loads.serviceClass == 1 || loads.serviceClass == 2)
                     {
                         kmod = 0.7;
@@ -237,7 +237,7 @@ namespace RES.Calculate
                         kmod = 0.55;
                     }
                     break;
-                case LoadsDuration.MEDIUMTERM:
+                case LoadsDuration.MEDIUM_TERM:
                     if (loads.serviceClass == 1 || loads.serviceClass == 2)
                     {
                         kmod = 0.8;
@@ -257,7 +257,7 @@ namespace RES.Calculate
                         kmod = 0.5;
                     }
                     break;
-                case LoadsDuration.SHORTTERM:
+                case LoadsDuration.SHORT_TERM:
                     if (loads.serviceClass == 1 || loads.serviceClass == 2)
                     {
                         kmod = 0.9;

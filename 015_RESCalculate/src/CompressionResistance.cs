@@ -35,7 +35,7 @@ namespace RES.Calculate
             // the load span. It is doubled at an intermediate support.
             double biggestReinforcementDist = Enumerable.Min(new double[] { 30, support.length, ((ReinforcementBeam)member).loadSpan / 2 });
 
-            if (support.type == SupportType.END)
+            if (support.type == SupportType.END_SUPPORT)
             {
                 lef_2 = lad + (n0 - 1) * a1 + Math.Min(lad, a3_c);
             }

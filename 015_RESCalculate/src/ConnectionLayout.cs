@@ -68,7 +68,7 @@ namespace RES.Calculate
         /// </summary>
         private void ReinforcementAreaCalculation(MemberRES member, Support support)
         {
-            if(support.type == SupportType.END)
+            if(support.type == SupportType.END_SUPPORT)
             {
                 l1 = support.length - a1CG;
             }

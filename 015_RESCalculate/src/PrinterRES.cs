@@ -1,6 +1,5 @@
 using System;
 using CalculatorHelper;
-using GALDAVO.Project;
 using DORVADEX.Project;
 using DORVADEX.CalcClasses;
 using Helper;

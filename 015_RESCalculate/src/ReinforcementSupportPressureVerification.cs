@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using DORVADEX.CalcClasses;
 using CalculatorHelper;
-using DORVADEX.CalcClasses.DataSetWoodTableAdapters;
 using DORVADEX.Project;
 using Helper;
 
@@ -53,7 +52,7 @@ namespace RES.Calculate
 
             public void CalculateDesignResistance(Support support, MaterialPartialSafetyFactorsRES materialPartialSafetyFactors, ReinforcementBeam member, Loads loads)
             {
-                if (support.type == SupportType.beamClamp)
+                if (support.type == SupportType.END_SUPPORT)
                 {
                     this.lef1 = support.length + Math.Min(30, Math.Min(support.length, member.loadSpan / 2));
                 }

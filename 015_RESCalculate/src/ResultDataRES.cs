@@ -11,4 +11,9 @@ namespace RES.Calculate
             designProcedure = new DesignProcedure();
         }
     }
+
+    public static class VerificationsVerdict
+    {
+        public const int NOT_VALIDATED = 0, VALIDATED = 1;
+    }
 }

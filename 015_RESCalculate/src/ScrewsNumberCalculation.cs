@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using DORVADEX.CalcClasses;
-using DORVADEX.CalcClasses.DataSetWoodTableAdapters;
 using DORVADEX.Project;
 
 namespace RES.Calculate
@@ -59,7 +58,7 @@ namespace RES.Calculate
 
             this.Fd = CalculateRES.FD;
 
-            if (projectArea.applicationType == ApplicationTypeRES.Notch)
+            if (projectArea.applicationType == ApplicationTypeRES.NOTCHED_BEAM)
             {
                 NotchedBeam member2 = (NotchedBeam)projectArea.member1;
                 this.hef = member2.height - member2.notchedDepth;
@@ -113,7 +112,7 @@ namespace RES.Calculate
             double second = Math.Min((double)product.screw_length.lg, 10 * (double)product.screw_diam.d);
             double third = (double)product.screw_length.lg;
 
-            if (support.type == SupportType.beamClamp) { this.doubleN0 = (this.lef_2 - third - second) / first; }
+            if (support.type == SupportType.END_SUPPORT) { this.doubleN0 = (this.lef_2 - third - second) / first; }
             else this.doubleN0 = (this.lef_2 - 2 * third) / first;
 
             if (doubleN0 > 2.0)

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using DORVADEX.CalcClasses;
 using CalculatorHelper;
-using DORVADEX.CalcClasses.DataSetWoodTableAdapters;
 using DORVADEX.Project;
 
 namespace RES.Calculate

@@ -44,7 +44,7 @@ namespace SLS.Calculate
             fheadrkef = strength.headPullThroughStrength.fheadk1 * Math.Pow((double)product.screw_diam.dh, 2) * efficiencyFactors.psiefa1;
             ftrkef = strength.tensileCapacity.ftensk * efficiencyFactors.psiefa1;
             
-            if (arrangement.Equals(ScrewArrangement.CROSSED))
+            if (arrangement.Equals(ScrewArrangement.CROSSED_SCREW_PAIR))
             {
                 nplk = (double)product.screw_diam.fy_k * Math.PI * Math.Pow((double)product.screw_diam.d1, 2) / 4;
                 ch = (0.19 + 0.012 * (double)product.screw_diam.d) * rhok;
@@ -63,7 +63,7 @@ namespace SLS.Calculate
 
             faxrkef = new double[] { Math.Max(faxrkef1, fheadrkef), ftrkef, faxrkef2 }.Min();
             
-            if (arrangement.Equals(ScrewArrangement.CROSSED))
+            if (arrangement.Equals(ScrewArrangement.CROSSED_SCREW_PAIR))
                 faxrkef = Math.Min(faxrkef, faxbrkef);
 
             faxrdef = faxrkef * psidc;

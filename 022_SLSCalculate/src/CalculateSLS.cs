@@ -7,7 +7,7 @@ using DORVADEX.Project;
 
 namespace SLS.Calculate
 {
-    public class CalculateSLS : Calculate
+    public class CalculateSLS : CalculatorHelper.Calculate
     {
         public DesignLoads designLoads;
         public DesignFactors designFactors;
@@ -27,15 +27,15 @@ namespace SLS.Calculate
 
             if (baseDORVADEX.loads.serviceClass == 3)
             {
-                OutputManager.OutputManager.AddMessage(Level.Warning, Helper.Helper.getWords("911"));
+                OutputManager.OutputManager.AddMessage(Level.WARNING, Helper.Helper.getWords("911"));
             }
 
             if (member2.height > member1.height)
             {
-                OutputManager.OutputManager.AddMessage(Level.Warning, Helper.Helper.getWords("912"));
+                OutputManager.OutputManager.AddMessage(Level.WARNING, Helper.Helper.getWords("912"));
             }
 
-            return OutputManager.OutputManager.GetAllOfLevel(Level.Warning).Count == 0;
+            return OutputManager.OutputManager.GetAllOfLevel(Level.WARNING).Count == 0;
         }
 
         public override void Evaluate(Base projectData)

@@ -18,19 +18,19 @@ namespace SLS.Calculate
         {
             switch (duration)
             {
-                case LoadsDuration.permanent:
+                case LoadsDuration.PERMANENT:
                     kmodc1 = kmodc2 = 0.6;
                     break;
-                case LoadsDuration.longTerm:
+                case LoadsDuration.LONG_TERM:
                     kmodc1 = kmodc2 = 0.7;
                     break;
-                case LoadsDuration.mediumTerm:
+                case LoadsDuration.MEDIUM_TERM:
                     kmodc1 = kmodc2 = 0.8;
                     break;
-                case LoadsDuration.shortTerm:
+                case LoadsDuration.SHORT_TERM:
                     kmodc1 = kmodc2 = 0.9;
                     break;
-                case LoadsDuration.instantaneous:
+                case LoadsDuration.INSTANTANEOUS:
                     kmodc1 = kmodc2 = 1.1;
                     break;
             }

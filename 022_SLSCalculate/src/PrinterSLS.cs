@@ -55,7 +55,7 @@ namespace SLS.Calculate
             OutputManager.OutputManager.AddTxtMessage("Height: " + member.height);
         }
 
-        public override void PrintEvaluationData(Calculate calculate)
+        public override void PrintEvaluationData(CalculatorHelper.Calculate calculate)
         {
             CalculateSLS calculatorWoodToWood = (CalculateSLS) calculate;
 
@@ -98,7 +98,7 @@ namespace SLS.Calculate
             ResultDataSLS result = (ResultDataSLS) abstractResultData;
             bool isDouble =
                 ((ProjectAreaSLS) ((BaseDORVADEX) projectData).projectArea).screwArrangement.Equals(
-                    ScrewArrangement.doubleRow);
+                    ScrewArrangement.CROSSED_SCREW_PAIR);
             OutputManager.OutputManager.StartParagraph("CALCULATION DATA:");
             PrintProductData(product);
 

@@ -101,7 +101,7 @@ namespace SLS.Calculate
         /// <param name="projectData">Project data.</param>
         public void CalculateConnectionCapacity(BaseDORVADEX projectData)
         {
-            int sp = ((ProjectAreaSLS)projectData.projectArea).screwArrangement.Equals(ScrewArrangement.SINGLE) ? 1 : 2;
+            int sp = ((ProjectAreaSLS)projectData.projectArea).screwArrangement.Equals(ScrewArrangement.SINGLE_SLANTED_SCREW) ? 1 : 2;
             double faxrdef = axialCapacityFastener.faxrdef;
             double fvrd = lateralLoadBearingCapacityFasteners.fvrd;
             connectionCapacity.Calculate(sp, faxrdef, fvrd, nftot);

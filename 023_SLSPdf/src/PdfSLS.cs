@@ -41,7 +41,7 @@ namespace SLS.Pdf
             pdfWords.mainAndSecondaryBeam = Helper.Helper.getWords("819");
             pdfWords.calculationType = Helper.Helper.getWords("0129");
 
-            if (projectData.projectArea.calculationType.Equals(CalculationType.Controparete))
+            if (projectData.projectArea.calculationType.Equals(CalculationType.DESIGN))
             {
                 pdfWords.calculation = Helper.Helper.getWords("864");
             }
@@ -52,7 +52,7 @@ namespace SLS.Pdf
 
             pdfWords.screwArrangement = Helper.Helper.getWords("805");
 
-            if (((ProjectAreaSLS)projectData.projectArea).screwArrangement.Equals(ScrewArrangement.Orthogonal))
+            if (((ProjectAreaSLS)projectData.projectArea).screwArrangement.Equals(ScrewArrangement.CROSSED_SCREW_PAIR))
             {
                 pdfWords.arrangement = Helper.Helper.getWords("865");
             }
@@ -79,11 +79,11 @@ namespace SLS.Pdf
 
             switch (projectData.loads.loadsDuration)
             {
-                case LoadsDuration.Permanente: pdfWords.duration = Helper.Helper.getWords("0074"); break;
-                case LoadsDuration.Lunga: pdfWords.duration = Helper.Helper.getWords("0073"); break;
-                case LoadsDuration.Media: pdfWords.duration = Helper.Helper.getWords("0072"); break;
-                case LoadsDuration.Breve: pdfWords.duration = Helper.Helper.getWords("0071"); break;
-                case LoadsDuration.Istantanea: pdfWords.duration = Helper.Helper.getWords("0070"); break;
+                case LoadsDuration.PERMANENT: pdfWords.duration = Helper.Helper.getWords("0074"); break;
+                case LoadsDuration.LONG_TERM: pdfWords.duration = Helper.Helper.getWords("0073"); break;
+                case LoadsDuration.MEDIUM_TERM: pdfWords.duration = Helper.Helper.getWords("0072"); break;
+                case LoadsDuration.SHORT_TERM: pdfWords.duration = Helper.Helper.getWords("0071"); break;
+                case LoadsDuration.INSTANTANEOUS: pdfWords.duration = Helper.Helper.getWords("0070"); break;
             }
 
             pdfWords.loadsSafetyFactors = Helper.Helper.getWords("870");
