@@ -249,7 +249,7 @@ namespace MRC.Calculate
                     member1.material.group.Equals(Helper.Helper.getWords("931")) &&
                     member2.material.group.Equals(Helper.Helper.getWords("932")) && member1.width != member3.width)
                 {
-                    OutputManager.OutputManager.AddMessage(Level.ERROR, "Member 2 and member 3 must have the same width");
+                    OutputManager.OutputManager.AddMessage(Level.ERROR, "Member 1 and member 3 must have the same width");
                 }
             }
             //Message for eight overlapping

@@ -53,10 +53,10 @@ namespace MRC.Calculate
                 fm = 0;
                 fm_90 = 0;
                 fm_0 = 0;
-                fv = 0;
-                fh = 0;
-                ftot = 0;
-                alpha = 0;
+                fv = fz / (nsp * ntot);
+                fh = fy / (nsp * ntot);
+                ftot = Math.Sqrt(Math.Pow(fv, 2) + Math.Pow(fh, 2));
+                alpha = ftot != 0 ? Math.Acos(fh / ftot) * 180 / Math.PI : 0;
             }
         }
 

@@ -53,7 +53,7 @@ namespace MRC.Calculate
             {
                 if (area.connectionType == ConnectionType.SINGLE)
                 {
-                    LATLCC = CalculateSWSingleShearCarryingCapacity(str.embedmentStrength, th, product, d_eff, str, member2.thickness, i, n_tot);
+                    LATLCC = CalculateSWSingleShearCarryingCapacity(str.embedmentStrength, th, product, d_eff, str, member1.thickness, i, n_tot);
                 }
                 else
                 {
@@ -102,12 +102,12 @@ namespace MRC.Calculate
                                                       DORVADEX.CalcClasses.ProductDORVADEX product, double d_eff, Strengths str, double b2,
                                                       int i, int n_tot)
         {
-            a = 0.4 * embedmentStrength.fhk[i] * th.t1 * d_eff;
-            b = 1.15 * Math.Sqrt(2 * str.yieldStrength.Myk * embedmentStrength.fhk[i] * d_eff) +
+            a = 0.4 * embedmentStrength.fhk[i + n_tot] * th.t2 * d_eff;
+            b = 1.15 * Math.Sqrt(2 * str.yieldStrength.Myk * embedmentStrength.fhk[i + n_tot] * d_eff) +
                 faxrkDIV4;
-            c = embedmentStrength.fhk[i] * th.t1 * d_eff;
-            d = c * (Math.Sqrt(2 + (4 * str.yieldStrength.Myk) / (embedmentStrength.fhk[i] * d_eff * Math.Pow(th.t1, 2))) - 1) + faxrkDIV4;
-            e = 2.3 * Math.Sqrt(str.yieldStrength.Myk * embedmentStrength.fhk[i] * d_eff) + faxrkDIV4;
+            c = embedmentStrength.fhk[i + n_tot] * th.t2 * d_eff;
+            d = c * (Math.Sqrt(2 + (4 * str.yieldStrength.Myk) / (embedmentStrength.fhk[i + n_tot] * d_eff * Math.Pow(th.t2, 2))) - 1) + faxrkDIV4;
+            e = 2.3 * Math.Sqrt(str.yieldStrength.Myk * embedmentStrength.fhk[i + n_tot] * d_eff) + faxrkDIV4;
             var ck = Math.Min(a, b);
             var temp = new double[] { c, d, e };
             var sk = temp.Min();

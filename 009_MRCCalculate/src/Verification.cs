@@ -54,41 +54,41 @@ namespace MRC.Calculate
                 case LoadsDuration.LONG_TERM:
                     if (sc == 3)
                     {
-                        return 0.5;
+                        return 0.55;
                     }
                     else
                     {
-                        return 0.6;
+                        return 0.7;
                     }
 
                 case LoadsDuration.MEDIUM_TERM:
                     if (sc == 3)
                     {
-                        return 0.5;
+                        return 0.65;
                     }
                     else
                     {
-                        return 0.6;
+                        return 0.8;
                     }
 
                 case LoadsDuration.SHORT_TERM:
                     if (sc == 3)
                     {
-                        return 0.5;
+                        return 0.7;
                     }
                     else
                     {
-                        return 0.6;
+                        return 0.9;
                     }
 
                 case LoadsDuration.INSTANTANEOUS:
                     if (sc == 3)
                     {
-                        return 0.5;
+                        return 0.9;
                     }
                     else
                     {
-                        return 0.6;
+                        return 1.1;
                     }
 
                 default:

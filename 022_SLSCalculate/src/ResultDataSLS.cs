@@ -134,7 +134,7 @@ namespace SLS.Calculate
         /// <param name="fced">Design load.</param>
         public void UpdateNftot(double fced)
         {
-            nftot = (int)Math.Ceiling(fced * Math.Sqrt(2 / Math.Pow(axialCapacityFastener.faxrdef, 2) + Math.Pow(1 / lateralLoadBearingCapacityFasteners.fvrd, 2)));
+            nftot = (int)Math.Ceiling(fced * 1000 * Math.Sqrt(2 / Math.Pow(axialCapacityFastener.faxrdef, 2) + Math.Pow(1 / lateralLoadBearingCapacityFasteners.fvrd, 2)));
         }
 
         /// <summary>

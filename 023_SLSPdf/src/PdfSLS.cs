@@ -88,7 +88,7 @@ namespace SLS.Pdf
 
             pdfWords.loadsSafetyFactors = Helper.Helper.getWords("870");
             pdfWords.partialSafetyFactor = Helper.Helper.getWords("824");
-            pdfWords.permanent = Helper.Helper.getWords("0070");
+            pdfWords.permanent = Helper.Helper.getWords("0074");
             pdfWords.variable = Helper.Helper.getWords("825");
             pdfWords.verificationOfShearResistance = Helper.Helper.getWords("826");
             pdfWords.shearVerification = Helper.Helper.getWords("762");
