@@ -16,6 +16,10 @@ namespace CalculatorHelper
             calculate.Evaluate(projectData);
             if (!calculate.HardEvaluationPrecheks(projectData)) { return false; }
             calculate.SoftEvaluationPrechecks(projectData);
+            Printer printer = calcDefiner.GetPrinter();
+            printer.PrintProjectData(projectData);
+            printer.PrintEvaluationData(calculate);
+            OutputManager.OutputManager.PrintDebugTxt(projectData.program);
 
             foreach (Product product in products)
             {
@@ -35,6 +39,8 @@ namespace CalculatorHelper
 
                 // store calculation results in a data view list
                 resultDataViewList.Add(calcDefiner.NewResultDataViewItem(product, resultData));
+                printer.PrintCalculationData(resultData, product, projectData);
+                OutputManager.OutputManager.PrintDebugTxt(projectData.program, true);
 
 
                 // reset output
