@@ -101,7 +101,7 @@ namespace SLS.Calculate
         /// <param name="projectData">Project data.</param>
         public void CalculateConnectionCapacity(BaseDORVADEX projectData)
         {
-            int sp = ((ProjectAreaSLS)projectData.projectArea).screwArrangement.Equals(ScrewArrangement.SINGLE) ? 1 : 2;
+            int sp = ((ProjectAreaSLS)projectData.projectArea).screwArrangement.Equals(ScrewArrangement.SINGLE_SLANTED_SCREW) ? 1 : 2;
             double faxrdef = axialCapacityFastener.faxrdef;
             double fvrd = lateralLoadBearingCapacityFasteners.fvrd;
             connectionCapacity.Calculate(sp, faxrdef, fvrd, nftot);
@@ -134,7 +134,7 @@ namespace SLS.Calculate
         /// <param name="fced">Design load.</param>
         public void UpdateNftot(double fced)
         {
-            nftot = (int)Math.Ceiling(fced * Math.Sqrt(2 / Math.Pow(axialCapacityFastener.faxrdef, 2) + Math.Pow(1 / lateralLoadBearingCapacityFasteners.fvrd, 2)));
+            nftot = (int)Math.Ceiling(fced * 1000 * Math.Sqrt(2 / Math.Pow(axialCapacityFastener.faxrdef, 2) + Math.Pow(1 / lateralLoadBearingCapacityFasteners.fvrd, 2)));
         }
 
         /// <summary>
