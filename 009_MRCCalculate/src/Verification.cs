@@ -41,7 +41,7 @@ namespace MRC.Calculate
         {
             switch (loadsDuration)
             {
-                case LoadsDuration.permament:
+                case LoadsDuration.PERMANENT:
                     if (sc == 3)
                     {
                         return 0.5;
@@ -51,44 +51,44 @@ namespace MRC.Calculate
                         return 0.6;
                     }
 
-                case LoadsDuration.long_term:
+                case LoadsDuration.LONG_TERM:
                     if (sc == 3)
                     {
-                        return 0.5;
+                        return 0.55;
                     }
                     else
                     {
-                        return 0.6;
+                        return 0.7;
                     }
 
-                case LoadsDuration.medium_term:
+                case LoadsDuration.MEDIUM_TERM:
                     if (sc == 3)
                     {
-                        return 0.5;
+                        return 0.65;
                     }
                     else
                     {
-                        return 0.6;
+                        return 0.8;
                     }
 
-                case LoadsDuration.short_term:
+                case LoadsDuration.SHORT_TERM:
                     if (sc == 3)
                     {
-                        return 0.5;
+                        return 0.7;
                     }
                     else
                     {
-                        return 0.6;
+                        return 0.9;
                     }
 
-                case LoadsDuration.instant:
+                case LoadsDuration.INSTANTANEOUS:
                     if (sc == 3)
                     {
-                        return 0.5;
+                        return 0.9;
                     }
                     else
                     {
-                        return 0.6;
+                        return 1.1;
                     }
 
                 default:
