@@ -8,7 +8,7 @@ namespace GARVEDOR.Calculate {
 
         #region Methods implementation
         public override PlatesType GetPlateType() {
-            return PlatesType.AngleBracket;
+            return PlatesType.ANGLE_BRACKETS;
         }
 
         public override void LoadBearingCalculation(LoadBearingCapacity abstractCapacity, DesignFactors member1, DesignFactors member2) {
@@ -55,7 +55,7 @@ namespace GARVEDOR.Calculate {
 
             // 1 - fvrk90c1
             double fvrk90c1;
-            if (connection.GetConnectionType().Equals(ConnectionType.WoodWood)) {
+            if (connection.GetConnectionType().Equals(ConnectionType.WOOD_TO_WOOD)) {
                 fvrk90c1 = (fvrk90c * member1.designFactors.psid)
                                 * Math.Pow(umff, -1);
             } else {

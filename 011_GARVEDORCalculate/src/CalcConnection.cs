@@ -11,11 +11,11 @@ namespace GARVEDOR.Calculate {
             member2 = new CalcMember();
 
             switch (plateType) {
-                case PlatesType.JoistHanger:
+                case PlatesType.JOIST_HANGER:
                     plate = new JoistHanger(); break;
-                case PlatesType.AngleBracket:
+                case PlatesType.ANGLE_BRACKETS:
                     plate = new AngleBrackets(); break;
-                case PlatesType.PostBase:
+                case PlatesType.POST_BASE:
                     plate = new PostBase(); break;
             }
         }
@@ -60,13 +60,13 @@ namespace GARVEDOR.Calculate {
         protected double Kmodc(LoadDuration loadDuration, int serviceClass) {
             double[] kmod;
             #region Получение массива корректировки значений для kmod
-            if (loadDuration.Equals(LoadDuration.Permanent)) {
+            if (loadDuration.Equals(LoadDuration.PERMANENT)) {
                 kmod = new double[] { 0.60, 0.50 };
-            } else if (loadDuration.Equals(LoadDuration.LongTerm)) {
+            } else if (loadDuration.Equals(LoadDuration.LONG_TERM)) {
                 kmod = new double[] { 0.70, 0.55 };
-            } else if (loadDuration.Equals(LoadDuration.MediumTerm)) {
+            } else if (loadDuration.Equals(LoadDuration.MEDIUM_TERM)) {
                 kmod = new double[] { 0.80, 0.65 };
-            } else if (loadDuration.Equals(LoadDuration.ShortTerm)) {
+            } else if (loadDuration.Equals(LoadDuration.SHORT_TERM)) {
                 kmod = new double[] { 0.90, 0.70 };
             } else {
                 kmod = new double[] { 1.10, 0.90 };

@@ -24,13 +24,13 @@ namespace GARVEDOR.Calculate {
         /// <param name="plateType"></param>
         private void InitalizeLoads(PlatesType plateType) {
             switch (plateType) {
-                case (PlatesType.AngleBracket): 
+                case (PlatesType.ANGLE_BRACKETS): 
                     loads = new AB_Load();
                     break;
-                case (PlatesType.JoistHanger): 
+                case (PlatesType.JOIST_HANGER): 
                     loads = new JH_Load();
                     break;
-                case (PlatesType.PostBase): 
+                case (PlatesType.POST_BASE): 
                     loads = new PB_Load();
                     break;
             }
@@ -42,16 +42,16 @@ namespace GARVEDOR.Calculate {
         /// <param name="plateType"></param>
         private void InitializeConnection(ConnectionType connectionType, PlatesType plateType) {
             switch (connectionType) {
-                case (ConnectionType.WoodWood):
+                case (ConnectionType.WOOD_TO_WOOD):
                     connection = new WW_Connection(plateType);
                     break;
-                case (ConnectionType.WoodMetal):
+                case (ConnectionType.WOOD_TO_MASONRY):
                     connection = new WM_Connection(plateType);
                     break;
-                case (ConnectionType.WoodConcerete):
+                case (ConnectionType.WOOD_TO_CONCRETE):
                     connection = new WC_Connection(plateType);
                     break;
-                case (ConnectionType.WoodSteel):
+                case (ConnectionType.WOOD_TO_GROUND):
                     connection = new WG_Connection(plateType);
                     break;
             }

@@ -6,7 +6,7 @@ namespace GARVEDOR.Calculate {
 
         #region Methods implementation
         public override PlatesType GetPlateType() {
-            return PlatesType.JoistHanger;
+            return PlatesType.JOIST_HANGER;
         }
 
         public override void LoadBearingCalculation(LoadBearingCapacity abstractCapacity, DesignFactors member1, DesignFactors member2) {
@@ -50,7 +50,7 @@ namespace GARVEDOR.Calculate {
 
             double fvrd90c2 = (fvrk90c2 * member2.designFactors.psid);
 
-            if (connection.GetConnectionType().Equals(ConnectionType.WoodWood)) {
+            if (connection.GetConnectionType().Equals(ConnectionType.WOOD_TO_WOOD)) {
                 fvrd90c1 = (fvrk90c1 * member1.designFactors.psid);
                 fvrd90c = Math.Min(fvrd90c1, fvrd90c2) * Math.Pow(umff, -1);
             } else {

@@ -7,7 +7,7 @@ namespace GARVEDOR.Calculate {
     public class PostBase : CalcPlate {
         #region Methods implementation
         public override PlatesType GetPlateType() {
-            return PlatesType.PostBase;
+            return PlatesType.POST_BASE;
         }
 
         public override void LoadBearingCalculation(LoadBearingCapacity abstractCapacity, DesignFactors member1, DesignFactors member2) {

@@ -11,7 +11,7 @@ namespace GARVEDOR.Calculate {
         /// <param name="plateType"></param>
         /// <param name="splittingCheck"></param>
         public ResultData(PlatesType plateType, bool splittingCheck) {
-            if (plateType.Equals(PlatesType.AngleBracket) || plateType.Equals(PlatesType.PostBase)) {
+            if (plateType.Equals(PlatesType.ANGLE_BRACKETS) || plateType.Equals(PlatesType.POST_BASE)) {
                 loadBearingCapacity = new AB_PB_LoadBearingCapacity();
             } else {
                 loadBearingCapacity = new JH_LoadBearingCapacity();

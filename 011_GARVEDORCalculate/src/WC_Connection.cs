@@ -5,7 +5,7 @@ namespace GARVEDOR.Calculate {
 
         #region Methods implementation
         public override ConnectionType GetConnectionType() {
-            return ConnectionType.WoodConcerete;
+            return ConnectionType.WOOD_TO_CONCRETE;
         }
         #endregion
 

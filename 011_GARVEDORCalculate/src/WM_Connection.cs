@@ -5,7 +5,7 @@ namespace GARVEDOR.Calculate {
 
         #region Methods implementation
         public override ConnectionType GetConnectionType() {
-            return ConnectionType.WoodMetal;
+            return ConnectionType.WOOD_TO_MASONRY;
         }
         #endregion
 

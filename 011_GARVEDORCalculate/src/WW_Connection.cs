@@ -7,7 +7,7 @@ namespace GARVEDOR.Calculate {
 
         #region Methods implementation
         public override ConnectionType GetConnectionType() {
-            return ConnectionType.WoodWood;
+            return ConnectionType.WOOD_TO_WOOD;
         }
 
         public override double KmodcCalculation(bool isMember1, LoadDuration loadDuration, int serviceClass) {

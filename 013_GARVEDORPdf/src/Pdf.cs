@@ -222,15 +222,15 @@ namespace GARVEDOR.Pdf
 
             switch (projectData.platesType)
             {
-                case GARVEDOR.Project.PlatesType.Joist_Hanger:
+                case GARVEDOR.Project.PlatesType.JOIST_HANGER:
                     this.JH_PermanentLoads = projectData.loads.permanentLoads.joistHangerLoads;
                     this.JH_VariableLoads = projectData.loads.variableLoads.joistHangerLoads;
                     break;
-                case GARVEDOR.Project.PlatesType.Angle_Brackets:
+                case GARVEDOR.Project.PlatesType.ANGLE_BRACKETS:
                     this.AB_PermanentLoads = projectData.loads.permanentLoads.angleBracketsLoads;
                     this.AB_VariableLoads = projectData.loads.variableLoads.angleBracketsLoads;
                     break;
-                case GARVEDOR.Project.PlatesType.Post_Base:
+                case GARVEDOR.Project.PlatesType.POST_BASE:
                     this.PB_PermanentLoads = projectData.loads.permanentLoads.postBaseLoads;
                     this.PB_VariableLoads = projectData.loads.variableLoads.postBaseLoads;
                     break;
@@ -275,13 +275,13 @@ public PdfAngleBrackets angleBracketsData;
             
             switch (platesType)
             {
-                case GARVEDOR.Project.PlatesType.Joist_Hanger:
+                case GARVEDOR.Project.PlatesType.JOIST_HANGER:
                     this.joistHangerData = new PdfJoistHanger(plate, simplGeom);
                     break;
-                case GARVEDOR.Project.PlatesType.Angle_Brackets:
+                case GARVEDOR.Project.PlatesType.ANGLE_BRACKETS:
                     this.angleBracketsData = new PdfAngleBrackets(plate, simplGeom);
                     break;
-                case GARVEDOR.Project.PlatesType.Post_Base:
+                case GARVEDOR.Project.PlatesType.POST_BASE:
                     this.postBaseData = new PdfPostBase(plate, simplGeom);
                     break;
             }
@@ -479,12 +479,12 @@ public GARVEDOR.Calculate.SplittingCapacity splittingCapacity;
             this.kmod2 = calculate.connection.member2.designFactors.kmodc;
             this.gammamc2 = calculate.connection.member2.designFactors.gammamc;
 
-            if (platesType.Equals(GARVEDOR.Project.PlatesType.Joist_Hanger))
+            if (platesType.Equals(GARVEDOR.Project.PlatesType.JOIST_HANGER))
                 this.JH_Capacity = (GARVEDOR.Calculate.JH_LoadBearingCapacity)resultData.loadBearingCapacity;
             else
                 this.AB_PB_Capacity = (GARVEDOR.Calculate.AB_PB_LoadBearingCapacity)resultData.loadBearingCapacity;
 
-            if (!platesType.Equals(GARVEDOR.Project.PlatesType.Post_Base))
+            if (!platesType.Equals(GARVEDOR.Project.PlatesType.POST_BASE))
                 this.splittingCapacity = resultData.splittingCapacity;
         }
     }
