@@ -46,6 +46,20 @@ namespace GARVEDOR.Project
 	}
 
 	/// <summary>
+	/// Element_Type.type_ID of a post base (Validate's geometry rules; Pdf.cs: 1 U-shape, 2 rectangular,
+	/// 3 height adjustable, 4 hidden plate, 5 circular)
+	/// </summary>
+	public enum PlateType_POST
+	{
+		helical = 1,
+		reg = 2,
+		rc = 3,
+		ur = 4,
+		wps = 5,
+		welded = 6,
+	}
+
+	/// <summary>
 	/// Loads.durationへの設定値
 	/// </summary>
 	public enum LoadDuration
