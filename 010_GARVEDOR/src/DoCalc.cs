@@ -330,6 +330,19 @@ namespace GARVEDOR
         }
 
         /// <summary>
+        /// Header and joist nailing heights and the hanger height H, read by the splitting check.
+        /// </summary>
+        private static void PopulateJoistHangerProductData(GALDAVO.Data.Items_Simplified_geom simplGeom)
+        {
+            GARVEDOR.Calculate.JoistHanger jh_product = (JoistHanger)calculate.connection.plate;
+            jh_product.hchmin = (double) simplGeom.hch_min;
+            jh_product.hchmax = (double) simplGeom.hch_max;
+            jh_product.hcjmin = (double) simplGeom.hcj_min;
+            jh_product.hcjmax = (double) simplGeom.hcj_max;
+            jh_product.H = (double) simplGeom.height;
+        }
+
+        /// <summary>
         /// Dispatches on plate type. The chosen method overwrites the plate's capacity record for
         /// this product and nail pattern.
         /// </summary>
@@ -379,7 +392,7 @@ namespace GARVEDOR
                 if (cs != null)
                 {
                     GALDAVO.Data.Items_capacity items_capacity = FindCapacity(new List<GALDAVO.Data.Condition_use> { cs }, code);
-                    GetCapacity(items_capacity);
+                    ab_capacity.F4 = GetCapacity(items_capacity);
                 }
             }
             else if (ab_loads.F5 != 0 && df5.Count > 0)
@@ -389,7 +402,7 @@ namespace GARVEDOR
                 if (cs != null)
                 {
                     GALDAVO.Data.Items_capacity items_capacity = FindCapacity(new List<GALDAVO.Data.Condition_use> { cs }, code);
-                    GetCapacity(items_capacity);
+                    ab_capacity.F5 = GetCapacity(items_capacity);
                 }
             }
         }

@@ -22,8 +22,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
-using NP.Properties;
 using GALDAVO.Data;
+using Material = GARVEDOR.Project.Material;
 using GALDAVO.Splashscreen;
 using System.Windows.Input;
 using Settings;
@@ -150,11 +150,11 @@ namespace GARVEDOR
 
         public MainWindow(int userID, string unpackDir)
         {
-            // Stored before InitForm, which needs it to load this user's settings.
+            // Stored before InitForm, which needs them to load this user's settings and the data files.
             this.userID = userID;
+            Helper.Helper.unpackDirectory = unpackDir;
             InitializeComponent();
             InitForm();
-            Helper.Helper.unpackDirectory = unpackDir;
         }
 
         /// <summary>
@@ -606,17 +606,17 @@ namespace GARVEDOR
         {
             switch (projectData.platesType)
             {
-                case PlatesType.JoistHanger:
+                case PlatesType.JOIST_HANGER:
                     grdJoistHangerLoads.Visibility = Visibility.Visible;
                     grdAngleBrackets.Visibility = Visibility.Hidden;
                     grdPostBase.Visibility = Visibility.Hidden;
                     break;
-                case PlatesType.AngleBracket:
+                case PlatesType.ANGLE_BRACKETS:
                     grdJoistHangerLoads.Visibility = Visibility.Hidden;
                     grdAngleBrackets.Visibility = Visibility.Visible;
                     grdPostBase.Visibility = Visibility.Hidden;
                     break;
-                case PlatesType.PostBase:
+                case PlatesType.POST_BASE:
                     grdJoistHangerLoads.Visibility = Visibility.Hidden;
                     grdAngleBrackets.Visibility = Visibility.Hidden;
                     grdPostBase.Visibility = Visibility.Visible;
@@ -805,17 +805,17 @@ namespace GARVEDOR
                 projectData.platesType = (PlatesType)cmbPlatesType.SelectedIndex;
                 switch (projectData.platesType)
                 {
-                    case PlatesType.JoistHanger:
+                    case PlatesType.JOIST_HANGER:
                         cmbConnectionType.ItemsSource = connectionTypeListJH;
                         chkCircular.Visibility = Visibility.Hidden;
                         chkSplitCheck.Visibility = Visibility.Visible;
                         graphics.camera.ResetCamera(0.75, -0.25, 20.0);
                         break;
-                    case PlatesType.AngleBracket:
+                    case PlatesType.ANGLE_BRACKETS:
                         cmbConnectionType.ItemsSource = connectionTypeListAB;
                         chkCircular.Visibility = Visibility.Hidden;
                         chkSplitCheck.Visibility = Visibility.Visible;
-                        if (projectData.connectionType != ConnectionType.PostBase)
+                        if (projectData.connectionType != ConnectionType.WOOD_TO_GROUND)
                         {
                             graphics.camera.ResetCamera(0.75, -0.25, 20.0);
                         }
@@ -824,7 +824,7 @@ namespace GARVEDOR
                             graphics.camera.ResetCamera(0.75, 0.9, 20.0);
                         }
                         break;
-                    case PlatesType.PostBase:
+                    case PlatesType.POST_BASE:
                         cmbConnectionType.ItemsSource = connectionTypeListPB;
                         chkCircular.Visibility = Visibility.Visible;
                         chkSplitCheck.Visibility = Visibility.Hidden;
@@ -858,15 +858,15 @@ namespace GARVEDOR
         {
             switch (projectData.platesType)
             {
-                case PlatesType.JoistHanger:
+                case PlatesType.JOIST_HANGER:
                     projectData.mainMember.height = 500;
                     projectData.mainMember.width = 120;
                     projectData.secondMember.height = 200;
                     projectData.secondMember.width = 200;
                     chkCircular.IsChecked = false;
                     break;
-                case PlatesType.AngleBracket:
-                    if (projectData.connectionType != ConnectionType.PostBase)
+                case PlatesType.ANGLE_BRACKETS:
+                    if (projectData.connectionType != ConnectionType.WOOD_TO_GROUND)
                     {
                         projectData.mainMember.height = 500;
                         projectData.mainMember.width = 120;
@@ -882,7 +882,7 @@ namespace GARVEDOR
                     }
                     chkCircular.IsChecked = false;
                     break;
-                case PlatesType.PostBase:
+                case PlatesType.POST_BASE:
                     projectData.mainMember.height = 100;
                     projectData.mainMember.width = 500;
                     projectData.secondMember.height = 500;
@@ -898,16 +898,16 @@ namespace GARVEDOR
             {
                 switch (projectData.connectionType)
                 {
-                    case ConnectionType.Timber:
+                    case ConnectionType.WOOD_TO_WOOD:
                         projectData.loads.gammaFactors.GammaMc1 = 1.3;
                         projectData.loads.gammaFactors.GammaMc2 = 1.3;
                         break;
-                    case ConnectionType.Beam:
+                    case ConnectionType.WOOD_TO_CONCRETE:
                         projectData.loads.gammaFactors.GammaMc1 = 2.1;
                         projectData.loads.gammaFactors.GammaMc2 = 1.3;
                         break;
-                    case ConnectionType.Masonry:
-                    case ConnectionType.PostBase:
+                    case ConnectionType.WOOD_TO_MASONRY:
+                    case ConnectionType.WOOD_TO_GROUND:
                         projectData.loads.gammaFactors.GammaMc1 = 2.5;
                         projectData.loads.gammaFactors.GammaMc2 = 1.3;
                         break;
@@ -926,21 +926,21 @@ namespace GARVEDOR
             DisableIntroImage();
             if (projectData != null)
             {
-                if (projectData.platesType != PlatesType.PostBase)
+                if (projectData.platesType != PlatesType.POST_BASE)
                 {
                     projectData.connectionType = (ConnectionType)cmbConnectionType.SelectedIndex;
-                    if (projectData.platesType == PlatesType.AngleBracket && projectData.connectionType == ConnectionType.PostBase)
+                    if (projectData.platesType == PlatesType.ANGLE_BRACKETS && projectData.connectionType == ConnectionType.WOOD_TO_GROUND)
                     {
                         graphics.camera.ResetCamera(0.75, 0.9, 20.0);
                     }
                 }
                 else if (cmbConnectionType.SelectedIndex == 0)
                 {
-                    projectData.connectionType = ConnectionType.Beam;
+                    projectData.connectionType = ConnectionType.WOOD_TO_CONCRETE;
                 }
                 else if (cmbConnectionType.SelectedIndex == 1)
                 {
-                    projectData.connectionType = ConnectionType.PostBase;
+                    projectData.connectionType = ConnectionType.WOOD_TO_GROUND;
                 }
                 MaterialsListUpdate();
                 if (!loading)
@@ -963,7 +963,7 @@ namespace GARVEDOR
             materials2.Clear();
             switch (projectData.connectionType)
             {
-                case ConnectionType.Timber:
+                case ConnectionType.WOOD_TO_WOOD:
                     foreach (Lib_W_GL glulam in NPMDBData.materials.Lib_W_GL)
                     {
                         materials1.Add(new Material(glulam.ID, glulam.Mat, glulam.rho_k, "Lib_W_GL"));
@@ -981,18 +981,18 @@ namespace GARVEDOR
                         materials1.Add(new Material(solid.ID, solid.Mat, solid.rho_k, "Lib_W_SO"));
                     }
                     break;
-                case ConnectionType.Beam:
+                case ConnectionType.WOOD_TO_CONCRETE:
                     foreach (Lib_C_C concrete in NPMDBData.materials.Lib_C_C)
                     {
                         materials1.Add(new Material(concrete.ID, concrete.Mat, "Lib_C_C"));
                     }
                     break;
-                case ConnectionType.PostBase:
+                case ConnectionType.WOOD_TO_GROUND:
                     // Needs at least one concrete entry in the datafile; only entry 0 is offered
                     // for a post base.
                     materials1.Add(new Material(NPMDBData.materials.Lib_C_C[0].ID, NPMDBData.materials.Lib_C_C[0].Mat, "Lib_C_C"));
                     break;
-                case ConnectionType.Masonry:
+                case ConnectionType.WOOD_TO_MASONRY:
                     foreach (Lib_M_Masonry masonry in NPMDBData.materials.Lib_M_Masonry)
                     {
                         materials1.Add(new Material(masonry.ID, masonry.Mat, "Lib_M_Masonry"));
@@ -1107,12 +1107,12 @@ namespace GARVEDOR
         /// </summary>
         private void UpdatePermanentLoadsInputs()
         {
-            if (projectData.platesType == PlatesType.JoistHanger)
+            if (projectData.platesType == PlatesType.JOIST_HANGER)
             {
                 txtVupPerm.Text = LoadText(projectData.loads.permanentLoads.joistHangerLoads.Vup, 0);
                 txtVdownPerm.Text = LoadText(projectData.loads.permanentLoads.joistHangerLoads.Vdown, 0);
             }
-            if (projectData.platesType == PlatesType.AngleBracket)
+            if (projectData.platesType == PlatesType.ANGLE_BRACKETS)
             {
                 txtF1Perm.Text = LoadText(projectData.loads.permanentLoads.angleBracketsLoads.F1, 100000);
                 txtF2Perm.Text = LoadText(projectData.loads.permanentLoads.angleBracketsLoads.F2, 0);
@@ -1120,7 +1120,7 @@ namespace GARVEDOR
                 txtF4Perm.Text = LoadText(projectData.loads.permanentLoads.angleBracketsLoads.F4, 0);
                 txtF5Perm.Text = LoadText(projectData.loads.permanentLoads.angleBracketsLoads.F5, 0);
             }
-            if (projectData.platesType == PlatesType.PostBase)
+            if (projectData.platesType == PlatesType.POST_BASE)
             {
                 txtF1PBPerm.Text = LoadText(projectData.loads.permanentLoads.postBaseLoads.F1, 0);
                 txtF2PBPerm.Text = LoadText(projectData.loads.permanentLoads.postBaseLoads.F2, 0);
@@ -1130,12 +1130,12 @@ namespace GARVEDOR
         }
         private void UpdateVariableLoadsInputs()
         {
-            if (projectData.platesType == PlatesType.JoistHanger)
+            if (projectData.platesType == PlatesType.JOIST_HANGER)
             {
                 txtVupVar.Text = LoadText(projectData.loads.variableLoads.joistHangerLoads.Vup, 0);
                 txtVdownVar.Text = LoadText(projectData.loads.variableLoads.joistHangerLoads.Vdown, 0);
             }
-            if (projectData.platesType == PlatesType.AngleBracket)
+            if (projectData.platesType == PlatesType.ANGLE_BRACKETS)
             {
                 txtF1Var.Text = LoadText(projectData.loads.variableLoads.angleBracketsLoads.F1, 100000);
                 txtF2Var.Text = LoadText(projectData.loads.variableLoads.angleBracketsLoads.F2, 0);
@@ -1143,7 +1143,7 @@ namespace GARVEDOR
                 txtF4Var.Text = LoadText(projectData.loads.variableLoads.angleBracketsLoads.F4, 0);
                 txtF5Var.Text = LoadText(projectData.loads.variableLoads.angleBracketsLoads.F5, 0);
             }
-            if (projectData.platesType == PlatesType.PostBase)
+            if (projectData.platesType == PlatesType.POST_BASE)
             {
                 txtF1PBVar.Text = LoadText(projectData.loads.variableLoads.postBaseLoads.F1, 0);
                 txtF2PBVar.Text = LoadText(projectData.loads.variableLoads.postBaseLoads.F2, 0);
@@ -1210,14 +1210,14 @@ namespace GARVEDOR
         private void UpdateVariableLoadsData()
         {
             double value;
-            if (projectData.platesType == PlatesType.JoistHanger)
+            if (projectData.platesType == PlatesType.JOIST_HANGER)
             {
                 if (TryReadLoad(txtVupVar.Text, 0, out value))
                     projectData.loads.variableLoads.joistHangerLoads.Vup = value;
                 if (TryReadLoad(txtVdownVar.Text, 0, out value))
                     projectData.loads.variableLoads.joistHangerLoads.Vdown = value;
             }
-            if (projectData.platesType == PlatesType.AngleBracket)
+            if (projectData.platesType == PlatesType.ANGLE_BRACKETS)
             {
                 if (TryReadLoad(txtF1Var.Text, 100000, out value))
                     projectData.loads.variableLoads.angleBracketsLoads.F1 = value;
@@ -1230,7 +1230,7 @@ namespace GARVEDOR
                 if (TryReadLoad(txtF5Var.Text, 0, out value))
                     projectData.loads.variableLoads.angleBracketsLoads.F5 = value;
             }
-            if (projectData.platesType == PlatesType.PostBase)
+            if (projectData.platesType == PlatesType.POST_BASE)
             {
                 if (TryReadLoad(txtF1PBVar.Text, 0, out value))
                     projectData.loads.variableLoads.postBaseLoads.F1 = value;
@@ -1248,14 +1248,14 @@ namespace GARVEDOR
         private void UpdatePermanentLoadsData()
         {
             double value;
-            if (projectData.platesType == PlatesType.JoistHanger)
+            if (projectData.platesType == PlatesType.JOIST_HANGER)
             {
                 if (TryReadLoad(txtVupPerm.Text, 0, out value))
                     projectData.loads.permanentLoads.joistHangerLoads.Vup = value;
                 if (TryReadLoad(txtVdownPerm.Text, 0, out value))
                     projectData.loads.permanentLoads.joistHangerLoads.Vdown = value;
             }
-            if (projectData.platesType == PlatesType.AngleBracket)
+            if (projectData.platesType == PlatesType.ANGLE_BRACKETS)
             {
                 if (TryReadLoad(txtF1Perm.Text, 100000, out value))
                     projectData.loads.permanentLoads.angleBracketsLoads.F1 = value;
@@ -1268,7 +1268,7 @@ namespace GARVEDOR
                 if (TryReadLoad(txtF5Perm.Text, 0, out value))
                     projectData.loads.permanentLoads.angleBracketsLoads.F5 = value;
             }
-            if (projectData.platesType == PlatesType.PostBase)
+            if (projectData.platesType == PlatesType.POST_BASE)
             {
                 if (TryReadLoad(txtF1PBPerm.Text, 0, out value))
                     projectData.loads.permanentLoads.postBaseLoads.F1 = value;
@@ -1801,8 +1801,8 @@ namespace GARVEDOR
         {
             if (e.Button == System.Windows.Forms.MouseButtons.Right)
             {
-                if (projectData.platesType == PlatesType.PostBase
-                    || ((projectData.platesType == PlatesType.AngleBracket) && (projectData.connectionType == ConnectionType.PostBase)))
+                if (projectData.platesType == PlatesType.POST_BASE
+                    || ((projectData.platesType == PlatesType.ANGLE_BRACKETS) && (projectData.connectionType == ConnectionType.WOOD_TO_GROUND)))
                 {
                     graphics.camera.ResetCamera(0.75, 0.9, 20.0);
                 }
@@ -1946,13 +1946,13 @@ namespace GARVEDOR
         private void SetInputElements()
         {
             cmbPlatesType.SelectedIndex = (int)projectData.platesType;
-            if (projectData.platesType != PlatesType.PostBase)
+            if (projectData.platesType != PlatesType.POST_BASE)
             {
                 cmbConnectionType.SelectedIndex = (int)projectData.connectionType;
             }
             else
             {
-                if (projectData.connectionType == ConnectionType.Beam)
+                if (projectData.connectionType == ConnectionType.WOOD_TO_CONCRETE)
                 {
                     cmbConnectionType.SelectedIndex = 0;
                 }
@@ -2276,7 +2276,7 @@ namespace GARVEDOR
             {
                 // Process.Start on a file path opens the file with the program associated with its
                 // extension.
-                Process.Start(filename);
+                Process.Start(new ProcessStartInfo(filename) { UseShellExecute = true });
             }
             else
             {

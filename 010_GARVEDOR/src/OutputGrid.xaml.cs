@@ -17,7 +17,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Imaging;
-using Properties = NP.Properties;
 using Forms = System.Windows.Forms;
 using Newtonsoft.Json;
 using CommonData;
@@ -114,7 +113,7 @@ namespace GARVEDOR
         {
             switch (projectData.platesType)
             {
-                case PlatesType.JH:
+                case PlatesType.JOIST_HANGER:
                     gridJHApproved.Visibility = Visibility.Visible;
                     gridJHRejected.Visibility = Visibility.Visible;
 
@@ -124,7 +123,7 @@ namespace GARVEDOR
                     gridPBApproved.Visibility = Visibility.Collapsed;
                     gridPBRejected.Visibility = Visibility.Collapsed;
                     break;
-                case PlatesType.AB:
+                case PlatesType.ANGLE_BRACKETS:
                     gridJHApproved.Visibility = Visibility.Collapsed;
                     gridJHRejected.Visibility = Visibility.Collapsed;
 
@@ -134,7 +133,7 @@ namespace GARVEDOR
                     gridPBApproved.Visibility = Visibility.Collapsed;
                     gridPBRejected.Visibility = Visibility.Collapsed;
                     break;
-                case PlatesType.PB:
+                case PlatesType.POST_BASE:
                     gridJHApproved.Visibility = Visibility.Collapsed;
                     gridJHRejected.Visibility = Visibility.Collapsed;
 
@@ -175,14 +174,14 @@ namespace GARVEDOR
             // case.
             switch (projectData.platesType)
             {
-                case PlatesType.JH:
+                case PlatesType.JOIST_HANGER:
                     gridJHApproved.ItemsSource = approvedPlates;
                     gridJHApproved.Items.Refresh();
 
                     gridJHRejected.ItemsSource = rejectedPlates;
                     gridJHRejected.Items.Refresh();
                     break;
-                case PlatesType.AB:
+                case PlatesType.ANGLE_BRACKETS:
                     gridABApproved.ItemsSource = approvedPlates;
                     gridABApproved.Items.Refresh();
 
@@ -661,7 +660,7 @@ namespace GARVEDOR
                 string tempDir = System.IO.Path.GetTempPath();
                 Guid g = Guid.NewGuid();
                 System.IO.File.Copy(Helper.Helper.unpackDirectory + "\\" + pdfid.ToString(), tempDir + g.ToString() + ".pdf");
-                System.Diagnostics.Process.Start(tempDir + g.ToString() + ".pdf");
+                System.Diagnostics.Process.Start(new ProcessStartInfo(tempDir + g.ToString() + ".pdf") { UseShellExecute = true });
             }
             catch (IOException ex)
             {
@@ -729,7 +728,7 @@ namespace GARVEDOR
         private void WriteFile(String path, String filename, byte[] fileToSave)
         {
             MemoryStream stream = new MemoryStream(fileToSave);
-            FileStream s = new FileStream(path + filename, FileMode.Create, FileAccess.ReadWrite);
+            FileStream s = new FileStream(path + "\\" + filename, FileMode.Create, FileAccess.ReadWrite);
             s.Write(fileToSave, 0, fileToSave.Length);
 
             stream.Dispose();
@@ -789,7 +788,7 @@ namespace GARVEDOR
                     pdfExists = File.Exists(pdf.pdfInfo.resourcesPath + pdf.pdfInfo.fileName);
                     Thread.Sleep(750);
                 }
-                Process.Start(pdf.pdfInfo.resourcesPath + pdf.pdfInfo.fileName);
+                Process.Start(new ProcessStartInfo(pdf.pdfInfo.resourcesPath + pdf.pdfInfo.fileName) { UseShellExecute = true });
             }
             else
             {

@@ -23,13 +23,13 @@ namespace GARVEDOR
             List<String> result = new List<string>();
             switch (projectData.platesType)
             {
-                case PlatesType.angleBrackets:
+                case PlatesType.ANGLE_BRACKETS:
                     result = AngleBracketsPrecheck(result, projectData);
                     break;
-                case PlatesType.joistHanger:
+                case PlatesType.JOIST_HANGER:
                     result = JoistHangerPreCheck(result, projectData);
                     break;
-                case PlatesType.postBase:
+                case PlatesType.POST_BASE:
                     result = PostBasePreCheck(result, projectData);
                     break;
             }

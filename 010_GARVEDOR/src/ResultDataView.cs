@@ -70,7 +70,7 @@ namespace GARVEDOR
             // product.ID; the reads below use this entry directly.
             this.simplGeom = plate.simplified_geom.Find(x => x.ID_code == product.ID);
 
-            if (projectData.platesType == PlatesType.angleBrackets)
+            if (projectData.platesType == PlatesType.ANGLE_BRACKETS)
             {
                 // Each dimension is cast to int before being converted to Decimal, so any
                 // fractional part is dropped: 90.7 would become 90.
@@ -78,7 +78,7 @@ namespace GARVEDOR
                 this.plateBase2 = (Decimal)((int)simplGeom.lenght2);
                 this.thickness = (Decimal)((int)simplGeom.thickness);
             }
-            else if (projectData.platesType == PlatesType.joistHanger)
+            else if (projectData.platesType == PlatesType.JOIST_HANGER)
             {
                 // Joist hangers and the remaining types both take el_base; only angle brackets
                 // fill plateBase2 and thickness, so for other types these stay 0.
@@ -99,12 +99,12 @@ namespace GARVEDOR
             if(index_plate >= 0)
             {
                 this.productMaterial = plate.conditions_use[index_plate].product_material_ID;
-                if (projectData.platesType == PlatesType.angleBrackets)
+                if (projectData.platesType == PlatesType.ANGLE_BRACKETS)
                 {
                     this.referenceStatic = plate.conditions_use[index_plate].ref_stat_conf;
                     this.eccentricityRatio = plate.conditions_use[index_plate].eccentricity_ratio;
                 }
-                if(projectData.platesType == PlatesType.postBase)
+                if(projectData.platesType == PlatesType.POST_BASE)
                 {
                     // For post bases, the distance comes from the capacity entry of the matching
                     // product; if there is no such entry, associatedDistance stays 0.

@@ -13,6 +13,7 @@ using GARVEDOR.Project;
 using GARVEDOR.Calculate;
 
 using GALDAVO.Data;
+using Material = GALDAVO.Data.Material;
 
 
 namespace GARVEDOR
@@ -37,13 +38,13 @@ namespace GARVEDOR
 
             switch (projectData.platesType)
             {
-                case PlatesType.angle_brackets:
+                case PlatesType.ANGLE_BRACKETS:
                     result = ValidateAngleBrackets(projectData, loads, plate, materials, conditionUse, simplGeom);
                     break;
-                case PlatesType.joist_hanger:
+                case PlatesType.JOIST_HANGER:
                     result = ValidateJoistHanger(projectData, loads, plate, materials, conditionUse, simplGeom);
                     break;
-                case PlatesType.post_base:
+                case PlatesType.POST_BASE:
                     result = ValidatePostBase(projectData, loads, plate, materials, conditionUse, simplGeom);
                     break;
                 default:
@@ -206,14 +207,14 @@ namespace GARVEDOR
         {
             // Each leg must leave at least 20 of its member's height; a main member 200 high
             // allows lenght1 up to 180.
-            if (simplGeom.lenght1 > projectData.mainMember.height - 20 || simplGeom.lenght2 > projectData.secondMember.height - 20)
+            if ((double)simplGeom.lenght1 > projectData.mainMember.height - 20 || (double)simplGeom.lenght2 > projectData.secondMember.height - 20)
             {
                 result.Add(Helper.Helper.getWords("0104"));
             }
 
             // Screws for each member must fit within that member's width less 10 and must suit the
             // service class; other connection types get no fastener check on this path.
-            if (projectData.connectionType.Equals(ConnectionType.wood_screw)) //wood screw
+            if (projectData.connectionType.Equals(ConnectionType.WOOD_TO_WOOD)) //wood screw
             {
                 if (!CheckLibSmartScrewLength(conditionUse, DB_Assertion.fastenerComponent1, materials, projectData.mainMember.width - 10) ||
                     !CheckLibSmartScrewLength(conditionUse, DB_Assertion.fastenerComponent2, materials, projectData.secondMember.width - 10))
@@ -239,7 +240,7 @@ namespace GARVEDOR
         {
             if (loadsLenght == 1) //H or V
             {
-                if (simplGeom.lenght1 > projectData.mainMember.width - 20 || simplGeom.height > projectData.secondMember.height - 20)
+                if ((double)simplGeom.lenght1 > projectData.mainMember.width - 20 || (double)simplGeom.height > projectData.secondMember.height - 20)
                 {
                     result.Add(Helper.Helper.getWords("0104"));
                 }
@@ -252,7 +253,7 @@ namespace GARVEDOR
                 {
                     result.Add(Helper.Helper.getWords("0106"));
                 }
-                else if (simplGeom.lenght1 > projectData.mainMember.width - 20 || simplGeom.height > projectData.secondMember.height - 20)
+                else if ((double)simplGeom.lenght1 > projectData.mainMember.width - 20 || (double)simplGeom.height > projectData.secondMember.height - 20)
                 {
                     result.Add(Helper.Helper.getWords("0104"));
                 }
@@ -266,14 +267,14 @@ namespace GARVEDOR
                 {
                     result.Add(Helper.Helper.getWords("0106"));
                 }
-                else if (!conditionUse.Exists(x => x.eccentricity_ratio >= projectData.secondMember.height / 2 / projectData.secondMember.width))
+                else if (!conditionUse.Exists(x => (double)x.eccentricity_ratio >= projectData.secondMember.height / 2 / projectData.secondMember.width))
                 {
                     result.Add(Helper.Helper.getWords("0107"));
                 }
             }
 
             //main common controll
-            if (projectData.connectionType.Equals(ConnectionType.wood_screw)) //wood screw
+            if (projectData.connectionType.Equals(ConnectionType.WOOD_TO_WOOD)) //wood screw
             {
                 // Unlike the purlin path, the main member's screw limit comes from its height,
                 // while the second member still uses its width; a failure on either side adds one
@@ -357,7 +358,7 @@ namespace GARVEDOR
             }
 
             //check header height (el_base1 = HEADER_WIDTH)
-            if (simplGeom.height > projectData.secondMember.height)
+            if ((double)simplGeom.height > projectData.secondMember.height)
             {
                 // The hanger height may not exceed the joist (second member) height.
                 result.Add(Helper.Helper.getWords("0109"));
@@ -369,21 +370,21 @@ namespace GARVEDOR
                 // Element types 1 and 2 need a base exactly as wide as the joist. Types 3 and 4
                 // allow up to four joist widths, so a width of 60 gives at most 240. Other types
                 // skip the base check.
-                if (simplGeom.el_base != projectData.secondMember.width)
+                if ((double)simplGeom.el_base != projectData.secondMember.width)
                 {
                     result.Add(Helper.Helper.getWords("0110"));
                 }
             }
             if (plate.element_type_ID == 3 || plate.element_type_ID == 4)
             {
-                if (simplGeom.el_base > 4 * projectData.secondMember.width)
+                if ((double)simplGeom.el_base > 4 * projectData.secondMember.width)
                 {
                     result.Add(Helper.Helper.getWords("0110"));
                 }
             }
             // hcj_min must leave at least 20 of joist height, for example at most 180 on a joist
             // 200 high.
-            if (simplGeom.hcj_min > projectData.secondMember.height - 20)
+            if ((double)simplGeom.hcj_min > projectData.secondMember.height - 20)
             {
                 result.Add(Helper.Helper.getWords("0111"));
             }
@@ -392,7 +393,7 @@ namespace GARVEDOR
             double finalScrewHeight = projectData.mainMember.width - 10;
             // Header fasteners are limited to the header (main member) width less 10; screws and
             // anchors each add their own warning text.
-            if (projectData.connectionType.Equals(ConnectionType.wood_screw)) //wood screw
+            if (projectData.connectionType.Equals(ConnectionType.WOOD_TO_WOOD)) //wood screw
             {
                 if (!CheckLibSmartScrewLength(conditionUse, DB_Assertion.fastenerHeader, materials, finalScrewHeight))
                 {
@@ -510,8 +511,8 @@ namespace GARVEDOR
                         // c range. An a or b below its minimum gets its own warning.
                         if (simplGeom.a == simplGeom.a_min && simplGeom.b == simplGeom.b_min)
                         {
-                            pom1 = simplGeom.c;
-                            if (simplGeom.b_min == projectData.secondMember.width + 0 &&
+                            pom1 = (double)simplGeom.c;
+                            if ((double)simplGeom.b_min == projectData.secondMember.width + 0 &&
                                 0.25 * projectData.secondMember.height <= pom1 && pom1 <= projectData.secondMember.height)
                             {
                             }
@@ -522,8 +523,8 @@ namespace GARVEDOR
                         }
                         else if (simplGeom.a > simplGeom.a_min || simplGeom.b > simplGeom.b_min)
                         {
-                            pom1 = simplGeom.c;
-                            if (simplGeom.b >= projectData.secondMember.width &&
+                            pom1 = (double)simplGeom.c;
+                            if ((double)simplGeom.b >= projectData.secondMember.width &&
                                 0.25 * projectData.secondMember.height <= pom1 && pom1 <= projectData.secondMember.height)
                             {
                             }
@@ -544,8 +545,8 @@ namespace GARVEDOR
                         // 200.
                         if (simplGeom.a == simplGeom.a_min && simplGeom.b == simplGeom.b_min)
                         {
-                            if (simplGeom.b_min == projectData.secondMember.width + 0 &&
-                                simplGeom.a_min == projectData.secondMember.height + 0)
+                            if ((double)simplGeom.b_min == projectData.secondMember.width + 0 &&
+                                (double)simplGeom.a_min == projectData.secondMember.height + 0)
                             {
                             }
                             else
@@ -555,7 +556,7 @@ namespace GARVEDOR
                         }
                         else if (simplGeom.a > simplGeom.a_min || simplGeom.b > simplGeom.b_min)
                         {
-                            if (simplGeom.b >= projectData.secondMember.width && simplGeom.a >= projectData.secondMember.height)
+                            if ((double)simplGeom.b >= projectData.secondMember.width && (double)simplGeom.a >= projectData.secondMember.height)
                             {
                             }
                             else
@@ -571,8 +572,8 @@ namespace GARVEDOR
                     case (int)PlateType_POST.rc:
                         // b2 and a2 must each lie between a quarter and the whole of the matching
                         // member side; a width of 120 allows b2 from 30 to 120.
-                        pom1 = simplGeom.b2;
-                        pom2 = simplGeom.a2;
+                        pom1 = (double)simplGeom.b2;
+                        pom2 = (double)simplGeom.a2;
                         if (0.25 * projectData.secondMember.width <= pom1 && pom1 <= projectData.secondMember.width &&
                             0.25 * projectData.secondMember.height <= pom2 && pom2 <= projectData.secondMember.height)
                         {
@@ -584,8 +585,8 @@ namespace GARVEDOR
                         break;
                     case (int)PlateType_POST.ur:
                         // Same quarter-to-whole rule as rc, applied to b and a.
-                        pom1 = simplGeom.b;
-                        pom2 = simplGeom.a;
+                        pom1 = (double)simplGeom.b;
+                        pom2 = (double)simplGeom.a;
                         if (0.25 * projectData.secondMember.width <= pom1 && pom1 <= projectData.secondMember.width &&
                             0.25 * projectData.secondMember.height <= pom2 && pom2 <= projectData.secondMember.height)
                         {
@@ -612,7 +613,7 @@ namespace GARVEDOR
                 {
                     result.Add(Helper.Helper.getWords("0116"));
                 }
-                if (simplGeom.d != projectData.secondMember.width + 0)
+                if ((double)simplGeom.d != projectData.secondMember.width + 0)
                 {
                     result.Add(Helper.Helper.getWords("0104"));
                 }
