@@ -2,7 +2,7 @@
  * Holds a language's numeric ID together with its display name; the constructor sets both, and
  * both stay publicly settable afterwards.
  */
-namespace GARVEDOR
+namespace CommonData
 {
     /// <summary>
     /// class used to display available languages in combobox
