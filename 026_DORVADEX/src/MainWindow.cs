@@ -22,7 +22,6 @@ using RES.Pdf;
 using Settings;
 using SLS.Pdf;
 using GALDAVO.Data;
-using GALDAVO.Project;
 using GALDAVO.Splashscreen;
 using DORVADEX.CalcClasses;
 using DORVADEX.Graphics3D;
@@ -398,7 +397,7 @@ namespace DORVADEX
 
                 if (program.ToUpper().Equals("MRC"))
                 {
-                    if (projArea.connectionType == ConnectionType.single)
+                    if (projArea.connectionType == ConnectionType.SINGLE)
                     {
                         string[] item = {Helper.Helper.getWords("931")};
                         cmbMRCMaterialGroup2.ItemsSource = item;
@@ -422,10 +421,10 @@ namespace DORVADEX
                     }
 
                     cmbMRCMaterialGroup2.Items.Refresh();
-                    cmbMRCMaterialGroup2.SelectedIndex = 0;
+                    if (!loading) cmbMRCMaterialGroup2.SelectedIndex = 0;
                 }
 
-                UpdateProjectData();
+                if (!loading) UpdateProjectData();
                 StartCalc();
 
                 if (glControl != null) glControl.Invalidate();
@@ -446,15 +445,15 @@ namespace DORVADEX
                     ProjectAreaRES projArea = (ProjectAreaRES) projectData.projectArea;
                     projArea.applicationType = (ApplicationTypeRES) cmbApplicationType.SelectedIndex;
 
-                    if (projArea.applicationType == ApplicationTypeRES.SIMPLE_BEARING)
+                    if (projArea.applicationType == ApplicationTypeRES.NOTCHED_BEAM)
                     {
-                        projArea.member1 = new NotchedBeam(projArea.member1.material);
+                        if (!loading) projArea.member1 = new NotchedBeam(projArea.member1.material);
                         DisableTextBox(grdConnectionLayout);
                     }
                     else
                     {
-                        projArea.member1 = new ReinforcementBeam(projArea.member1.material);
-                        if (projArea.calculationType == CalculationType.SLANTED)
+                        if (!loading) projArea.member1 = new ReinforcementBeam(projArea.member1.material);
+                        if (projArea.calculationType == CalculationType.VERIFICATION)
                             EnableTextBox(grdConnectionLayout);
                         else
                             DisableTextBox(grdConnectionLayout);
@@ -475,17 +474,17 @@ namespace DORVADEX
             {
                 if (program.ToUpper().Equals("RES"))
                 {
-                    ((ProjectAreaRES) projectData.projectArea).calculationType = CalculationType.SIMPLE;
+                    ((ProjectAreaRES) projectData.projectArea).calculationType = CalculationType.DESIGN;
                     DisableTextBox(grdConnectionLayout);
                 }
                 else if (program.ToUpper().Equals("MRC"))
                 {
-                    ((ProjectAreaMRC) projectData.projectArea).calculationType = CalculationType.SLANTED;
+                    ((ProjectAreaMRC) projectData.projectArea).calculationType = CalculationType.VERIFICATION;
                     EnableTextBox(grdConnectionLayout);
                 }
                 else
                 {
-                    ((ProjectAreaSLS) projectData.projectArea).calculationType = CalculationType.SIMPLE;
+                    ((ProjectAreaSLS) projectData.projectArea).calculationType = CalculationType.DESIGN;
                     DisableTextBox(grdConnectionLayout);
                 }
 
@@ -536,7 +535,7 @@ namespace DORVADEX
                     if (cmb.Name.Contains("1"))
                     {
                         projectData.projectArea.member1.material.group = selected;
-                        if (((ProjectAreaMRC) projectData.projectArea).connectionType.Equals(ConnectionType.simple))
+                        if (((ProjectAreaMRC) projectData.projectArea).connectionType.Equals(ConnectionType.DOUBLE))
                             cmbMRCMaterialGroup3.SelectedItem = cmb.SelectedItem;
                     }
                     else if (cmb.Name.Contains("2")) projectData.projectArea.member2.material.group = selected;
@@ -606,7 +605,7 @@ namespace DORVADEX
                         materialGroup = projectData.projectArea.member1.material.group;
                         projectData.projectArea.member1.material.category = cat;
                         if (program.ToUpper().Equals("MRC") &&
-                            ((ProjectAreaMRC) projectData.projectArea).connectionType.Equals(ConnectionType.simple))
+                            ((ProjectAreaMRC) projectData.projectArea).connectionType.Equals(ConnectionType.DOUBLE))
                             cmbMRCMaterialCategory3.SelectedItem = cmb.SelectedItem;
                     }
                     else if (cmb.Name.Contains("2"))
@@ -1091,7 +1090,7 @@ namespace DORVADEX
 						}
                     }
 
-                    if (program.ToUpper().Equals("MRC") && ((ProjectAreaMRC) projectData.projectArea).connectionType.Equals(ConnectionType.simple))
+                    if (program.ToUpper().Equals("MRC") && ((ProjectAreaMRC) projectData.projectArea).connectionType.Equals(ConnectionType.DOUBLE))
                         cmbMRCMaterial3.SelectedItem = cmb.SelectedItem;
                 }
 
@@ -1160,7 +1159,7 @@ namespace DORVADEX
                 ReinforcementBeam beam = (ReinforcementBeam) m1;
                 txtRESNotchDepth.Text = beam.loadSpan.ToString();
 
-                if (((ProjectAreaRES) projectData.projectArea).support.type == SupportType.inner_support)
+                if (((ProjectAreaRES) projectData.projectArea).support.type == SupportType.INTERMEDIATE_SUPPORT)
                 {
                     txtRESOverhangLength.Text = "";
                     txtRESOverhangLength.IsEnabled = false;
@@ -1173,10 +1172,10 @@ namespace DORVADEX
             txtSupportHeight.Text = projArea.support.height.ToString();
             txtSupportLength.Text = projArea.support.length.ToString();
 
-            if (projArea.applicationType == ApplicationTypeRES.SIMPLE_BEARING) DisableTextBox(grdConnectionLayout);
+            if (projArea.applicationType == ApplicationTypeRES.NOTCHED_BEAM) DisableTextBox(grdConnectionLayout);
             else
             {
-                if (projArea.calculationType == CalculationType.SLANTED) EnableTextBox(grdConnectionLayout);
+                if (projArea.calculationType == CalculationType.VERIFICATION) EnableTextBox(grdConnectionLayout);
                 else DisableTextBox(grdConnectionLayout);
             }
 
@@ -1215,7 +1214,7 @@ namespace DORVADEX
             txtMRCThickness3.Text = m3.thickness.ToString();
             txtMRCWidth3.Text = m3.width.ToString();
 
-            if (((ProjectAreaMRC) projectData.projectArea).connectionType == ConnectionType.single)
+            if (((ProjectAreaMRC) projectData.projectArea).connectionType == ConnectionType.SINGLE)
                 grdMRCMember3.Visibility = Visibility.Hidden;
             else grdMRCMember3.Visibility = Visibility.Visible;
 
@@ -1326,7 +1325,7 @@ namespace DORVADEX
                 string mypath = System.IO.Path.GetTempPath();
                 Guid name = Guid.NewGuid();
                 System.IO.File.Copy(Helper.Helper.unpackDirectory + "\\" + pdfid, mypath + name + ".pdf");
-                Process.Start(mypath + name + ".pdf");
+                Process.Start(new ProcessStartInfo(mypath + name + ".pdf") { UseShellExecute = true });
             }
             catch (System.IO.IOException ex)
             {
@@ -1430,7 +1429,7 @@ namespace DORVADEX
 
             var startInfo = new ProcessStartInfo();
             startInfo.FileName = (AppDomain.CurrentDomain.BaseDirectory + "\\PdfEngine.exe");
-            startInfo.Arguments = " " + Helper.Helper.unpackDirectory + "\\newpdfoutput.json " + projectData.program.ToLower();
+            startInfo.Arguments = " \"" + Helper.Helper.unpackDirectory + "\\newpdfoutput.json\" " + projectData.program.ToLower();
             startInfo.WindowStyle = ProcessWindowStyle.Hidden;
             startInfo.CreateNoWindow = true;
 
@@ -1464,7 +1463,7 @@ namespace DORVADEX
                     System.Threading.Thread.Sleep(750);
                 }
 
-                Process.Start(pdf.pdfInfo.resourcesPath + pdf.pdfInfo.fileName);
+                Process.Start(new ProcessStartInfo(pdf.pdfInfo.resourcesPath + pdf.pdfInfo.fileName) { UseShellExecute = true });
             }
             else
             {
@@ -1486,7 +1485,7 @@ namespace DORVADEX
                         break;
                     }
                 }
-                approvedList[dataVerified.SelectedIndex].selector = Helper.Helper.bitmapToBitmapImage(Helper.Helper.ImageBackgroundPolish(Properties.Resources._1419175657_arrow_right_01_24));
+                ((ResultDataViewDORVADEX)dataVerified.SelectedItem).selector = Helper.Helper.bitmapToBitmapImage(Helper.Helper.ImageBackgroundPolish(Properties.Resources._1419175657_arrow_right_01_24));
                 dataVerified.Items.Refresh();
 
                 if (dataVerified.SelectedItem != null)
@@ -1558,7 +1557,7 @@ namespace DORVADEX
                     
                     screwCoordinates.Add(new System.Drawing.Point(screw.X, (int) y));
 
-                    if (((ProjectAreaSLS)projectData.projectArea).screwArrangement == ScrewArrangement.out_of_history)
+                    if (((ProjectAreaSLS)projectData.projectArea).screwArrangement == ScrewArrangement.CROSSED_SCREW_PAIR)
                     {
                         screwCoordinates2 = new List<System.Drawing.Point>();
                         screw2.X = (int)(-(0.75 * (double) prod.screw_diam.d));
@@ -1575,7 +1574,7 @@ namespace DORVADEX
                     System.Drawing.Point screw = new System.Drawing.Point();
                     System.Drawing.Point screw2 = new System.Drawing.Point();
                     
-                    if (((ProjectAreaSLS)projectData.projectArea).screwArrangement == ScrewArrangement.diagonal)
+                    if (((ProjectAreaSLS)projectData.projectArea).screwArrangement == ScrewArrangement.SINGLE_SLANTED_SCREW)
                     {
                         screw.X = (int) ((((MemberSLS) projectData.projectArea.member2)._base / 2) -
                                          res.geometry.a2cg);
@@ -1589,12 +1588,12 @@ namespace DORVADEX
 
                     }
 
-                    if (((ProjectAreaSLS)projectData.projectArea).screwArrangement == ScrewArrangement.out_of_history) 
+                    if (((ProjectAreaSLS)projectData.projectArea).screwArrangement == ScrewArrangement.CROSSED_SCREW_PAIR) 
                         screwCoordinates2 = new List<System.Drawing.Point>();
                     for (int i = 0; i < nScrews; i++)
                     {
                         screwCoordinates.Add(new System.Drawing.Point((int) (screw.X - distBetweenScrews * i), (int) y));
-                        if (((ProjectAreaSLS)projectData.projectArea).screwArrangement == ScrewArrangement.out_of_history) 
+                        if (((ProjectAreaSLS)projectData.projectArea).screwArrangement == ScrewArrangement.CROSSED_SCREW_PAIR) 
                             screwCoordinates2.Add(new System.Drawing.Point((int) (screw2.X - distBetweenScrews * i), (int) y));
                     }
                 }
@@ -1616,7 +1615,7 @@ namespace DORVADEX
                         break;
                     }
                 }
-                unsuitableList[dataNonValidated.SelectedIndex].selector = Helper.Helper.bitmapToBitmapImage(Helper.Helper.ImageBackgroundPolish(Properties.Resources._1419175657_arrow_right_01_24));
+                ((ResultDataViewDORVADEX)dataNonValidated.SelectedItem).selector = Helper.Helper.bitmapToBitmapImage(Helper.Helper.ImageBackgroundPolish(Properties.Resources._1419175657_arrow_right_01_24));
                 dataNonValidated.Items.Refresh();
 
                 if (dataNonValidated.SelectedItem != null)
@@ -1641,7 +1640,7 @@ namespace DORVADEX
                         break;
                     }
                 }
-                rejectedList[dataNonVerified.SelectedIndex].selector = Helper.Helper.bitmapToBitmapImage(Helper.Helper.ImageBackgroundPolish(Properties.Resources._1419175657_arrow_right_01_24));
+                ((ResultDataViewDORVADEX)dataNonVerified.SelectedItem).selector = Helper.Helper.bitmapToBitmapImage(Helper.Helper.ImageBackgroundPolish(Properties.Resources._1419175657_arrow_right_01_24));
                 dataNonVerified.Items.Refresh();
 
                 if (dataNonVerified.SelectedItem != null)
@@ -1710,6 +1709,10 @@ namespace DORVADEX
                     this.precheckPassed = false;
                     string strErrors = "";
                     foreach (string str in OutputManager.OutputManager.GetAllOfLevel(Level.ERROR, false))
+                    {
+                        strErrors += "- " + str + "\n";
+                    }
+                    foreach (string str in OutputManager.OutputManager.GetAllOfLevel(Level.WARNING, false))
                     {
                         strErrors += "- " + str + "\n";
                     }
@@ -1815,7 +1818,7 @@ namespace DORVADEX
                 if (CheckValue(double.Parse(txtSupportLength.Text), 60, 500))
                     projArea.support.length = double.Parse(txtSupportLength.Text);
 
-                if (projArea.support.type == SupportType.end_support &&
+                if (projArea.support.type == SupportType.END_SUPPORT &&
                     CheckValue(double.Parse(txtRESOverhangLength.Text), 60, 1000))
                     m1.overhangLength = double.Parse(txtRESOverhangLength.Text);
             }
@@ -1840,7 +1843,7 @@ namespace DORVADEX
             ConnectionLayoutMRC cl = (ConnectionLayoutMRC) projectData.projectArea.layout;
             if (Double.Parse(txtLover.Text) >= 10 && Double.Parse(txtLover.Text) <= 1000)
             {
-                if (((ProjectAreaMRC) projectData.projectArea).applicationType == ApplicationTypeMRC.CREASE_PROTECTION)
+                if (((ProjectAreaMRC) projectData.projectArea).applicationType == ApplicationTypeMRC.RELATIVE_ANGLE_90)
                 {
                     if (Double.Parse(txtLover.Text) >= Double.Parse(txtMRCWidth2.Text)) 
                         cl.overlapLength = Double.Parse(txtLover.Text);
@@ -1936,7 +1939,7 @@ namespace DORVADEX
         {
             projectData = new BaseDORVADEX(program);
             calcDefiner = GetCalcDefiner();
-            settingsFileName = program + settingsFileName;
+            settingsFileName = program + "userSettings.json";
             screwCoordinates = screwCoordinates2 = null;
             selectedProduct = null;
 
@@ -1949,11 +1952,14 @@ namespace DORVADEX
             BuildInfoMenu();
             CustomizeForm();
 
-            ManageHandlers(grdGenericInput);
-            ManageHandlers(grdLoadsInput);
-            ManageHandlers(grdGeneralMembers);
+            if (!restart)
+            {
+                ManageHandlers(grdGenericInput);
+                ManageHandlers(grdLoadsInput);
+                ManageHandlers(grdGeneralMembers);
 
-            ComboBoxHandlers();
+                ComboBoxHandlers();
+            }
 
             InitCombos();
             if (restart)
@@ -2535,7 +2541,7 @@ namespace DORVADEX
             }
             else if (projectData.program.Equals("RES"))
             {
-                if (((ProjectAreaRES) projectData.projectArea).applicationType == ApplicationTypeRES.SIMPLE_BEARING)
+                if (((ProjectAreaRES) projectData.projectArea).applicationType == ApplicationTypeRES.NOTCHED_BEAM)
                 {
                     lblRESNotchDepth.Content = Helper.Helper.getWords("0866");
                     cmbSupportType.IsEnabled = false;
@@ -2642,7 +2648,7 @@ namespace DORVADEX
 
         private void GetLanguages()
         {
-            languages = Language.GetAll(Helper.Helper.unpackDirectory);
+            languages = CommonData.Language.GetAll(Helper.Helper.unpackDirectory);
 
             if (languages.Exists(x => x.ID == userSettings.savedLanguage))
             {
@@ -2684,7 +2690,7 @@ namespace DORVADEX
             return res;
         }
 
-        private double GetFu(Material material, string table, int line)
+        private double GetFu(GALDAVO.Data.Material material, string table, int line)
         {
             double fu = 0;
             switch (table.ToLower())
@@ -3003,6 +3009,7 @@ namespace DORVADEX
             if (MessageBox.Show(Helper.Helper.getWords("892"), Helper.Helper.getWords("893"), MessageBoxButton.YesNo, MessageBoxImage.Exclamation) == MessageBoxResult.Yes)
             {
                 restart = true;
+                ProjectFilePath = loadedProject = "";
                 StartProgram();
                 restart = false;
                 DisableIntroImage();
@@ -3075,8 +3082,7 @@ namespace DORVADEX
 
         private void mnuSave_Click(object sender, RoutedEventArgs e)
         {
-            OpenSaveFileDialog();
-            isAlreadySaved = true;
+            if (OpenSaveFileDialog() == System.Windows.Forms.DialogResult.OK) isAlreadySaved = true;
         }
 
         private void mnuOpen_Click(object sender, RoutedEventArgs e)
@@ -3111,9 +3117,10 @@ namespace DORVADEX
 
             if (!(bool) (open.ShowDialog() == System.Windows.Forms.DialogResult.OK)) return;
 
-            ProjectFilePath = open.FileName;
-            if (!ProjectFilePath.EndsWith("." + ext)) ProjectFilePath = ProjectFilePath + "." + ext;
-            projectData.Load(ProjectFilePath, program);
+            string filePath = open.FileName;
+            if (!filePath.EndsWith("." + ext)) filePath = filePath + "." + ext;
+            if (!projectData.Load(filePath, program)) return;
+            ProjectFilePath = filePath;
 
             loading = true;
             SetCombosAndChecks();
@@ -3221,7 +3228,8 @@ namespace DORVADEX
                     file =>
                         Path.GetFileName(file).ToLower().StartsWith("wcpdatafile-") && file.ToLower().EndsWith(".zip"));
 
-                datafileversion = Path.GetFileName(datafilename.Replace("wcpdatafile-", "Database engine ")
+                if (datafilename != null)
+                    datafileversion = Path.GetFileName(datafilename.Replace("wcpdatafile-", "Database engine ")
                     .Replace(".zip", "")
                     .Replace("-", "."));
             }
