@@ -8,6 +8,7 @@ using Xunit;
 
 namespace Tests
 {
+    [Collection("Engines")]
     public class PdfEngineTests
     {
         [Fact]
@@ -18,25 +19,15 @@ namespace Tests
             Directory.CreateDirectory(resourcesPath);
             try
             {
-                // The shape SLS.Pdf.PdfSLS is serialised in (023 PdfSLS.cs, 027 PdfInfo.cs), trimmed.
-                var pdf = new
-                {
-                    projectData = new
-                    {
-                        projectArea = new { screwArrangement = 0, notchedSection = false },
-                        projectNote = new { projectName = "Hall roof", referenceCode = "R-12", designOffice = "Office", designPersonInCharge = "Ann" },
-                        loads = new { serviceClass = 1, loadsDuration = 2, permanent = new { fg = 10.0 }, variable = new { fq = 15.0 } },
-                        safetyFactors = new { gammaG = 1.35, gammaQ = 1.5 },
-                        program = "SLS"
-                    },
-                    product = new { dowel = new { ID = 3, name = "VGZ 9", approval = "ETA-11/0030" }, screw_diam = new { d = 9.0 }, screw_length = new { product_code = "VGZ9360", l = 360.0 }, fu = 1000.0 },
-                    designFactors = new { kmodc = 0.8, psid1 = 0.615 },
-                    designLoads = new { fcaed = 31.5, fcved = 12.0, fced = 33.7 },
-                    result = new { nftot = 12, utilizationFactors = new { ufc = 0.873, ufsv = 0.41 }, productDependantData = new { penetrationLength = new[] { 120.0, 240.0 } }, warning = (string)null, verdict = 1 },
-                    verdict = 1,
-                    pdfWords = new { projectName = "Project name", referenceCode = "Reference code", designOffice = "Design office", result = "Result" },
-                    pdfInfo = new { programVersion = "1.0.0.0", datafileVersion = "1.0.0", debug = false, fileName = "20261218110000.pdf", reportPath = unpack + "pdfreport\\SLS\\", resourcesPath = resourcesPath, companyName = "SLS" }
-                };
+                // The report of a real SLS result, built as DORVADEX builds it (MainWindow.cs BuildPdf).
+                Helper.Helper.unpackDirectory = unpack;
+                DORVADEX.Project.BaseDORVADEX data = EnginesTests.Sls(DORVADEX.Project.ScrewArrangement.CROSSED_SCREW_PAIR);
+                data.projectNote.projectName = "Hall roof";
+                DORVADEX.CalcClasses.ProductDORVADEX product = EnginesTests.Screw(280, 275);
+                SLS.Calculate.ResultDataSLS result = (SLS.Calculate.ResultDataSLS)EnginesTests.Run(new DORVADEX.CalcDefinerSLS(), data, product, out var calc);
+                SLS.Pdf.PdfSLS pdf = new SLS.Pdf.PdfSLS(data, product, result, ((SLS.Calculate.CalculateSLS)calc).designFactors, ((SLS.Calculate.CalculateSLS)calc).designLoads, false);
+                pdf.pdfInfo.fileName = "20261218110000.pdf";
+                pdf.pdfInfo.companyName = "SLS";
                 File.WriteAllText(unpack + "\\newpdfoutput.json", JsonConvert.SerializeObject(pdf));
 
                 // Started as DORVADEX starts it (MainWindow.cs StartProcess), from the Launcher's output folder.
@@ -55,13 +46,14 @@ namespace Tests
                 using (PdfDocument document = PdfDocument.Open(resourcesPath + "20261218110000.pdf"))
                 {
                     string text = string.Join(" ", document.GetPages().SelectMany(page => page.GetWords()).Select(word => word.Text));
-                    Assert.Contains("Project name: Hall roof", text);
-                    Assert.Contains("VGZ 9", text);
-                    Assert.Contains("ufc: 0.873", text);
+                    Assert.Contains("Hall roof", text);
+                    Assert.Contains("VGZ 8", text);
+                    Assert.Contains("nftot: " + result.nftot, text);
                 }
             }
             finally
             {
+                Helper.Helper.unpackDirectory = "";
                 Directory.Delete(unpack, true);
             }
         }
