@@ -287,6 +287,7 @@ namespace Tests
             try
             {
                 OutputManager.OutputManager.Reset();
+                DoCalc.txtDebug = true;
                 Assert.True(DoCalc.DoCalculation(Sls(ScrewArrangement.CROSSED_SCREW_PAIR), new List<Product> { Screw(280, 275) }, new NoRowsDefinerSLS()));
 
                 string report = File.ReadAllText(path);
@@ -297,6 +298,7 @@ namespace Tests
             }
             finally
             {
+                DoCalc.txtDebug = false;
                 File.Delete(path);
             }
         }

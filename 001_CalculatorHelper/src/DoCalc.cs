@@ -6,6 +6,8 @@ namespace CalculatorHelper
     {
         public static List<ResultDataView> resultDataViewList;
         public static Calculate calculate;
+        // As in the SCREWS and GARVEDOR DoCalc: the text report goes to the desktop only when set.
+        public static bool txtDebug = false;
 
         public static bool DoCalculation(Base projectData, List<Product> products, CalcDefiner calcDefiner)
         {
@@ -17,9 +19,12 @@ namespace CalculatorHelper
             if (!calculate.HardEvaluationPrecheks(projectData)) { return false; }
             calculate.SoftEvaluationPrechecks(projectData);
             Printer printer = calcDefiner.GetPrinter();
-            printer.PrintProjectData(projectData);
-            printer.PrintEvaluationData(calculate);
-            OutputManager.OutputManager.PrintDebugTxt(projectData.program);
+            if (txtDebug)
+            {
+                printer.PrintProjectData(projectData);
+                printer.PrintEvaluationData(calculate);
+                OutputManager.OutputManager.PrintDebugTxt(projectData.program);
+            }
 
             foreach (Product product in products)
             {
@@ -39,8 +44,11 @@ namespace CalculatorHelper
 
                 // store calculation results in a data view list
                 resultDataViewList.Add(calcDefiner.NewResultDataViewItem(product, resultData));
-                printer.PrintCalculationData(resultData, product, projectData);
-                OutputManager.OutputManager.PrintDebugTxt(projectData.program, true);
+                if (txtDebug)
+                {
+                    printer.PrintCalculationData(resultData, product, projectData);
+                    OutputManager.OutputManager.PrintDebugTxt(projectData.program, true);
+                }
 
 
                 // reset output
