@@ -2971,6 +2971,7 @@ namespace DORVADEX
             winLoadsPartialSafetyFactors.ShowDialog();
             projectData.safetyFactors.loadPartialSafetyFactors =
                 new DORVADEX.Project.LoadsPartialSafetyFactors(winLoadsPartialSafetyFactors.safetyFactors);
+            StartCalc();
         }
 
         private void mnuMaterialSafetyFactors_Click(object sender, RoutedEventArgs e)
@@ -2995,6 +2996,7 @@ namespace DORVADEX
                         new MaterialPartialSafetyFactorsSLS(winMaterialPartialSafetyFactors.safetyFactorsSLS);
                     break;
             }
+            StartCalc();
         }
 
         private void mnuProjectData_Click(object sender, RoutedEventArgs e)
