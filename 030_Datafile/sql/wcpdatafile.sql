@@ -158,7 +158,7 @@ INSERT INTO Screw_length (ID, element_ID, product_code, l, lg, lg2) VALUES
 (4, 2, 'TSCS08120', 120, 80, 0), (5, 2, 'TSCS08160', 160, 100, 0), (6, 2, 'TSCS08200', 200, 100, 0),
 (7, 3, 'TSHX08120', 120, 80, 0), (8, 3, 'TSHX08160', 160, 100, 0),
 (9, 4, 'TSHX10200', 200, 120, 0), (10, 4, 'TSHX10240', 240, 120, 0),
-(11, 5, 'TSRH08200', 200, 190, 0), (12, 5, 'TSRH08240', 240, 230, 0), (13, 5, 'TSRH08300', 300, 290, 0);
+(11, 5, 'TSRH08200', 200, 195, 0), (12, 5, 'TSRH08240', 240, 235, 0), (13, 5, 'TSRH08300', 300, 295, 0);
 
 -- Nailing plates (GARVEDOR) --------------------------------------------------------------------------------------------
 -- element is the family GARVEDOR compares with: "Joist Hanger", "Angle Brackets", "Post base".
