@@ -82,10 +82,17 @@ namespace Tests
             Assert.Contains(datafile.helpItems, x => x.WordID == 1100 && x.NP && x.Screws);
 
             // Product names come in the selected language, else in language 1.
-            Helper.Helper.UpdateLangSetting(new Language { ID = 2 }, new List<LanguageText>(), false);
-            Assert.Equal("Vite per legno TS", screw.GetName());
-            Assert.Equal("Timber screw HEX", datafile.dowels.Single(x => x.ID == 2).GetName());
-            Assert.Equal("Testa svasata", screw.Screws_type_Head.GetName());
+            try
+            {
+                Helper.Helper.UpdateLangSetting(new Language { ID = 2 }, new List<LanguageText>(), false);
+                Assert.Equal("Vite per legno TS", screw.GetName());
+                Assert.Equal("Timber screw HEX", datafile.dowels.Single(x => x.ID == 2).GetName());
+                Assert.Equal("Testa svasata", screw.Screws_type_Head.GetName());
+            }
+            finally
+            {
+                Helper.Helper.UpdateLangSetting(new Language(), new List<LanguageText>(), false);
+            }
         }
 
         [Fact]
@@ -149,11 +156,18 @@ namespace Tests
             Assert.Contains(np, x => x.WordKey == "0996");
 
             Language italian = Language.GetAll(data.unpackDirectory).Single(x => x.Code == "IT");
-            Helper.Helper.UpdateLangSetting(italian, LanguageText.GetAll(data.unpackDirectory + "\\galdavo_language.mdb", "mod3"), false);
-            Assert.Equal("Legno", Helper.Helper.getWords("931"));
-            Assert.Equal("Legno", Helper.Helper.getWords("0931"));
-            Assert.Equal("The screw is not approved for the service class", Helper.Helper.getWords("898"));
-            Assert.Equal("error", Helper.Helper.getWords("error"));
+            try
+            {
+                Helper.Helper.UpdateLangSetting(italian, LanguageText.GetAll(data.unpackDirectory + "\\galdavo_language.mdb", "mod3"), false);
+                Assert.Equal("Legno", Helper.Helper.getWords("931"));
+                Assert.Equal("Legno", Helper.Helper.getWords("0931"));
+                Assert.Equal("The screw is not approved for the service class", Helper.Helper.getWords("898"));
+                Assert.Equal("error", Helper.Helper.getWords("error"));
+            }
+            finally
+            {
+                Helper.Helper.UpdateLangSetting(new Language(), new List<LanguageText>(), false);
+            }
         }
 
         [Fact]
