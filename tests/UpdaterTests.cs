@@ -29,7 +29,7 @@ namespace Tests
                 Updater.Updater updater = new Updater.Updater(null, new ServerInfo(serverUrl, "/update", "/installer", "/discard", "/md5?debug="));
                 string[] datafiles = { "wcpdatafile-1-1-0" };
                 FileVersion[] outdated = { new FileVersion("Screws", "0.9.0.0"), new FileVersion("NP", "1.0.0.0"), new FileVersion("Launcher", "1.0.0.0") };
-                InstallerData answer = updater.AskForUpdates(new UpdateData(1, "GALDAVO", "galdavo", outdated, datafiles, "", ""));
+                InstallerData answer = updater.AskForUpdates(new UpdateData(1, "Demo Company", "demo", outdated, datafiles, "", ""));
                 Assert.True(answer.enabled && answer.updatable);
                 Assert.Equal("GALDAVO_Setup.cmd", answer.file);
 
@@ -40,10 +40,10 @@ namespace Tests
                 Assert.Equal(Convert.ToHexString(MD5.HashData(installer)).ToLowerInvariant(), updater.AskForMD5());
 
                 FileVersion[] current = { new FileVersion("Screws", "1.0.0.0"), new FileVersion("NP", "1.0.0.0"), new FileVersion("Launcher", "1.0.0.0") };
-                answer = updater.AskForUpdates(new UpdateData(1, "GALDAVO", "galdavo", current, datafiles, "", ""));
+                answer = updater.AskForUpdates(new UpdateData(1, "Demo Company", "demo", current, datafiles, "", ""));
                 Assert.True(answer.enabled);
                 Assert.False(answer.updatable);
-                Assert.False(updater.AskForUpdates(new UpdateData(1, "GALDAVO", "secret", outdated, datafiles, "", "")).enabled);
+                Assert.False(updater.AskForUpdates(new UpdateData(1, "Demo Company", "secret", outdated, datafiles, "", "")).enabled);
             }
             finally
             {
