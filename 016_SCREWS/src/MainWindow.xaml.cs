@@ -227,7 +227,7 @@ namespace SCREWS
             {
                 selectedLanguage = languages.SingleOrDefault(x => x.ID == userSettings.defaultLanguage);
             }
-            Helper.Helper.UpdateLangSetting(selectedLanguage, CommonData.LanguageText.GetAll(Helper.Helper.unpackDirectory + "\\galdavo_language.mdb", "screws"), isDebug);
+            Helper.Helper.UpdateLangSetting(selectedLanguage, CommonData.LanguageText.GetAll(Helper.Helper.unpackDirectory + "\\galdavo_language.mdb", "screw"), isDebug);
             TranslateForm();
         }
 
@@ -314,7 +314,7 @@ namespace SCREWS
             cmbConnectionType.ItemsSource = new string[] { Helper.Helper.getWords("0044"), Helper.Helper.getWords("0045") };
             cmbConnectionType.SelectedIndex = index;
             index = cmbLoadDuration.SelectedIndex;
-            cmbLoadDuration.ItemsSource = new string[] { Helper.Helper.getWords("0074"), Helper.Helper.getWords("0071"), Helper.Helper.getWords("0072"), Helper.Helper.getWords("0070"), Helper.Helper.getWords("0073") };
+            cmbLoadDuration.ItemsSource = new string[] { Helper.Helper.getWords("0074"), Helper.Helper.getWords("0073"), Helper.Helper.getWords("0072"), Helper.Helper.getWords("0071"), Helper.Helper.getWords("0070") };
             cmbLoadDuration.SelectedIndex = index;
             index = cmbHeadType.SelectedIndex;
             cmbHeadType.ItemsSource = headTypes.Select(x => x.GetName()).ToList();

@@ -222,16 +222,16 @@ namespace SCREWS.Pdf
                     this.pdfWords.loadDurationValue = Helper.Helper.getWords("0074");
                     break;
                 case LoadDuration.LONG_TERM:
-                    this.pdfWords.loadDurationValue = Helper.Helper.getWords("0071");
+                    this.pdfWords.loadDurationValue = Helper.Helper.getWords("0073");
                     break;
                 case LoadDuration.MEDIUM_TERM:
                     this.pdfWords.loadDurationValue = Helper.Helper.getWords("0072");
                     break;
                 case LoadDuration.SHORT_TERM:
-                    this.pdfWords.loadDurationValue = Helper.Helper.getWords("0070");
+                    this.pdfWords.loadDurationValue = Helper.Helper.getWords("0071");
                     break;
                 case LoadDuration.INSTANTANEOUSE:
-                    this.pdfWords.loadDurationValue = Helper.Helper.getWords("0073");
+                    this.pdfWords.loadDurationValue = Helper.Helper.getWords("0070");
                     break;
                 default:
                     break;
