@@ -154,14 +154,22 @@ namespace SCREWS
             this.Icon = BitmapFrame.Create(new Uri(Helper.Helper.unpackDirectory + "SCREWicon.ico", UriKind.Relative));
         }
 
+        // A first start has no saved layout (size 0): the window keeps the size of its markup, centred
         private void WindowLayout()
         {
             this.WindowState = userSettings.FormState;
-            this.WindowStartupLocation = WindowStartupLocation.Manual;
-            this.Left = userSettings.FormLocation.X;
-            this.Top = userSettings.FormLocation.Y;
-            this.Width = userSettings.FormSize.Width;
-            this.Height = userSettings.FormSize.Height;
+            if (userSettings.FormSize.Width > 0 && userSettings.FormSize.Height > 0)
+            {
+                this.WindowStartupLocation = WindowStartupLocation.Manual;
+                this.Left = userSettings.FormLocation.X;
+                this.Top = userSettings.FormLocation.Y;
+                this.Width = userSettings.FormSize.Width;
+                this.Height = userSettings.FormSize.Height;
+            }
+            else
+            {
+                this.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+            }
         }
 
         private void SaveWindowLayout()
