@@ -259,7 +259,7 @@ namespace SCREWS
                     pdfID = selectedLang.approval_pdf_ID;
                 }
             }
-            else if (column.Contains("Picture"))
+            else if (column.Contains(Helper.Helper.getWords("928")))
             {
                 // Datasheet
                 GALDAVO.Data.Dowel_type_info defaultLang =
