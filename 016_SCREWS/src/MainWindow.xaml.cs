@@ -327,7 +327,9 @@ namespace SCREWS
             index = cmbHeadType.SelectedIndex;
             cmbHeadType.ItemsSource = headTypes.Select(x => x.GetName()).ToList();
             cmbHeadType.SelectedIndex = index;
+            index = cmbServiceClass.SelectedIndex;
             cmbServiceClass.ItemsSource = new int[] { 1, 2, 3 };
+            cmbServiceClass.SelectedIndex = index;
             loading = false;
 
             buildHelpMenu();
