@@ -21,6 +21,7 @@ namespace Tests
             System.IO.Compression.ZipFile.ExtractToDirectory(global::Datafile.Builder.Build(unpack, "1-1-0", "http://127.0.0.1:8080"), unpack);
             GALDAVO.Data.Datafile datafile = new GALDAVO.Data.Datafile();
             datafile.LoadData(unpack + "wcpdatafile.mdb");
+            try { Directory.Delete(unpack, true); } catch (IOException) { }
             return datafile;
         });
 
