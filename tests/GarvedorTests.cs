@@ -101,13 +101,13 @@ namespace Tests
             JH_LoadBearingCapacity capacity = (JH_LoadBearingCapacity)result.loadBearingCapacity;
             Assert.Equal(3.753846, capacity.fvrd1j, 6);
             Assert.Equal(3.323077, capacity.fvrdj, 6);
-            // fvrk90c1 = 14 * 100 * sqrt(220 / (1 - 220 / 300)) (a1 - a2 + hch_min = 300 - 200 + 120),
-            // fvrk90c2 = 14 * 60 * sqrt(110 / (1 - 110 / 200)) (hcj_min 110); fvrd90c = min(both * psid) / 1000
-            Assert.Equal(40211.94, result.splittingCapacity.fvrk90c1, 2);
-            Assert.Equal(13133.16, result.splittingCapacity.fvrk90c2, 2);
-            Assert.Equal(8.081947, result.splittingCapacity.fvrd90c, 6);
+            // fvrk90c1 = 14 * 100 * sqrt(170 / (1 - 170 / 300)) (a1 - a2 + hch_min = 300 - 200 + 70),
+            // fvrk90c2 = 14 * 60 * sqrt(60 / (1 - 60 / 200)) (hcj_min 60); fvrd90c = min(both * psid) / 1000
+            Assert.Equal(27729.46, result.splittingCapacity.fvrk90c1, 2);
+            Assert.Equal(7776.89, result.splittingCapacity.fvrk90c2, 2);
+            Assert.Equal(4.785778, result.splittingCapacity.fvrd90c, 6);
             Assert.Equal(0.857639, result.verification.juf, 6);
-            Assert.Equal(0.352638, result.verification.suf, 6);
+            Assert.Equal(0.595514, result.verification.suf, 6);
             Assert.Equal(1, result.verdict);
         }
 
@@ -182,7 +182,7 @@ namespace Tests
             Assert.Equal(1.0, (double)json["loads"]["JH_VariableLoads"]["Vup"]);
             Assert.Equal(60.0, (double)json["plate"]["joistHangerData"]["el_base"]);
             Assert.Equal(3.323077, (double)json["resistance"]["JH_Capacity"]["fvrdj"], 6);
-            Assert.Equal(8.081947, (double)json["resistance"]["splittingCapacity"]["fvrd90c"], 6);
+            Assert.Equal(4.785778, (double)json["resistance"]["splittingCapacity"]["fvrd90c"], 6);
             Assert.Equal(0.857639, (double)json["factors"]["juf"], 6);
         }
 

@@ -154,14 +154,22 @@ namespace SCREWS
             this.Icon = BitmapFrame.Create(new Uri(Helper.Helper.unpackDirectory + "SCREWicon.ico", UriKind.Relative));
         }
 
+        // A first start has no saved layout (size 0): the window keeps the size of its markup, centred
         private void WindowLayout()
         {
             this.WindowState = userSettings.FormState;
-            this.WindowStartupLocation = WindowStartupLocation.Manual;
-            this.Left = userSettings.FormLocation.X;
-            this.Top = userSettings.FormLocation.Y;
-            this.Width = userSettings.FormSize.Width;
-            this.Height = userSettings.FormSize.Height;
+            if (userSettings.FormSize.Width > 0 && userSettings.FormSize.Height > 0)
+            {
+                this.WindowStartupLocation = WindowStartupLocation.Manual;
+                this.Left = userSettings.FormLocation.X;
+                this.Top = userSettings.FormLocation.Y;
+                this.Width = userSettings.FormSize.Width;
+                this.Height = userSettings.FormSize.Height;
+            }
+            else
+            {
+                this.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+            }
         }
 
         private void SaveWindowLayout()
@@ -227,7 +235,7 @@ namespace SCREWS
             {
                 selectedLanguage = languages.SingleOrDefault(x => x.ID == userSettings.defaultLanguage);
             }
-            Helper.Helper.UpdateLangSetting(selectedLanguage, CommonData.LanguageText.GetAll(Helper.Helper.unpackDirectory + "\\galdavo_language.mdb", "screws"), isDebug);
+            Helper.Helper.UpdateLangSetting(selectedLanguage, CommonData.LanguageText.GetAll(Helper.Helper.unpackDirectory + "\\galdavo_language.mdb", "screw"), isDebug);
             TranslateForm();
         }
 
@@ -314,12 +322,14 @@ namespace SCREWS
             cmbConnectionType.ItemsSource = new string[] { Helper.Helper.getWords("0044"), Helper.Helper.getWords("0045") };
             cmbConnectionType.SelectedIndex = index;
             index = cmbLoadDuration.SelectedIndex;
-            cmbLoadDuration.ItemsSource = new string[] { Helper.Helper.getWords("0074"), Helper.Helper.getWords("0071"), Helper.Helper.getWords("0072"), Helper.Helper.getWords("0070"), Helper.Helper.getWords("0073") };
+            cmbLoadDuration.ItemsSource = new string[] { Helper.Helper.getWords("0074"), Helper.Helper.getWords("0073"), Helper.Helper.getWords("0072"), Helper.Helper.getWords("0071"), Helper.Helper.getWords("0070") };
             cmbLoadDuration.SelectedIndex = index;
             index = cmbHeadType.SelectedIndex;
             cmbHeadType.ItemsSource = headTypes.Select(x => x.GetName()).ToList();
             cmbHeadType.SelectedIndex = index;
+            index = cmbServiceClass.SelectedIndex;
             cmbServiceClass.ItemsSource = new int[] { 1, 2, 3 };
+            cmbServiceClass.SelectedIndex = index;
             loading = false;
 
             buildHelpMenu();

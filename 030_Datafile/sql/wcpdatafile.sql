@@ -175,9 +175,9 @@ CREATE TABLE Element_3D_Nailing_Plates (ID INTEGER PRIMARY KEY, datafile_ID INTE
   advanced_geometry BOOLEAN NOT NULL, wood_class_name TEXT NOT NULL, wood_class_ID INTEGER NOT NULL, include_geometry TEXT NOT NULL,
   simpl_geom_excel_ID INTEGER, adv_geom_excel_ID INTEGER);
 INSERT INTO Element_3D_Nailing_Plates (ID, datafile_ID, element, element_type_ID, name, approval, datsheet_pdf_ID, approval_pdf_ID, dop_pdf_ID, reduction_density, associated_density, factor, simplified_geometry, advanced_geometry, wood_class_name, wood_class_ID, include_geometry, simpl_geom_excel_ID, adv_geom_excel_ID) VALUES
-(1, 1, 'Joist Hanger', 1, 'JH outer flanges', 'ETA-00/0301', 121, 122, 123, 350, 350, 1, 1, 1, 'C24', 2, 'simplified', 1, 1),
-(2, 1, 'Angle Brackets', 2, 'AB 90', 'ETA-00/0302', 124, 125, 126, 350, 350, 1, 1, 0, 'C24', 2, 'simplified', 2, NULL),
-(3, 1, 'Post base', 3, 'PB U-shaped', 'ETA-00/0303', 127, 128, 129, 350, 350, 1, 1, 0, 'C24', 2, 'simplified', 3, NULL);
+(1, 1, 'Joist Hanger', 1, 'JH outer flanges', 'ETA-00/0301', 121, 122, 123, 0.5, 350, 1, 1, 1, 'C24', 2, 'simplified', 1, 1),
+(2, 1, 'Angle Brackets', 2, 'AB 90', 'ETA-00/0302', 124, 125, 126, 0.5, 350, 1, 1, 0, 'C24', 2, 'simplified', 2, NULL),
+(3, 1, 'Post base', 3, 'PB U-shaped', 'ETA-00/0303', 127, 128, 129, 0.5, 350, 1, 1, 0, 'C24', 2, 'simplified', 3, NULL);
 
 -- Product codes; their ID is the ID_code of the geometry row and the code_ID of the capacities
 CREATE TABLE Product_code (ID INTEGER PRIMARY KEY, element_ID INTEGER NOT NULL, name TEXT NOT NULL);
@@ -192,8 +192,8 @@ CREATE TABLE Items_Simplified_geom (ID_code INTEGER PRIMARY KEY, element_ID INTE
   t DECIMAL NOT NULL, d DECIMAL NOT NULL, a1 DECIMAL NOT NULL, b1 DECIMAL NOT NULL, t1 DECIMAL NOT NULL, a2 DECIMAL NOT NULL, b2 DECIMAL NOT NULL,
   t2 DECIMAL NOT NULL, lenght1 DECIMAL NOT NULL, lenght2 DECIMAL NOT NULL, hcv_max DECIMAL NOT NULL);
 INSERT INTO Items_Simplified_geom (ID_code, element_ID, product_code_name, height, el_base, side_leght, thickness, wing_depth_joist, wing_depth_header, Color, hcj_min, hch_min, hcj_max, hch_max, a, b, a_min, b_min, c, t, d, a1, b1, t1, a2, b2, t2, lenght1, lenght2, hcv_max) VALUES
-(1, 1, 'JH60100', 100, 60, 40, 2, 40, 40, 'Silver', 110, 120, 240, 300, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0),
-(2, 1, 'JH80120', 120, 80, 45, 2, 45, 45, 'Silver', 130, 140, 280, 340, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0),
+(1, 1, 'JH60100', 100, 60, 40, 2, 40, 40, 'Silver', 60, 70, 90, 95, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0),
+(2, 1, 'JH80120', 120, 80, 45, 2, 45, 45, 'Silver', 70, 80, 110, 115, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0),
 (3, 2, 'AB9090', 90, 65, 65, 2.5, 0, 0, 'Silver', 0, 0, 0, 40, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 90, 90, 0),
 (4, 2, 'AB105105', 105, 90, 90, 3, 0, 0, 'Silver', 0, 0, 0, 50, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 105, 105, 0),
 (5, 3, 'PB100', 150, 0, 0, 4, 0, 0, 'Silver', 0, 0, 0, 0, 100, 100, 100, 100, 150, 4, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0),
