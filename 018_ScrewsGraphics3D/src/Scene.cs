@@ -282,8 +282,8 @@ namespace Screws.Graphics3D
             axis.forceY = 1;
             axis.forceZ = 1;
             axis.forceArrowHeight = 0.1f;
-            axis.forceArrowThick = axis.forceThick * 4;
             axis.forceThick = 0.01f;
+            axis.forceArrowThick = axis.forceThick * 4;
             axis.forceLenght = 1;
             axis.forceDist = 0.04f;
             axis.forceSpacing = 1f;
