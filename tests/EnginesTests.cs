@@ -13,30 +13,45 @@ using Material = DORVADEX.Project.Material;
 
 namespace Tests
 {
-    // The engines keep static state (OutputManager, CalculateRES.FD, the MRC polar moment): one at a time.
+    // The engines keep static state (OutputManager, CalculateRES.FD, the MRC polar moment) and read Helper's words:
+    // one at a time, after the parallel collections (so "Helper state" tests never change the words mid-run).
     [CollectionDefinition("Engines", DisableParallelization = true)]
     public class EnginesCollection { }
 
     [Collection("Engines")]
     public class EnginesTests
     {
-        // A 8 mm screw (d_eff 5.6, round head) as GALDAVO.Data reads it from the datafile.
-        internal static ProductDORVADEX Screw(decimal l, decimal lg)
+        // The shipped datafile (030_Datafile), built and unpacked as the Launcher does it, and the products
+        // DORVADEX makes of it: one per screw, diameter and length with f_u of its steel (GenerateProductList, GetFu).
+        private static readonly Lazy<GALDAVO.Data.Datafile> shipped = new Lazy<GALDAVO.Data.Datafile>(() =>
         {
-            Dowel dowel = new Dowel { ID = 7, service_class = 2, type_head_ID = 1, name = "VGZ 8", approval = "ETA-11/0030" };
-            dowel.dowel_type_infos.Add(new Dowel_type_info { language_ID = 1, name = "VGZ 8" });
-            dowel.Screws_type_Head = new Screws_Type { type = "CYL" };
-            dowel.Screws_type_Head.screws_Type_infos.Add(new Screws_Type_info { language_ID = 1, name = "Cylinder" });
-            return new ProductDORVADEX
-            {
-                dowel = dowel,
-                screw_diam = new Screw_diameter { d = 8, d1 = 5.4m, dh = 14.5m, d_eff = 5.6m, I_point = 10, p = 4, my_k = 20, fax_k = 11.5m, rho_a1 = 350, fhead_k = 13, rho_a2 = 380, ftens_k = 20, fy_k = 1000 },
-                screw_length = new Screw_length { product_code = "VGZ8" + l, l = l, lg = lg }
-            };
-        }
+            string unpack = Path.Combine(Path.GetTempPath(), "engines" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+            Helper.Helper.unzipAll(global::Datafile.Builder.Build(unpack, "1-1-0", "http://127.0.0.1:8080"), unpack);
+            GALDAVO.Data.Datafile datafile = new GALDAVO.Data.Datafile();
+            datafile.LoadData(unpack + "wcpdatafile.mdb");
+            Directory.Delete(unpack, true);
+            return datafile;
+        });
 
-        // GL24h as DORVADEX copies it from Lib_W_GL; group and category hold the words the window shows.
-        static Material Timber() => new Material { group = Helper.Helper.getWords("931"), category = Helper.Helper.getWords("933"), name = "GL24h", rho_k = 385, fvk = 3.5, fc_90k = 2.5 };
+        private static readonly Lazy<List<ProductDORVADEX>> products = new Lazy<List<ProductDORVADEX>>(() =>
+        {
+            GALDAVO.Data.Material m = shipped.Value.materials;
+            return shipped.Value.dowels.SelectMany(d => d.diameters.SelectMany(sd => sd.lengths.Select(sl => new ProductDORVADEX
+            {
+                dowel = d, screw_diam = sd, screw_length = sl,
+                fu = d.lib_table.ToLower() switch { "lib_s_coa" => m.Lib_S_Coa.Find(x => x.ID == d.lib_material_ID).fu,
+                    "lib_s_car" => m.Lib_S_Car.Find(x => x.ID == d.lib_material_ID).fu_16, "lib_s_stai" => m.Lib_S_Stai.Find(x => x.ID == d.lib_material_ID).Rm_le8, _ => 0 }
+            }))).ToList();
+        });
+
+        internal static ProductDORVADEX Screw(string productCode) => products.Value.Single(p => p.screw_length.product_code == productCode);
+
+        // GL24h as cmbMaterial_SelectionChanged copies its Lib_W_GL row; group and category hold the words of the window's combos.
+        static Material Timber()
+        {
+            Lib_W_GL gl = shipped.Value.materials.Lib_W_GL.Single(x => x.Mat == "GL24h");
+            return new Material { group = Helper.Helper.getWords("931"), category = Helper.Helper.getWords("933"), id = gl.ID, name = gl.Mat, fc_90k = gl.fc_90_k, fvk = gl.fv_k, rho_k = gl.rho_k };
+        }
 
         // The calculator of the definer, run in DoCalc's order up to StartCalc's result.
         internal static ResultData Run(CalcDefiner definer, BaseDORVADEX data, ProductDORVADEX product, out CalculatorHelper.Calculate calc)
@@ -66,7 +81,8 @@ namespace Tests
             area.member2 = new MemberMRC { material = Timber(), width = 300, thickness = 80 };
             if (steelMember1)
             {
-                area.member1 = new MemberMRC { material = new Material { group = Helper.Helper.getWords("932"), name = "S235", rho_k = 0 }, width = 300, thickness = 10 };
+                Lib_S_Car s235 = shipped.Value.materials.Lib_S_Car.Single(x => x.Mat == "S235");
+                area.member1 = new MemberMRC { material = new Material { group = Helper.Helper.getWords("932"), id = s235.ID, name = s235.Mat, rho_k = 0d }, width = 300, thickness = 10 };
                 ((MemberMRC)area.member2).thickness = 150;
             }
             data.loads.permanent = new PermanentLoadsMRC { mg = 0, hg = 0, vg = 1 };
@@ -101,17 +117,21 @@ namespace Tests
             return data;
         }
 
-        // Characteristic values of the screw in GL24h by the formulas (d_eff 5.6 is embedded as a nail, not predrilled).
-        static readonly double fhk = 0.082 * 385 * Math.Pow(5.6, -0.3);
-        static readonly double myk = 20 * 1000;
-        static readonly double faxh = 13 * 14.5 * 14.5 * Math.Pow(385 / 380.0, 0.8);    // head pull-through with rho_a2
-        static double Faxw(double lp, double d, double kd) => Math.Min(0.52 * Math.Pow(d, -0.5) * Math.Pow(lp, -0.1) * Math.Pow(385, 0.8), 11.5) * d * lp * kd * Math.Pow(385 / 350.0, 0.8);
+        // By hand from the shipped rows (030_Datafile/sql/wcpdatafile.sql) in GL24h (rho_k 385, fc_90k 2.5):
+        // TSHX08160 hexagonal head, d 8, d_eff 5.9, dh 13, i_head 5.5, l 160, lg 100, my_k 18, fax_k 10.5, rho_a1 350,
+        //   fhead_k 11, rho_a2 380, ftens_k 18, steel 1.4401 (f_u 530);
+        // TSRH08300 round head, d 8, d_eff 5.8, l 300, lg 295, my_k 22, fax_k 12, rho_a1 350, steel S280GD (f_u 360).
+        // d_eff <= 6 is embedded as a nail, not predrilled; M_y,k = min(1000 my_k, 0.45 f_u d_eff^2.6).
+        static double Fhk(double d) => 0.082 * 385 * Math.Pow(d, -0.3);
+        static double Myk(double myk, double fu, double d) => Math.Min(1000 * myk, 0.45 * fu * Math.Pow(d, 2.6));
+        static readonly double faxh = 11 * 13 * 13 * Math.Pow(385 / 380.0, 0.8);    // head pull-through with rho_a2
+        static double Faxw(double lp, double d, double faxk, double kd) => Math.Min(0.52 * Math.Pow(d, -0.5) * Math.Pow(lp, -0.1) * Math.Pow(385, 0.8), faxk) * d * lp * kd * Math.Pow(385 / 350.0, 0.8);
 
         [Fact]
         public void MrcTimberToTimberGivesTheCapacitiesUtilisationsAndVerdictOfTheFormulas()
         {
             BaseDORVADEX data = Mrc(false);
-            MRC.Calculate.ResultDataMRC result = (MRC.Calculate.ResultDataMRC)Run(new DORVADEX.CalcDefinerMRC(), data, Screw(160, 100), out var calc);
+            MRC.Calculate.ResultDataMRC result = (MRC.Calculate.ResultDataMRC)Run(new DORVADEX.CalcDefinerMRC(), data, Screw("TSHX08160"), out var calc);
             MRC.Calculate.CalculateMRC mrc = (MRC.Calculate.CalculateMRC)calc;
 
             double vd = (1.35 * 1 + 1.5 * 1) * 1000;
@@ -119,13 +139,14 @@ namespace Tests
             // Every screw, the one at the centroid too, carries its share of the shear.
             Assert.All(mrc.layout.member1.forces, f => Assert.Equal(vd / 9, f.ftot, 6));
 
-            // t2 = l - t1 = 80, so 20 mm of thread sit in member 1.
-            double faxrk = Math.Pow(9, 0.9) / 9 * Math.Min(Faxw(20, 5.6, 0.7), Math.Min(faxh, 20000));
+            // t2 = l - i_head - t1 = 74.5, so 25.5 mm of thread sit in member 1.
+            double fhk = Fhk(5.9), myk = Myk(18, 530, 5.9);
+            double faxrk = Math.Pow(9, 0.9) / 9 * Math.Min(Faxw(25.5, 5.9, 10.5, 5.9 / 8), Math.Min(faxh, 18000));
             Assert.Equal(faxh, result.axialLoadCarryingCapacity.headPullThroughCharacteristcResistance.Fax_h_rk, 6);
             Assert.Equal(faxrk, result.axialLoadCarryingCapacity.axialCharacteristicCapacity.Fax_rk, 6);
 
             // Johansen, timber-timber single shear, beta 1: mode (f) governs.
-            double fvrk = 1.15 * Math.Sqrt(2 * myk * fhk * 5.6) + faxrk / 4;
+            double fvrk = 1.15 * Math.Sqrt(2 * myk * fhk * 5.9) + faxrk / 4;
             double[] lat = result.member1.lateralLoadCarryingCapacity[4].LATLCC;
             Assert.Equal(fvrk, lat[lat.Length - 1], 6);
             Assert.Equal(0.9, result.member1.designVerification.kmodc);
@@ -134,7 +155,7 @@ namespace Tests
 
             // Rejected: 30 kN variable shear.
             ((VariableLoadsMRC)data.loads.variable).vq = 30;
-            Assert.Equal(0, Run(new DORVADEX.CalcDefinerMRC(), data, Screw(160, 100), out calc).verdict);
+            Assert.Equal(0, Run(new DORVADEX.CalcDefinerMRC(), data, Screw("TSHX08160"), out calc).verdict);
 
             // Stopped before the calculation: a single screw.
             data.projectArea.layout.nPar = 1; data.projectArea.layout.nPerp = 1;
@@ -146,13 +167,14 @@ namespace Tests
         [Fact]
         public void MrcSteelToTimberSingleShearEmbedsTheScrewInTheTimber()
         {
-            MRC.Calculate.ResultDataMRC result = (MRC.Calculate.ResultDataMRC)Run(new DORVADEX.CalcDefinerMRC(), Mrc(true), Screw(160, 100), out _);
+            MRC.Calculate.ResultDataMRC result = (MRC.Calculate.ResultDataMRC)Run(new DORVADEX.CalcDefinerMRC(), Mrc(true), Screw("TSHX08160"), out _);
 
-            // Plate 10 mm thicker than d: thick plate, 150 mm of timber; withdrawal in the timber only.
-            double faxrk = Math.Pow(9, 0.9) / 9 * Math.Min(Faxw(150, 5.6, 0.7), Math.Min(faxh, 20000));
-            double c = fhk * 150 * 5.6;
-            double d = c * (Math.Sqrt(2 + 4 * myk / (fhk * 5.6 * 150 * 150)) - 1) + faxrk / 4;
-            double e = 2.3 * Math.Sqrt(myk * fhk * 5.6) + faxrk / 4;
+            // Plate 10 mm thicker than d: thick plate, t2 = 160 - 5.5 - 10 = 144.5 mm in the timber; withdrawal there only.
+            double fhk = Fhk(5.9), myk = Myk(18, 530, 5.9);
+            double faxrk = Math.Pow(9, 0.9) / 9 * Math.Min(Faxw(144.5, 5.9, 10.5, 5.9 / 8), Math.Min(faxh, 18000));
+            double c = fhk * 144.5 * 5.9;
+            double d = c * (Math.Sqrt(2 + 4 * myk / (fhk * 5.9 * 144.5 * 144.5)) - 1) + faxrk / 4;
+            double e = 2.3 * Math.Sqrt(myk * fhk * 5.9) + faxrk / 4;
             double[] lat = result.member2.lateralLoadCarryingCapacity[0].LATLCC;
             Assert.Equal(new[] { c, d, e, Math.Min(c, Math.Min(d, e)) }, lat, new ToleranceComparer());
             Assert.Equal(2850.0 / 9 / (lat[3] * 0.9 / 1.3), result.member2.designVerification.singleFastenerCheck.ver_sf[0], 6);
@@ -162,14 +184,14 @@ namespace Tests
         [Fact]
         public void ResNotchedBeamEndIsReinforcedByTheScrewsTheFormulasAskFor()
         {
-            RES.Calculate.ResultDataRES result = (RES.Calculate.ResultDataRES)Run(new DORVADEX.CalcDefinerRES(), Res(ApplicationTypeRES.NOTCHED_BEAM, 10, 10), Screw(280, 280), out _);
+            RES.Calculate.ResultDataRES result = (RES.Calculate.ResultDataRES)Run(new DORVADEX.CalcDefinerRES(), Res(ApplicationTypeRES.NOTCHED_BEAM, 10, 10), Screw("TSRH08300"), out _);
             var screws = (RES.Calculate.NotchScrewsNumberCalculation)result.designProcedure.screwsNumber;
 
             double fd = (1.35 * 10 + 1.5 * 10) * 1000;
             double alpha = 300.0 / 400;
             double ft90d = 1.3 * fd * (3 * Math.Pow(1 - alpha, 2) - 2 * Math.Pow(1 - alpha, 3));
-            // Thread below the notch 100 mm, above it 280 - 100 - 10; kmod 0.8 (medium term, class 1).
-            double faxkrd = 0.8 * Math.Min(Faxw(100, 8, 1), Faxw(170, 8, 1)) / 1.25;
+            // Thread below the notch 100 - (300 - 295) = 95 mm, above it 295 - 95 - 10; kmod 0.8 (medium term, class 1).
+            double faxkrd = 0.8 * Math.Min(Faxw(95, 8, 12, 1), Faxw(190, 8, 12, 1)) / 1.25;
             int n = Math.Max(2, (int)Math.Ceiling(Math.Pow(1.25 * ft90d / faxkrd, 1 / 0.9)));
             Assert.Equal(ft90d, screws.designAction.Ft_90d, 6);
             Assert.Equal(faxkrd, screws.withdrawalResistance.Fax_k_rd, 6);
@@ -181,7 +203,7 @@ namespace Tests
             // Rejected: the two screws across a 100 mm beam lie outside its 36 mm usable width.
             BaseDORVADEX narrow = Res(ApplicationTypeRES.NOTCHED_BEAM, 10, 10);
             ((MemberRES)narrow.projectArea.member1)._base = 100;
-            ResultData rejected = Run(new DORVADEX.CalcDefinerRES(), narrow, Screw(280, 280), out _);
+            ResultData rejected = Run(new DORVADEX.CalcDefinerRES(), narrow, Screw("TSRH08300"), out _);
             Assert.Equal(0, rejected.verdict);
             Assert.Equal("The evaluated screw coordinate exceeds the beam's dimension", rejected.warning);
         }
@@ -189,17 +211,17 @@ namespace Tests
         [Fact]
         public void ResSupportReinforcementRaisesTheBearingResistanceAsTheFormulasGive()
         {
-            RES.Calculate.ResultDataRES result = (RES.Calculate.ResultDataRES)Run(new DORVADEX.CalcDefinerRES(), Res(ApplicationTypeRES.REINFORCEMENT_AT_SUPPORT, 10, 10), Screw(280, 280), out var calc);
+            RES.Calculate.ResultDataRES result = (RES.Calculate.ResultDataRES)Run(new DORVADEX.CalcDefinerRES(), Res(ApplicationTypeRES.REINFORCEMENT_AT_SUPPORT, 10, 10), Screw("TSRH08300"), out var calc);
             var screws = (RES.Calculate.ReinforcementScrewsNumberCalculation)result.designProcedure.screwsNumber;
 
             double fc90d = 0.8 * 2.5 / 1.25;
             double lef1 = 150 + 30;
             double fc90rdBeam = 1.75 * fc90d * lef1 * 160;                 // glulam, span >= 2h
             Assert.Equal(fc90rdBeam, ((RES.Calculate.CalculateRES)calc).beamCalculation.reinforcementSupportPressureVerification.designResistance.Fc_90rd, 6);
-            double faxkrd = 0.8 * Faxw(280, 8, 1) / 1.25;                  // pushed in over the whole thread
+            double faxkrd = 0.8 * Faxw(295, 8, 12, 1) / 1.25;              // pushed in over the whole thread
             Assert.Equal(faxkrd, screws.withdrawalResistance.Fax_k_rd, 6);
             int n0 = 2, n90 = (int)Math.Floor(160 / 40.0 - 1);
-            double lef2 = 280 + (n0 - 1) * 56 + Math.Min(280, 80);
+            double lef2 = 295 + (n0 - 1) * 56 + Math.Min(295, 80);
             double fc90rd = Math.Min(fc90rdBeam + n0 * n90 * Math.Min(faxkrd, screws.bucklingResistance.Fki_rd), 160 * lef2 * fc90d);
             Assert.Equal(fc90rd, screws.compressionResistance.Fc_90_rd, 6);
             Assert.Equal(28500 / fc90rd, screws.util, 6);
@@ -212,14 +234,14 @@ namespace Tests
         {
             foreach (ScrewArrangement arrangement in new[] { ScrewArrangement.CROSSED_SCREW_PAIR, ScrewArrangement.SINGLE_SLANTED_SCREW })
             {
-                SLS.Calculate.ResultDataSLS result = (SLS.Calculate.ResultDataSLS)Run(new DORVADEX.CalcDefinerSLS(), Sls(arrangement), Screw(280, 275), out var calc);
+                SLS.Calculate.ResultDataSLS result = (SLS.Calculate.ResultDataSLS)Run(new DORVADEX.CalcDefinerSLS(), Sls(arrangement), Screw("TSRH08300"), out var calc);
                 SLS.Calculate.CalculateSLS sls = (SLS.Calculate.CalculateSLS)calc;
                 int sp = arrangement == ScrewArrangement.CROSSED_SCREW_PAIR ? 2 : 1;
 
                 double fced = 1.35 * 3 + 1.5 * 3;
                 Assert.Equal(fced * Math.Sqrt(2), sls.designLoads.fcaed, 6);
                 // Lateral: Johansen mode (f) without rope effect, times kmod / gammaM3.
-                double fvrd = 1.15 * Math.Sqrt(2 * myk * fhk * 5.6) * 0.8 / 1.3;
+                double fvrd = 1.15 * Math.Sqrt(2 * Myk(22, 360, 5.8) * Fhk(5.8) * 5.8) * 0.8 / 1.3;
                 Assert.Equal(fvrd, result.lateralLoadBearingCapacityFasteners.fvrd, 6);
 
                 int n = result.nftot;
@@ -246,8 +268,8 @@ namespace Tests
         public void ReportJsonCarriesTheResultsAndWordsOfEachEngine()
         {
             BaseDORVADEX mrcData = Mrc(false);
-            ResultData mrcResult = Run(new DORVADEX.CalcDefinerMRC(), mrcData, Screw(160, 100), out var mrc);
-            JObject json = JObject.Parse(JsonConvert.SerializeObject(new MRC.Pdf.PdfMRC(mrcData, Screw(160, 100), mrcResult,
+            ResultData mrcResult = Run(new DORVADEX.CalcDefinerMRC(), mrcData, Screw("TSHX08160"), out var mrc);
+            JObject json = JObject.Parse(JsonConvert.SerializeObject(new MRC.Pdf.PdfMRC(mrcData, Screw("TSHX08160"), mrcResult,
                 ((MRC.Calculate.CalculateMRC)mrc).layout, ((MRC.Calculate.CalculateMRC)mrc).designActions, false)));
             Assert.Equal(1, (int)json["verdict"]);
             Assert.Equal(2850.0, (double)json["designActions"]["Vd"]);
@@ -257,16 +279,16 @@ namespace Tests
             Assert.EndsWith("pdfreport\\MRC\\img\\", (string)json["pdfInfo"]["resourcesPath"]);
 
             BaseDORVADEX resData = Res(ApplicationTypeRES.NOTCHED_BEAM, 10, 10);
-            ResultData resResult = Run(new DORVADEX.CalcDefinerRES(), resData, Screw(280, 280), out var res);
-            json = JObject.Parse(JsonConvert.SerializeObject(new RES.Pdf.PdfRES(resData, Screw(280, 280), resResult, ((RES.Calculate.CalculateRES)res).beamCalculation, false)));
+            ResultData resResult = Run(new DORVADEX.CalcDefinerRES(), resData, Screw("TSRH08300"), out var res);
+            json = JObject.Parse(JsonConvert.SerializeObject(new RES.Pdf.PdfRES(resData, Screw("TSRH08300"), resResult, ((RES.Calculate.CalculateRES)res).beamCalculation, false)));
             Assert.Equal(1, (int)json["verdict"]);
             Assert.Equal(2, json["result"]["designProcedure"]["layout"]["screwsCoordinates"].Count());
             Assert.Equal(28500.0, (double)json["beamCalculation"]["notchShearVerification"]["designAction"]["Fd"]);
             Assert.Equal(Helper.Helper.getWords("0866"), (string)json["pdfWords"]["notchDepthOrLoadSpan"]);
 
             BaseDORVADEX slsData = Sls(ScrewArrangement.CROSSED_SCREW_PAIR);
-            ResultData slsResult = Run(new DORVADEX.CalcDefinerSLS(), slsData, Screw(280, 275), out var sls);
-            json = JObject.Parse(JsonConvert.SerializeObject(new SLS.Pdf.PdfSLS(slsData, Screw(280, 275), slsResult,
+            ResultData slsResult = Run(new DORVADEX.CalcDefinerSLS(), slsData, Screw("TSRH08300"), out var sls);
+            json = JObject.Parse(JsonConvert.SerializeObject(new SLS.Pdf.PdfSLS(slsData, Screw("TSRH08300"), slsResult,
                 ((SLS.Calculate.CalculateSLS)sls).designFactors, ((SLS.Calculate.CalculateSLS)sls).designLoads, false)));
             Assert.Equal(((SLS.Calculate.ResultDataSLS)slsResult).nftot, (int)json["result"]["nftot"]);
             Assert.Equal(0.8, (double)json["designFactors"]["kmodc1"]);
@@ -288,7 +310,7 @@ namespace Tests
             {
                 OutputManager.OutputManager.Reset();
                 DoCalc.txtDebug = true;
-                Assert.True(DoCalc.DoCalculation(Sls(ScrewArrangement.CROSSED_SCREW_PAIR), new List<Product> { Screw(280, 275) }, new NoRowsDefinerSLS()));
+                Assert.True(DoCalc.DoCalculation(Sls(ScrewArrangement.CROSSED_SCREW_PAIR), new List<Product> { Screw("TSRH08300") }, new NoRowsDefinerSLS()));
 
                 string report = File.ReadAllText(path);
                 Assert.Contains("EVALUATION DATA: {", report);

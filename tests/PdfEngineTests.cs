@@ -23,7 +23,7 @@ namespace Tests
                 Helper.Helper.unpackDirectory = unpack;
                 DORVADEX.Project.BaseDORVADEX data = EnginesTests.Sls(DORVADEX.Project.ScrewArrangement.CROSSED_SCREW_PAIR);
                 data.projectNote.projectName = "Hall roof";
-                DORVADEX.CalcClasses.ProductDORVADEX product = EnginesTests.Screw(280, 275);
+                DORVADEX.CalcClasses.ProductDORVADEX product = EnginesTests.Screw("TSRH08300");
                 SLS.Calculate.ResultDataSLS result = (SLS.Calculate.ResultDataSLS)EnginesTests.Run(new DORVADEX.CalcDefinerSLS(), data, product, out var calc);
                 SLS.Pdf.PdfSLS pdf = new SLS.Pdf.PdfSLS(data, product, result, ((SLS.Calculate.CalculateSLS)calc).designFactors, ((SLS.Calculate.CalculateSLS)calc).designLoads, false);
                 pdf.pdfInfo.fileName = "20261218110000.pdf";
@@ -47,7 +47,7 @@ namespace Tests
                 {
                     string text = string.Join(" ", document.GetPages().SelectMany(page => page.GetWords()).Select(word => word.Text));
                     Assert.Contains("Hall roof", text);
-                    Assert.Contains("VGZ 8", text);
+                    Assert.Contains("Timber screw RH", text);
                     Assert.Contains("nftot: " + result.nftot, text);
                 }
             }
