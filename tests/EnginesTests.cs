@@ -23,15 +23,7 @@ namespace Tests
     {
         // The shipped datafile (030_Datafile), built and unpacked as the Launcher does it, and the products
         // DORVADEX makes of it: one per screw, diameter and length with f_u of its steel (GenerateProductList, GetFu).
-        private static readonly Lazy<GALDAVO.Data.Datafile> shipped = new Lazy<GALDAVO.Data.Datafile>(() =>
-        {
-            string unpack = Path.Combine(Path.GetTempPath(), "engines" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
-            Helper.Helper.unzipAll(global::Datafile.Builder.Build(unpack, "1-1-0", "http://127.0.0.1:8080"), unpack);
-            GALDAVO.Data.Datafile datafile = new GALDAVO.Data.Datafile();
-            datafile.LoadData(unpack + "wcpdatafile.mdb");
-            Directory.Delete(unpack, true);
-            return datafile;
-        });
+        private static readonly Lazy<GALDAVO.Data.Datafile> shipped = ShippedDatafile.Loaded;
 
         private static readonly Lazy<List<ProductDORVADEX>> products = new Lazy<List<ProductDORVADEX>>(() =>
         {

@@ -14,16 +14,8 @@ namespace Tests
 {
     public class ScrewsTests
     {
-        // The shipped datafile (030_Datafile), built and unpacked into a temporary folder
-        private static readonly Lazy<GALDAVO.Data.Datafile> shipped = new Lazy<GALDAVO.Data.Datafile>(() =>
-        {
-            string unpack = Path.Combine(Path.GetTempPath(), "screws" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
-            System.IO.Compression.ZipFile.ExtractToDirectory(global::Datafile.Builder.Build(unpack, "1-1-0", "http://127.0.0.1:8080"), unpack);
-            GALDAVO.Data.Datafile datafile = new GALDAVO.Data.Datafile();
-            datafile.LoadData(unpack + "wcpdatafile.mdb");
-            try { Directory.Delete(unpack, true); } catch (IOException) { }
-            return datafile;
-        });
+        // The shipped datafile (030_Datafile)
+        private static readonly Lazy<GALDAVO.Data.Datafile> shipped = ShippedDatafile.Loaded;
 
         // Its countersunk screw, d = 8 (d_ef = 5.9 <= 6: no k90), and its steel's f_u
         private static Dowel Screw(out Screw_diameter diameter, out double fu)
