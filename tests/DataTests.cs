@@ -162,7 +162,7 @@ namespace Tests
                 Assert.Equal("Legno", Helper.Helper.getWords("931"));
                 Assert.Equal("Legno", Helper.Helper.getWords("0931"));
                 Assert.Equal("The screw is not approved for the service class", Helper.Helper.getWords("898"));
-                Assert.Equal("error", Helper.Helper.getWords("error"));
+                Assert.Equal("9999", Helper.Helper.getWords("9999"));
             }
             finally
             {

@@ -256,36 +256,64 @@ namespace Tests
             Assert.Equal(new List<string> { Helper.Helper.getWords("911") }, OutputManager.OutputManager.GetAllOfLevel(OutputManager.Level.WARNING));
         }
 
+        // The texts DORVADEX's GetLanguages loads for the program, in language 1.
+        private static void LoadWords(string module)
+        {
+            Helper.Helper.UpdateLangSetting(new CommonData.Language { ID = 1 }, ShippedDatafile.Texts(module), false);
+        }
+
+        // No word of the report is left as its bare key (a number, or "error").
+        private static void AssertNoBareKeys(JObject json)
+        {
+            Assert.DoesNotContain(((JObject)json["pdfWords"]).Properties(),
+                x => (string)x.Value == "error" || System.Text.RegularExpressions.Regex.IsMatch((string)x.Value ?? "", @"^\d+$"));
+        }
+
         [Fact]
         public void ReportJsonCarriesTheResultsAndWordsOfEachEngine()
         {
-            BaseDORVADEX mrcData = Mrc(false);
-            ResultData mrcResult = Run(new DORVADEX.CalcDefinerMRC(), mrcData, Screw("TSHX08160"), out var mrc);
-            JObject json = JObject.Parse(JsonConvert.SerializeObject(new MRC.Pdf.PdfMRC(mrcData, Screw("TSHX08160"), mrcResult,
-                ((MRC.Calculate.CalculateMRC)mrc).layout, ((MRC.Calculate.CalculateMRC)mrc).designActions, false)));
-            Assert.Equal(1, (int)json["verdict"]);
-            Assert.Equal(2850.0, (double)json["designActions"]["Vd"]);
-            Assert.Equal(9, json["layout"]["member1"]["forces"].Count());
-            Assert.Equal(mrcResult.verdict, (int)json["result"]["verdict"]);
-            Assert.Equal(Helper.Helper.getWords("929"), (string)json["pdfWords"]["connection"]);
-            Assert.EndsWith("pdfreport\\MRC\\img\\", (string)json["pdfInfo"]["resourcesPath"]);
+            try
+            {
+                LoadWords("mod3");
+                BaseDORVADEX mrcData = Mrc(false);
+                ResultData mrcResult = Run(new DORVADEX.CalcDefinerMRC(), mrcData, Screw("TSHX08160"), out var mrc);
+                JObject json = JObject.Parse(JsonConvert.SerializeObject(new MRC.Pdf.PdfMRC(mrcData, Screw("TSHX08160"), mrcResult,
+                    ((MRC.Calculate.CalculateMRC)mrc).layout, ((MRC.Calculate.CalculateMRC)mrc).designActions, false)));
+                Assert.Equal(1, (int)json["verdict"]);
+                Assert.Equal(2850.0, (double)json["designActions"]["Vd"]);
+                Assert.Equal(9, json["layout"]["member1"]["forces"].Count());
+                Assert.Equal(mrcResult.verdict, (int)json["result"]["verdict"]);
+                Assert.Equal(Helper.Helper.getWords("929"), (string)json["pdfWords"]["connection"]);
+                Assert.EndsWith("pdfreport\\MRC\\img\\", (string)json["pdfInfo"]["resourcesPath"]);
+                AssertNoBareKeys(json);
 
-            BaseDORVADEX resData = Res(ApplicationTypeRES.NOTCHED_BEAM, 10, 10);
-            ResultData resResult = Run(new DORVADEX.CalcDefinerRES(), resData, Screw("TSRH08300"), out var res);
-            json = JObject.Parse(JsonConvert.SerializeObject(new RES.Pdf.PdfRES(resData, Screw("TSRH08300"), resResult, ((RES.Calculate.CalculateRES)res).beamCalculation, false)));
-            Assert.Equal(1, (int)json["verdict"]);
-            Assert.Equal(2, json["result"]["designProcedure"]["layout"]["screwsCoordinates"].Count());
-            Assert.Equal(28500.0, (double)json["beamCalculation"]["notchShearVerification"]["designAction"]["Fd"]);
-            Assert.Equal(Helper.Helper.getWords("0866"), (string)json["pdfWords"]["notchDepthOrLoadSpan"]);
+                LoadWords("mod4");
 
-            BaseDORVADEX slsData = Sls(ScrewArrangement.CROSSED_SCREW_PAIR);
-            ResultData slsResult = Run(new DORVADEX.CalcDefinerSLS(), slsData, Screw("TSRH08300"), out var sls);
-            json = JObject.Parse(JsonConvert.SerializeObject(new SLS.Pdf.PdfSLS(slsData, Screw("TSRH08300"), slsResult,
-                ((SLS.Calculate.CalculateSLS)sls).designFactors, ((SLS.Calculate.CalculateSLS)sls).designLoads, false)));
-            Assert.Equal(((SLS.Calculate.ResultDataSLS)slsResult).nftot, (int)json["result"]["nftot"]);
-            Assert.Equal(0.8, (double)json["designFactors"]["kmodc1"]);
-            Assert.Equal(Helper.Helper.getWords("865"), (string)json["pdfWords"]["arrangement"]);
-            Assert.Equal(Helper.Helper.getWords("0074"), (string)json["pdfWords"]["permanent"]);
+                BaseDORVADEX resData = Res(ApplicationTypeRES.NOTCHED_BEAM, 10, 10);
+                ResultData resResult = Run(new DORVADEX.CalcDefinerRES(), resData, Screw("TSRH08300"), out var res);
+                json = JObject.Parse(JsonConvert.SerializeObject(new RES.Pdf.PdfRES(resData, Screw("TSRH08300"), resResult, ((RES.Calculate.CalculateRES)res).beamCalculation, false)));
+                Assert.Equal(1, (int)json["verdict"]);
+                Assert.Equal(2, json["result"]["designProcedure"]["layout"]["screwsCoordinates"].Count());
+                Assert.Equal(28500.0, (double)json["beamCalculation"]["notchShearVerification"]["designAction"]["Fd"]);
+                Assert.Equal(Helper.Helper.getWords("0866"), (string)json["pdfWords"]["notchDepthOrLoadSpan"]);
+                AssertNoBareKeys(json);
+
+                LoadWords("mod5");
+
+                BaseDORVADEX slsData = Sls(ScrewArrangement.CROSSED_SCREW_PAIR);
+                ResultData slsResult = Run(new DORVADEX.CalcDefinerSLS(), slsData, Screw("TSRH08300"), out var sls);
+                json = JObject.Parse(JsonConvert.SerializeObject(new SLS.Pdf.PdfSLS(slsData, Screw("TSRH08300"), slsResult,
+                    ((SLS.Calculate.CalculateSLS)sls).designFactors, ((SLS.Calculate.CalculateSLS)sls).designLoads, false)));
+                Assert.Equal(((SLS.Calculate.ResultDataSLS)slsResult).nftot, (int)json["result"]["nftot"]);
+                Assert.Equal(0.8, (double)json["designFactors"]["kmodc1"]);
+                Assert.Equal(Helper.Helper.getWords("865"), (string)json["pdfWords"]["arrangement"]);
+                Assert.Equal(Helper.Helper.getWords("0074"), (string)json["pdfWords"]["permanent"]);
+                AssertNoBareKeys(json);
+            }
+            finally
+            {
+                Helper.Helper.UpdateLangSetting(new CommonData.Language(), new List<CommonData.LanguageText>(), false);
+            }
         }
 
         // DoCalc as DORVADEX runs it; only the grid rows (WPF images) are left out.
