@@ -2220,11 +2220,11 @@ namespace DORVADEX
             index = cmbLoadsDuration.SelectedIndex;
             string[] item3 =
             {
-                Helper.Helper.getWords("0070"), Helper.Helper.getWords("0071"), Helper.Helper.getWords("0072"),
-                Helper.Helper.getWords("0073"), Helper.Helper.getWords("0074")
+                Helper.Helper.getWords("0074"), Helper.Helper.getWords("0073"), Helper.Helper.getWords("0072"),
+                Helper.Helper.getWords("0071"), Helper.Helper.getWords("0070")
             };
             cmbLoadsDuration.ItemsSource = item3;
-            cmbLoadsDuration.SelectedIndex = (index != -1) ? index : 0;
+            cmbLoadsDuration.SelectedIndex = (index != -1) ? index : (int) projectData.loads.loadsDuration;
 
             List<string> item4 = new List<string>();
 
@@ -2632,11 +2632,18 @@ namespace DORVADEX
         private void WindowLayout()
         {
             this.WindowState = userSettings.FormState;
-            this.WindowStartupLocation = WindowStartupLocation.Manual;
-            this.Left = userSettings.FormLocation.X;
-            this.Top = userSettings.FormLocation.Y;
-            this.Width = userSettings.FormSize.Width;
-            this.Height = userSettings.FormSize.Height;
+            if (userSettings.FormSize.Width > 0 && userSettings.FormSize.Height > 0)
+            {
+                this.WindowStartupLocation = WindowStartupLocation.Manual;
+                this.Left = userSettings.FormLocation.X;
+                this.Top = userSettings.FormLocation.Y;
+                this.Width = userSettings.FormSize.Width;
+                this.Height = userSettings.FormSize.Height;
+            }
+            else
+            {
+                this.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+            }
         }
 
         private void SaveWindowLayout()
@@ -3129,6 +3136,7 @@ namespace DORVADEX
             loading = false;
 
             UpdateGuiInputs();
+            StartCalc();
             DisableIntroImage();
             loadedProject = Path.GetFileName(open.FileName);
 
@@ -3177,6 +3185,7 @@ namespace DORVADEX
                     cmbSLSMaterialCategory1.SelectedItem = projectData.projectArea.member1.material.category;
                     cmbSLSMaterialCategory2.SelectedItem = projectData.projectArea.member2.material.category;
                     cmbScrewArrangement.SelectedIndex = (int) pa.screwArrangement;
+                    chkRopeEffect.IsChecked = pa.ropeEffect;
                     break;
                 }
             }
