@@ -462,17 +462,25 @@ namespace GARVEDOR
         }
 
         /// <summary>
-        /// Restores state, position and size from the saved settings; the manual startup location
-        /// makes WPF place the window at Left and Top instead of choosing a position itself.
+        /// Restores the state, and the position and size when a size above 0 was saved (the manual
+        /// startup location makes WPF place the window at Left and Top); otherwise the window keeps
+        /// its markup size, centred.
         /// </summary>
         private void WindowLayout()
         {
             this.WindowState = userSettings.FormState;
-            this.WindowStartupLocation = WindowStartupLocation.Manual;
-            this.Left = userSettings.FormLocation.X;
-            this.Top = userSettings.FormLocation.Y;
-            this.Width = userSettings.FormSize.Width;
-            this.Height = userSettings.FormSize.Height;
+            if (userSettings.FormSize.Width > 0 && userSettings.FormSize.Height > 0)
+            {
+                this.WindowStartupLocation = WindowStartupLocation.Manual;
+                this.Left = userSettings.FormLocation.X;
+                this.Top = userSettings.FormLocation.Y;
+                this.Width = userSettings.FormSize.Width;
+                this.Height = userSettings.FormSize.Height;
+            }
+            else
+            {
+                this.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+            }
         }
 
         /// <summary>
@@ -581,9 +589,9 @@ namespace GARVEDOR
             cmbServiceClass.ItemsSource = serclassList;
             cmbServiceClass.SelectedIndex = 0;
 
-            // The load duration handler casts the index to LoadDuration in the same way, so this
-            // list follows that enum's order.
-            string[] loaddurationList = { Helper.Helper.getWords("0070"), Helper.Helper.getWords("0071"), Helper.Helper.getWords("0072"), Helper.Helper.getWords("0073"), Helper.Helper.getWords("0074") };
+            // The load duration handler casts the index to LoadDuration, so this list follows that
+            // enum's order: 0074 (permanent) first, 0070 (instantaneous) last.
+            string[] loaddurationList = { Helper.Helper.getWords("0074"), Helper.Helper.getWords("0073"), Helper.Helper.getWords("0072"), Helper.Helper.getWords("0071"), Helper.Helper.getWords("0070") };
             cmbLoadDuration.ItemsSource = loaddurationList;
             cmbLoadDuration.SelectedIndex = 0;
         }
