@@ -59,7 +59,7 @@ namespace Tests
 
         // DoCalc.DoCalculation's steps for one product and nail pattern, through its own Populate methods,
         // less its progress bar and result rows (WPF): the reasons of an unsuitable product, else the result.
-        private List<string> Calculate(Base project, string productName, out ResultData result)
+        private List<string> Calculate(Base project, string productName, out ResultData result, string nailPattern = "maximum")
         {
             Validate.DB_Assertion = new DB_Assertion(project.connectionType);
             DoCalc.calculate = new GARVEDOR.Calculate.Calculate(project.connectionType, project.platesType, project.splittingCheck);
@@ -73,7 +73,7 @@ namespace Tests
             Product_code product = plate.products_code.Single(x => x.name == productName);
             Step("PopulatePlateData", plate);
             Step("PopulateProductData", plate, product);
-            List<Condition_use> conditionUse = plate.conditions_use.FindAll(x => x.nail_pattern == "maximum");
+            List<Condition_use> conditionUse = plate.conditions_use.FindAll(x => x.nail_pattern == nailPattern);
             Step("PopulateNailPatternData", conditionUse, product, DoCalc.calculate.loads);
             List<string> reasons = Validate.StartValidation(project, DoCalc.calculate.loads, conditionUse, plate, plate.simplified_geom.Find(x => x.ID_code == product.ID), data.datafile.materials);
             result = reasons.Count == 0 ? DoCalc.calculate.StartCalc() : null;
@@ -129,6 +129,16 @@ namespace Tests
             Assert.Equal(1.684743, result.verification.juf, 6);
             Assert.Equal(1, result.verification.alphac);
             Assert.Equal(0, result.verdict);
+
+            // On concrete: the wood-to-wood pattern does not apply; the concrete one takes its own F1 capacity,
+            // frdj(F1) = min(5.9 * 1 / 1.3, 5.9 * 0.8 / 1.3)
+            Lib_C_C concrete = data.datafile.materials.Lib_C_C.Single(x => x.Mat == "C25/30");
+            project.connectionType = ConnectionType.WOOD_TO_CONCRETE;
+            project.mainMember = new Member { width = 120, height = 200, material = new Material(concrete.ID, concrete.Mat, "Lib_C_C") };
+            Assert.Contains(Helper.Helper.getWords("0100"), Calculate(project, "AB9090", out _));
+            Assert.Empty(Calculate(project, "AB9090", out result, "minimum"));
+            Assert.Equal(3.630769, ((AB_PB_LoadBearingCapacity)result.loadBearingCapacity).frdj[0], 6);
+            Assert.Equal(1.941737, result.verification.juf, 6);
         }
 
         [Fact]

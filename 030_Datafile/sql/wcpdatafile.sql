@@ -207,7 +207,9 @@ CREATE TABLE Items_Advanced_Geom (ID_code INTEGER PRIMARY KEY, element_ID INTEGE
 INSERT INTO Items_Advanced_Geom (ID_code, element_ID, product_code_name, Joist_left_x, Joist_left_y, Joist_left_z, Joist_right_x, Joist_right_y, Joist_right_z, Header_left_x, Header_left_y, Header_left_z, Header_right_x, Header_right_y, Header_right_z) VALUES
 (1, 1, 'JH60100', -30, 20, 20, 30, 20, 20, -70, 60, 0, 70, 60, 0);
 
--- Conditions of use: connection, load direction and nail pattern that a capacity holds for
+-- Conditions of use: connection, load direction and nail pattern that a capacity holds for. DoCalc walks a product's
+-- nail patterns ('maximum', 'minimum') and finds a capacity by load alone, so each nail pattern of a product holds the
+-- conditions of one connection type.
 CREATE TABLE Condition_use (ID INTEGER PRIMARY KEY, element_ID INTEGER NOT NULL, type_connection TEXT NOT NULL, type_load TEXT NOT NULL,
   product_material_ID INTEGER NOT NULL, nail_pattern TEXT NOT NULL, ref_stat_conf TEXT, eccentricity_ratio DECIMAL NOT NULL, cond_use_excel_ID INTEGER NOT NULL);
 INSERT INTO Condition_use (ID, element_ID, type_connection, type_load, product_material_ID, nail_pattern, ref_stat_conf, eccentricity_ratio, cond_use_excel_ID) VALUES
@@ -219,13 +221,12 @@ INSERT INTO Condition_use (ID, element_ID, type_connection, type_load, product_m
 (6, 2, 'wood to wood', 'F3', 1, 'maximum', 'Free rotation', 1, 6),
 (7, 2, 'wood to wood', 'F4', 1, 'maximum', 'Free rotation', 1, 7),
 (8, 2, 'wood to wood', 'F5', 1, 'maximum', 'Free rotation', 1, 8),
-(9, 2, 'wood to wood', 'F1', 1, 'minimum', 'Free rotation', 1, 9),
-(10, 2, 'wood to concrete', 'F1', 1, 'maximum', 'Free rotation', 1, 10),
+(10, 2, 'wood to concrete', 'F1', 1, 'minimum', 'Free rotation', 1, 10),
 (11, 3, 'wood to concrete', 'F1', 1, 'maximum', NULL, 0, 11),
 (12, 3, 'wood to concrete', 'F2', 1, 'maximum', NULL, 0, 12),
 (13, 3, 'wood to concrete', 'H1', 1, 'maximum', NULL, 0, 13),
 (14, 3, 'wood to concrete', 'H2', 1, 'maximum', NULL, 0, 14),
-(15, 3, 'wood to ground', 'F1', 1, 'maximum', NULL, 0, 15);
+(15, 3, 'wood to ground', 'F1', 1, 'minimum', NULL, 0, 15);
 
 -- What a condition allows: member materials (select_all = every row of the library) and fasteners
 CREATE TABLE Condition_lib (ID INTEGER PRIMARY KEY, cond_use_ID INTEGER NOT NULL, type TEXT NOT NULL, select_table TEXT NOT NULL,
@@ -265,7 +266,6 @@ INSERT INTO Items_capacity (code_ID, cond_use_ID, capacity_header, capacity_jois
 (3, 6, 0, 0, 2.7, 0, 'AB9090'), (4, 6, 0, 0, 3.6, 0, 'AB105105'),
 (3, 7, 0, 0, 5.2, 0, 'AB9090'), (4, 7, 0, 0, 6.9, 0, 'AB105105'),
 (3, 8, 0, 0, 5.2, 0, 'AB9090'), (4, 8, 0, 0, 6.9, 0, 'AB105105'),
-(3, 9, 0, 0, 4.6, 0, 'AB9090'), (4, 9, 0, 0, 6.1, 0, 'AB105105'),
 (3, 10, 0, 0, 5.9, 0, 'AB9090'), (4, 10, 0, 0, 8.1, 0, 'AB105105'),
 (5, 11, 0, 0, 40.5, 30, 'PB100'), (6, 11, 0, 0, 52.0, 35, 'PB120'),
 (5, 12, 0, 0, 12.3, 30, 'PB100'), (6, 12, 0, 0, 15.8, 35, 'PB120'),
