@@ -81,12 +81,6 @@ namespace SCREWS
                         // Initialize calculation data with projects input and clear eventual older calculation
                         PopulateCalcProjectData();
                         PopulateScrewProjectData();
-                        Evaluation.Evaluate(calculate, projectData);
-                        if (txtDebug)
-                        {
-                            PrintProjectAndEvalData();
-                        }
-
                         prechecks = Precheck.DoHardPrecheck(calculate, projectData);
                         if (prechecks.Count != 0) //Stop calculation and show problems
                         {
@@ -101,6 +95,11 @@ namespace SCREWS
                                 tw.Close();
                             }
                             return false;
+                        }
+                        Evaluation.Evaluate(calculate, projectData);
+                        if (txtDebug)
+                        {
+                            PrintProjectAndEvalData();
                         }
                         PopulateDowelData(diameter);
                         prechecks = Precheck.DoSoftPrecheck(calculate);
