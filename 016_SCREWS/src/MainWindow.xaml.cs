@@ -609,6 +609,53 @@ namespace SCREWS
                 graphics._mouseStartY = e.Y;
             }
             graphics.mouseup = false;
+
+            if (e.Button == System.Windows.Forms.MouseButtons.Left)
+            {
+                // A left press on a value label opens the popup at the pointer; a non-empty value goes
+                // into the label's text box and the project is updated and redrawn.
+                CommonGraphics.Label pickingLabel = graphics.scene.clickOnLabel(e.X, glControl.Size.Height - e.Y,
+                    graphics.camera.cameraMatrix, graphics.projection, glControl.Size.Width, glControl.Size.Height);
+                if (pickingLabel != null)
+                {
+                    System.Drawing.Point point = System.Windows.Forms.Control.MousePosition;
+                    CommonGraphics.WinLabel pickingPopup = new CommonGraphics.WinLabel(point.X, point.Y, pickingLabel.label, false);
+                    pickingPopup.ShowDialog();
+                    if (pickingPopup.value.Length > 0) UpdateDataFromLabel(pickingLabel.name, pickingPopup.value);
+                }
+            }
+        }
+
+        private void UpdateDataFromLabel(string name, string value)
+        {
+            switch (name)
+            {
+                case "lblWidth1":
+                    txtMMwidth.Text = value;
+                    break;
+
+                case "lblWidth2":
+                    txtSMwidth.Text = value;
+                    break;
+
+                case "lblHeight1":
+                    txtMMheight.Text = value;
+                    break;
+
+                case "lblHeight2":
+                    txtSMheight.Text = value;
+                    break;
+
+                case "lblFperm":
+                    txtPermanent.Text = value;
+                    break;
+
+                case "lblFvar":
+                    txtVariable.Text = value;
+                    break;
+            }
+
+            UpdateProjectData();
         }
 
         private void glControl_MouseWheel(object sender, System.Windows.Forms.MouseEventArgs e)

@@ -45,7 +45,7 @@ namespace DORVADEX
 
         private BaseGraphics graphics = new BaseGraphics();
 
-        private WinLabel pickingPopup;
+        private CommonGraphics.WinLabel pickingPopup;
         private CommonGraphics.Label pickingLabel;
 
         private List<ResultDataViewDORVADEX> approvedList;
@@ -205,7 +205,7 @@ namespace DORVADEX
                 if (pickingLabel != null)
                 {
                     System.Drawing.Point point = System.Windows.Forms.Control.MousePosition;
-                    pickingPopup = new WinLabel(point.X, point.Y, pickingLabel.label, false);
+                    pickingPopup = new CommonGraphics.WinLabel(point.X, point.Y, pickingLabel.label, false);
                     pickingPopup.ShowDialog();
 
                     if (pickingPopup.value.Length > 0) UpdateDataFromLabel(pickingLabel.name, pickingPopup.value);

@@ -11,7 +11,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 
-namespace DORVADEX
+namespace CommonGraphics
 {
     public partial class WinLabel : Window
     {
@@ -48,9 +48,9 @@ namespace DORVADEX
             txtChangeLabel.Text = value;
             txtChangeLabel.Focus();
 
-            btnOk.Background = new ImageBrush(Helper.Helper.bitmapToBitmapImage(Helper.Helper.ImageBackgroundPolish(DORVADEX.Properties.Resources.greenv)));
-            btnInfinity.Background = new ImageBrush(Helper.Helper.bitmapToBitmapImage(Helper.Helper.ImageBackgroundPolish(DORVADEX.Properties.Resources.infinity)));
-            btnCancel.Background = new ImageBrush(Helper.Helper.bitmapToBitmapImage(Helper.Helper.ImageBackgroundPolish(DORVADEX.Properties.Resources.redcross)));
+            btnOk.Background = new ImageBrush(Helper.Helper.bitmapToBitmapImage(Helper.Helper.ImageBackgroundPolish(CommonGraphics.Properties.Resources.greenv)));
+            btnInfinity.Background = new ImageBrush(Helper.Helper.bitmapToBitmapImage(Helper.Helper.ImageBackgroundPolish(CommonGraphics.Properties.Resources.infinity)));
+            btnCancel.Background = new ImageBrush(Helper.Helper.bitmapToBitmapImage(Helper.Helper.ImageBackgroundPolish(CommonGraphics.Properties.Resources.redcross)));
 
             btnInfinity.IsChecked = false;
         }
