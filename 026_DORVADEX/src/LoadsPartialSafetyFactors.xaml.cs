@@ -20,13 +20,11 @@ namespace DORVADEX
     {
         public DORVADEX.Project.LoadsPartialSafetyFactors safetyFactors = new DORVADEX.Project.LoadsPartialSafetyFactors();
         private bool save = false;
-        private MainWindow parent;
 
         public LoadsPartialSafetyFactors(DORVADEX.Project.LoadsPartialSafetyFactors sf, MainWindow mw)
         {
             InitializeComponent();
             safetyFactors = sf;
-            parent = mw;
             TranslateForm();
             if (!File.Exists(Helper.Helper.unpackDirectory + mw.program + "icon.ico")) Helper.Helper.ExtractIcon(mw.program);
             this.Icon = BitmapFrame.Create(new Uri(Helper.Helper.unpackDirectory + mw.program + "icon.ico", UriKind.Relative));
@@ -72,14 +70,6 @@ namespace DORVADEX
         {
             save = true;
             Close();
-        }
-
-        private void btn_MouseEnterLeave(object sender, MouseEventArgs e)
-        {
-            if (sender is Button)
-            {
-                Button btn = (Button)sender;
-            }
         }
 
         private void txt_KeyDown(object sender, KeyEventArgs e)

@@ -25,13 +25,11 @@ namespace DORVADEX
         public MaterialPartialSafetyFactorsSLS safetyFactorsSLS;
         private string program;
         private bool save = false;
-        private MainWindow parent;
 
         public MaterialPartialSafetyFactors(DORVADEX.Project.MaterialPartialSafetyFactors sf, MainWindow mw, string prog)
         {
             InitializeComponent();
             program = prog.ToUpper();
-            parent = mw;
 
             switch (program)
             {
@@ -139,14 +137,6 @@ namespace DORVADEX
         {
             save = true;
             Close();
-        }
-
-        private void btn_MouseEnterLeave(object sender, MouseEventArgs e)
-        {
-            if (sender is Button)
-            {
-                Button btn = (Button)sender;
-            }
         }
 
         private void txt_KeyDown(object sender, KeyEventArgs e)

@@ -7,7 +7,6 @@
 using System;
 using System.IO;
 using System.Windows;
-using System.Windows.Controls;
 using System.Windows.Media.Imaging;
 using Helper;
 
@@ -19,7 +18,6 @@ namespace DORVADEX
     public partial class ProjectNote : Window
     {
         public DORVADEX.Project.ProjectNote projectNote;
-        private MainWindow parent;
         private bool save;
 
         public ProjectNote(DORVADEX.Project.ProjectNote project, MainWindow mw)
@@ -28,7 +26,6 @@ namespace DORVADEX
             if (!File.Exists(Helper.Helper.unpackDirectory + mw.program + "icon.ico")) Helper.Helper.ExtractIcon(mw.program);
             this.Icon = BitmapFrame.Create(new Uri(Helper.Helper.unpackDirectory + mw.program + "icon.ico", UriKind.Relative));
             projectNote = project;
-            parent = mw;
             TranslateForm();
             UpdateGuiInputs();
         }
@@ -77,14 +74,6 @@ namespace DORVADEX
         private void Window_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
             if (save) UpdateProjectNote();
-        }
-
-        private void btn_MouseEnterLeave(object sender, System.Windows.Input.MouseEventArgs e)
-        {
-            if (sender is Button)
-            {
-                Button btn = (Button)sender;
-            }
         }
     }
 }
