@@ -35,7 +35,7 @@ namespace CommonData
 
             cmd.Parameters.Add("@ID", OleDbType.Integer, 32);
             cmd.Parameters.Add("@LanguageId", OleDbType.Integer, 32);
-            cmd.Parameters.Add("@WordKey", OleDbType.Integer, 32);
+            cmd.Parameters.Add("@WordKey", OleDbType.LongVarChar, 3000);
             cmd.Parameters.Add("@LanguageText", OleDbType.LongVarChar, 3000);
             cmd.Parameters.Add("@screws", OleDbType.Boolean);
             cmd.Parameters.Add("@nailingPlates", OleDbType.Boolean);
@@ -69,10 +69,13 @@ namespace CommonData
             OleDbConnection con = new OleDbConnection(connstring);
             //Open the connection.
             con.Open();
+            try
+            {
             //Create the command object.
-            string selectSQLModel = "select * from LanguageText where ";
+            string selectSQLModel = "select * from LanguageText where ID = @ID";
 
             OleDbCommand command = new OleDbCommand(selectSQLModel, con);
+            command.Parameters.Add("@ID", OleDbType.Integer, 32).Value = ID;
 
             OleDbDataReader reader;
 
@@ -89,7 +92,11 @@ namespace CommonData
             }
             reader.Close();
             command.Dispose();
-            con.Close();
+            }
+            finally
+            {
+                con.Close();
+            }
         }
 
         public static List<LanguageText> GetAll(String Filepath, string Prog)
