@@ -27,8 +27,9 @@ namespace OutputManager
         {
             if (reverse)
             {
-                messageList.Reverse();
-                return messageList;
+                List<Message> temp = new List<Message>(messageList);
+                temp.Reverse();
+                return temp;
             }
             else
             {
