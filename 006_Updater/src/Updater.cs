@@ -94,6 +94,7 @@ namespace Updater {
 
             if (this.progressForm.stopped == true)
             {
+                webClient.DownloadProgressChanged -= ProgressChanged;
                 DiscardInstaller();
                 webClient.CancelAsync();
                 this.caller.OnEndUpdating(null);
@@ -104,7 +105,7 @@ namespace Updater {
         {
             this.progressForm.Invoke(new Updater.CloseProgressBarCallBack(this.CloseBar));
             if(this.progressForm.stopped == false)
-                this.caller.endProcedure(this.pathFile);
+                this.caller.endProcedure(e.Error == null ? this.pathFile : null);
         }
 
         private void CloseBar() {
