@@ -34,6 +34,10 @@ namespace SQLiteManager
         {
             try
             {
+                if (sqReader != null)
+                    sqReader.Close();
+                if (myconnection != null)
+                    myconnection.Close();
                 myconnection = new SQLiteConnection(connectionString);
                 myconnection.Open();
                 command = new SQLiteCommand(sql, myconnection);
@@ -41,6 +45,8 @@ namespace SQLiteManager
             }
             catch (Exception ex)
             {
+                if (myconnection != null)
+                    myconnection.Close();
                 throw ex;
             }
         }
@@ -83,7 +89,6 @@ namespace SQLiteManager
             }
             command.Parameters.Add("@" + param, DbType.Binary, value.Length);
             command.Parameters["@" + param].Value = value;
-            command.Parameters.AddWithValue("@" + param, value);
         }
 
         //Reads the next line of the database
