@@ -139,6 +139,7 @@ namespace Launcher
                 // When startup fails, any other running launcher instance is brought to the front
                 // before this process is killed. The user is then left with a working window if
                 // one exists.
+                logger.Error(ex, "Startup failed");
                 ShowMainWindow();
                 Process.GetCurrentProcess().Kill();
             }
@@ -436,7 +437,7 @@ namespace Launcher
                 Helper.Helper.ExtractIcon("Launcher");
             // The window icon is loaded from the unpack folder. The file checked just above has a
             // different name from the one loaded here.
-            Icon = BitmapFrame.Create(new Uri(Helper.Helper.unpackDirectory + "launcherIcon.ico", UriKind.Relative));
+            Icon = BitmapFrame.Create(new Uri(Helper.Helper.unpackDirectory + "launcherIcon.ico", UriKind.Absolute));
         }
 
         //check if abilitation db are true, else remove program from avaible choiche. If all is disabled launcher exit
@@ -632,6 +633,7 @@ namespace Launcher
             {
                 MessageBox.Show("No SQLite database!", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
                 Close();
+                System.Environment.Exit(1);
             }
 
             //splashscreen
@@ -1176,14 +1178,14 @@ namespace Launcher
 
                 // Lists are separated by ';', and empty entries are dropped. For example,
                 // "a.dll;;b.dll;" gives two entries.
-                if ((this.dlls = data["programs"]["dlls"].Split(new char[] { ';' },
+                if ((this.dlls = data["programs"]["dlls"]?.Split(new char[] { ';' },
                     StringSplitOptions.RemoveEmptyEntries)) == null)
                     return "dlls";
 
                 if ((this.baseDatafileVersion = data["datafiles"]["baseDatafileVersion"]) == null)
                     return "baseDatafileVersion";
 
-                if ((this.datafiles = data["datafiles"]["datafiles"].Split(new char[] { ';' },
+                if ((this.datafiles = data["datafiles"]["datafiles"]?.Split(new char[] { ';' },
                     StringSplitOptions.RemoveEmptyEntries)) == null)
                     return "datafiles";
 
