@@ -54,7 +54,7 @@ namespace MRC.Calculate
                 newEdge.y = f.y;
 
                 double a = f.alpha;
-                if (a > 0 && a <= 180)
+                if (a >= 0 && a <= 180)
                 {
                     newEdge.alpha_EC5 = 180 - a;
                 }
@@ -227,7 +227,7 @@ namespace MRC.Calculate
                 else
                 {
                     minimumEdges.a3tEC5 = 0;
-                    minimumEdges.a3cEC5 = 0;
+                    minimumEdges.a3cEC5 = Math.Max(7 * d, 80);
                 }
 
                 if (alpha >= 0 && alpha <= 180)
@@ -252,6 +252,8 @@ namespace MRC.Calculate
         private void VariablesDefinition(Forces[] forces)
         {
             n_tot = forces.Length;
+            a1 = double.PositiveInfinity;
+            a2 = double.PositiveInfinity;
 
             double oldAlign = forces[0].alignY;
             for (int count = 1; count < forces.Length; count++)
