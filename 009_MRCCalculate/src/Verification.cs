@@ -166,7 +166,7 @@ namespace MRC.Calculate
             //// pag. 403
             av = ShearArea(member.width, member.thickness, d);
             fd = 0.0;
-            for (int j = 0; j < f90.Length / 2; j++)
+            for (int j = 0; j < (f90.Length + 1) / 2; j++)
             {
                 fd += Math.Abs(f90[j]);
             }
