@@ -75,6 +75,11 @@ namespace GARVEDOR
                 gammaFactors.GammaMc1 = double.Parse(txtGammaMc1.Text);
                 gammaFactors.GammaMc2 = double.Parse(txtGammaMc2.Text);
             }
+            else if (save)
+            {
+                e.Cancel = true;
+                save = false;
+            }
         }
 
         /// <summary>
@@ -112,10 +117,16 @@ namespace GARVEDOR
 
         private void btnOK_Click(object sender, RoutedEventArgs e)
         {
+            double mc1, mc2;
+            if (!double.TryParse(txtGammaMc1.Text, out mc1) || !double.TryParse(txtGammaMc2.Text, out mc2))
+            {
+                MessageBox.Show("Invalid value");
+                return;
+            }
             save = true;
             // Runs before Closing writes anything back, so userChanged compares the typed text
             // against the values that were shown on load.
-            if (gammaFactors.GammaMc1 != double.Parse(txtGammaMc1.Text) || gammaFactors.GammaMc2 != double.Parse(txtGammaMc2.Text))
+            if ((gammaFactors.GammaMc1 != mc1 || gammaFactors.GammaMc2 != mc2) && mc1 >= 1 && mc1 <= 9 && mc2 >= 1 && mc2 <= 9)
             {
                 gammaFactors.userChanged = true;
             }
