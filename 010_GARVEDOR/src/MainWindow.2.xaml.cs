@@ -376,8 +376,8 @@ namespace GARVEDOR
 
         /// <summary>
         /// Static, so it needs no MainWindow instance. It shows a non-modal WindowMessage owned by
-        /// the application's main window and blocks the calling thread for timeInSeconds seconds
-        /// before closing it; a value of 3 returns after about 3000 ms.
+        /// the application's main window and closes it after timeInSeconds seconds without blocking
+        /// the calling thread; a value of 3 closes it after about 3000 ms.
         /// </summary>
         public static void ShowMessage(string message, int timeInSeconds)
         {
@@ -389,8 +389,9 @@ namespace GARVEDOR
             WindowMessage window_message = new WindowMessage(message, timeInSeconds);
             window_message.Owner = app.MainWindow;
             window_message.Show();
-            System.Threading.Thread.Sleep(timeInSeconds * 1000);
-            window_message.Close();
+            System.Windows.Threading.DispatcherTimer timer = new System.Windows.Threading.DispatcherTimer { Interval = TimeSpan.FromSeconds(timeInSeconds) };
+            timer.Tick += (s, e) => { timer.Stop(); window_message.Close(); };
+            timer.Start();
         }
 
         #endregion
