@@ -45,7 +45,7 @@ namespace GARVEDOR.Calculate {
             if (loads.GetLength() == 1) {
                 // представим hc = member1.l || ширина накладки (с несущей)
                 // По ф.19.21b CEN/TS 1995-1-1:2010
-                fvrk90c = 14 * member1.b * Math.Sqrt((member2.l - 20) / (1 - ((member2.l - 20) / member1.a)));
+                fvrk90c = 14 * member1.b * Math.Sqrt((member1.l - 20) / (1 - ((member1.l - 20) / member1.a)));
             } else if (loads.F4 != nullr || loads.F5 != nullr) {
                 fvrk90c = umff * Math.Pow(nullr, -1);
             } else {
