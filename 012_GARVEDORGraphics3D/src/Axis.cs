@@ -111,9 +111,9 @@ namespace GARVEDOR.Graphics3D {
                         // anchored at y = 2.5 with a "y-" tip at 1.5, and the lower shaft and its
                         // "y+" tip are both at y = -1.5.
                         generalGeom.DrawCylinder(new Vector3(dist, m2Height / 2 + forceLenght + 0.5f, m2Depth), forceThick, forceLenght, 50, "y", alpha, secondR, secondG, secondB, 0, 0, 0, "+");
-                        generalGeom.DrawPyramid(new Vector3(dist, m2Height / 2 + 0.5f, m2Depth), arrowThick, arrowHeight, 50, "y-", alpha, secondR, secondG, secondB, 0, 0, "+");
+                        generalGeom.DrawPyramid(new Vector3(dist, m2Height / 2 + 0.5f, m2Depth), forceArrowThick, forceArrowHeight, 50, "y-", alpha, secondR, secondG, secondB, 0, 0, "+");
                         generalGeom.DrawCylinder(new Vector3(dist, -m2Height / 2 - 0.5f, m2Depth), forceThick, forceLenght, 50, "y", alpha, secondR, secondG, secondB, 0, 0, 0, "+");
-                        generalGeom.DrawPyramid(new Vector3(dist, -m2Height / 2 - 0.5f, m2Depth), arrowThick, arrowHeight, 50, "y+", alpha, secondR, secondG, secondB, 0, 0, "+");
+                        generalGeom.DrawPyramid(new Vector3(dist, -m2Height / 2 - 0.5f, m2Depth), forceArrowThick, forceArrowHeight, 50, "y+", alpha, secondR, secondG, secondB, 0, 0, "+");
 
                         dist -= forceSpacing;
                     }
@@ -134,13 +134,13 @@ namespace GARVEDOR.Graphics3D {
                             secondB = 255;
                         }
                         generalGeom.DrawCylinder(new Vector3(distX, axisOriginY.Y, axisLenghtZ + forceLenght + 1f), forceThick, forceLenght, 50, "z", alpha, secondR, secondG, secondB, 0, 0, 0, "+");
-                        generalGeom.DrawPyramid(new Vector3(distX, axisOriginY.Y, axisLenghtZ + forceLenght + 1f), arrowThick, arrowHeight, 50, "z+", alpha, secondR, secondG, secondB, 0, 0, "+");
+                        generalGeom.DrawPyramid(new Vector3(distX, axisOriginY.Y, axisLenghtZ + forceLenght + 1f), forceArrowThick, forceArrowHeight, 50, "z+", alpha, secondR, secondG, secondB, 0, 0, "+");
                         // Arrows on either side at ±m2Width/2 plus half a unit; the left shaft and
                         // its tip are a force length apart, while the right ones share one point.
                         generalGeom.DrawCylinder(new Vector3(-m2Width / 2 - 0.5f, 0, m2Depth), forceThick, forceLenght, 50, "x", alpha, secondR, secondG, secondB, 0, 0, 0, "+");
-                        generalGeom.DrawPyramid(new Vector3(-m2Width / 2 - forceLenght - 0.5f, 0, m2Depth), arrowThick, arrowHeight, 50, "x-", alpha, secondR, secondG, secondB, 0, 0, "+");
+                        generalGeom.DrawPyramid(new Vector3(-m2Width / 2 - forceLenght - 0.5f, 0, m2Depth), forceArrowThick, forceArrowHeight, 50, "x-", alpha, secondR, secondG, secondB, 0, 0, "+");
                         generalGeom.DrawCylinder(new Vector3(m2Width / 2 + forceLenght + 0.5f, 0, m2Depth), forceThick, forceLenght, 50, "x", alpha, secondR, secondG, secondB, 0, 0, 0, "+");
-                        generalGeom.DrawPyramid(new Vector3(m2Width / 2 + forceLenght + 0.5f, 0, m2Depth), arrowThick, arrowHeight, 50, "x+", alpha, secondR, secondG, secondB, 0, 0, "+");
+                        generalGeom.DrawPyramid(new Vector3(m2Width / 2 + forceLenght + 0.5f, 0, m2Depth), forceArrowThick, forceArrowHeight, 50, "x+", alpha, secondR, secondG, secondB, 0, 0, "+");
 
                         distX -= forceSpacing;
                         m2Depth -= forceSpacing;
@@ -164,17 +164,17 @@ namespace GARVEDOR.Graphics3D {
                         // Two vertical arrows above m1Height/2 + m2Height at z = -m2Depth/2 - 1,
                         // with the upper tip set to "y+" and the lower to "y-".
                         generalGeom.DrawCylinder(new Vector3(m2Dist, m1Height/2 + m2Height + forceLenght, -m2Depth/2 - 1f), forceThick, forceLenght, 50, "y", alpha, secondR, secondG, secondB, 0, 0, 0, "+");
-                        generalGeom.DrawPyramid(new Vector3(m2Dist, m1Height / 2 + m2Height + forceLenght, -m2Depth / 2 - 1f), arrowThick, arrowHeight, 50, "y+", alpha, secondR, secondG, secondB, 0, 0, "+");
+                        generalGeom.DrawPyramid(new Vector3(m2Dist, m1Height / 2 + m2Height + forceLenght, -m2Depth / 2 - 1f), forceArrowThick, forceArrowHeight, 50, "y+", alpha, secondR, secondG, secondB, 0, 0, "+");
                         generalGeom.DrawCylinder(new Vector3(m2Dist, m1Height/2 + m2Height, -m2Depth/2 - 1f), forceThick, forceLenght, 50, "y", alpha, secondR, secondG, secondB, 0, 0, 0, "+");
-                        generalGeom.DrawPyramid(new Vector3(m2Dist, m1Height /2 + m2Height - forceLenght, -m2Depth/2 - 1f), arrowThick, arrowHeight, 50, "y-", alpha, secondR, secondG, secondB, 0, 0, "+");
+                        generalGeom.DrawPyramid(new Vector3(m2Dist, m1Height /2 + m2Height - forceLenght, -m2Depth/2 - 1f), forceArrowThick, forceArrowHeight, 50, "y-", alpha, secondR, secondG, secondB, 0, 0, "+");
 
                         // Placed one unit plus a force length past the X axis end, at the Y level
                         // that DrawElement stored.
                         generalGeom.DrawCylinder(new Vector3(axisLenghtX + 1f + forceLenght, axisOriginY.Y, m1Dist), forceThick, forceLenght, 50, "x", alpha, secondR, secondG, secondB, 0, 0, 0, "+");
-                        generalGeom.DrawPyramid(new Vector3(axisLenghtX + 1f + forceLenght, axisOriginY.Y, m1Dist), arrowThick, arrowHeight, 50, "x+", alpha, secondR, secondG, secondB, 0, 0, "+");
+                        generalGeom.DrawPyramid(new Vector3(axisLenghtX + 1f + forceLenght, axisOriginY.Y, m1Dist), forceArrowThick, forceArrowHeight, 50, "x+", alpha, secondR, secondG, secondB, 0, 0, "+");
 
                         generalGeom.DrawCylinder(new Vector3(m2Dist, axisOriginY.Y, axisLenghtZ + 1f + forceLenght), forceThick, forceLenght, 50, "z", alpha, secondR, secondG, secondB, 0, 0, 0, "+");
-                        generalGeom.DrawPyramid(new Vector3(m2Dist, axisOriginY.Y, axisLenghtZ + 1f + forceLenght), arrowThick, arrowHeight, 50, "z+", alpha, secondR, secondG, secondB, 0, 0, "+");
+                        generalGeom.DrawPyramid(new Vector3(m2Dist, axisOriginY.Y, axisLenghtZ + 1f + forceLenght), forceArrowThick, forceArrowHeight, 50, "z+", alpha, secondR, secondG, secondB, 0, 0, "+");
                         m1Dist -= forceSpacing;
                         m2Dist -= forceSpacing;
                     }
