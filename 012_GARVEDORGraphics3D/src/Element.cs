@@ -159,11 +159,12 @@ namespace GARVEDOR.Graphics3D
             // Embedded resources are named by default namespace, folder and file, so a textureName
             // of "steel" is looked up as GARVEDOR.Graphics3D.Texture.steel.jpg. A missing resource
             // yields a null stream, and the Bitmap constructor then throws.
-            Stream _textureStream = _assembly.GetManifestResourceStream("GARVEDOR.Graphics3D.Texture." + filename);
+            using (Stream _textureStream = _assembly.GetManifestResourceStream("GARVEDOR.Graphics3D.Texture." + filename))
             // LockBits below converts the decoded JPEG into 32-bit ARGB, which lies in memory as
             // B, G, R, A bytes on little-endian machines; that is why the upload names Bgra as the
             // source format.
-            Bitmap _texture = new Bitmap(_textureStream);
+            using (Bitmap _texture = new Bitmap(_textureStream))
+            {
             
             // lock the pixels to prepare transfer of data
             BitmapData data = _texture.LockBits(new System.Drawing.Rectangle(0, 0,
@@ -179,6 +180,7 @@ namespace GARVEDOR.Graphics3D
 
             //dispose the data after all transferring done.
             _texture.UnlockBits(data);
+            }
 
 
             // after we're done, always set a texture filter
