@@ -174,8 +174,8 @@ namespace GARVEDOR.Graphics3D
                 //5- With similar x,z values cover the right part of top plate
                 norms.Clear(); vertices.Clear();
                 // The right flange runs in X from startX + memberW + plateThickness to startX +
-                // memberW + plateDepth, 2.15 to 3, with the same Z span and height as the left
-                // flange.
+                // memberW + plateThickness + plateDepth, 2.15 to 3.15, with the same Z span and
+                // height as the left flange.
                 vertex.X = norm.X = startX + memberW + plateThickness;
                 vertex.Z = norm.Z = startZ;
                 vertices.Add(vertex); norms.Add(norm);
@@ -184,11 +184,11 @@ namespace GARVEDOR.Graphics3D
                 vertex.Z = norm.Z = startZ + plateThickness;
                 vertices.Add(vertex);norms.Add(norm);
 
-                vertex.X = norm.X =  startX + memberW + plateDepth;
+                vertex.X = norm.X =  startX + memberW + plateThickness + plateDepth;
                 vertex.Z = norm.Z = startZ + plateThickness;
                 vertices.Add(vertex); norms.Add(norm);
 
-                vertex.X = norm.X = startX + memberW + plateDepth;
+                vertex.X = norm.X = startX + memberW + plateThickness + plateDepth;
                 vertex.Z = norm.Z = startZ;
                 vertices.Add(vertex);norms.Add(norm);
 
