@@ -162,12 +162,14 @@ namespace GARVEDOR.Project
 		/// </summary>
 		public bool Save( string filename )
 		{
-			System.IO.StreamWriter writer = new System.IO.StreamWriter( filename );
-			// Serializes all public properties and nested objects into one JSON text; an exception
-			// from opening or writing the file reaches the caller, as only true is returned.
-			string str = Newtonsoft.Json.JsonConvert.SerializeObject( this );
-			writer.WriteLine( str );
-			writer.Close();
+			using ( System.IO.StreamWriter writer = new System.IO.StreamWriter( filename ) )
+			{
+				// Serializes all public properties and nested objects into one JSON text; an exception
+				// from opening or writing the file reaches the caller, as only true is returned.
+				string str = Newtonsoft.Json.JsonConvert.SerializeObject( this );
+				writer.WriteLine( str );
+				writer.Close();
+			}
 			return true;
 		}
 
@@ -178,8 +180,11 @@ namespace GARVEDOR.Project
 		{
 			try
 			{
-				System.IO.StreamReader reader = new System.IO.StreamReader( filename );
-				string strBase = reader.ReadToEnd();
+				string strBase;
+				using ( System.IO.StreamReader reader = new System.IO.StreamReader( filename ) )
+				{
+					strBase = reader.ReadToEnd();
+				}
 
 				// Json.NET builds a separate Base here with the parameterless constructor, so
 				// properties missing from the file keep those defaults.
@@ -197,7 +202,6 @@ namespace GARVEDOR.Project
 				secondMember = new Member( loaded.secondMember );
 				connectionType = loaded.connectionType;
 				circular = loaded.circular;
-				reader.Close();
 				return true;
 			}
 			catch ( System.Exception e )
