@@ -76,6 +76,10 @@ namespace RES.Calculate
                     {
                         this.kc_90 = 1.75;
                     }
+                    else
+                    {
+                        this.kc_90 = 1;
+                    }
                 }
                 else
                 {
