@@ -428,7 +428,7 @@ namespace SCREWS
 
             double tmp_neff, tmp_psiefl;
 
-            if (Math.Cos(Helper.Helper.DegreeToRadian(cosAlpha)) <= 0.00001)
+            if (Math.Abs(Math.Cos(Helper.Helper.DegreeToRadian(cosAlpha))) <= 0.00001)
             {
                 // Annahme aus R10.5 (3) ist wohl, dass die Verbindungsmittel in Faserrichtung angeordnet sind.
                 // für α=0 wird dann cos²α=1 und sin²α=0.
