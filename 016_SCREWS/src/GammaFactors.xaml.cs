@@ -54,6 +54,11 @@ namespace SCREWS
                 //fill safetyFactors class
                 gammaFactors.GammaMc1 = double.Parse(txtGammaMc.Text);
             }
+            else if (save)
+            {
+                e.Cancel = true;
+                save = false;
+            }
         }
 
         /// <summary>
@@ -72,7 +77,8 @@ namespace SCREWS
                     {
                         txt.Text = "0";
                     }
-                    if (double.Parse(txt.Text) > 9 | double.Parse(txt.Text) < 1)
+                    double parsed;
+                    if (!double.TryParse(txt.Text, out parsed) || parsed > 9 | parsed < 1)
                     {
                         MessageBox.Show("Invalid value", "");
                         return false;
@@ -91,7 +97,7 @@ namespace SCREWS
         {
             save = true;
             double value;
-            if (double.TryParse(txtGammaMc.Text, out value) && gammaFactors.GammaMc1 != value)
+            if (double.TryParse(txtGammaMc.Text, out value) && value >= 1 && value <= 9 && gammaFactors.GammaMc1 != value)
             {
                 gammaFactors.userChanged = true;
             }
