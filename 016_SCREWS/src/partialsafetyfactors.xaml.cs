@@ -41,8 +41,9 @@ namespace SCREWS
             if (this.save)
             {
                this.CheckTextBox();
-               this.safetyFactors.yg = Double.Parse(this.txtPermanentLoads.Text);
-               this.safetyFactors.yq = Double.Parse(this.txtVariableLoads.Text);
+               double value;
+               if (Double.TryParse(this.txtPermanentLoads.Text, out value)) this.safetyFactors.yg = value;
+               if (Double.TryParse(this.txtVariableLoads.Text, out value)) this.safetyFactors.yq = value;
             }
         }
 
