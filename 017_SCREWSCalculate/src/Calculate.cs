@@ -195,6 +195,10 @@ namespace SCREWS.Calculate
             {
                 LinearInterpolation(a1, 4 * d, 0.5, 7 * d, 0.7);
             }
+            else
+            {
+                kefl = 0;
+            }
 
             return kefl;
         }
