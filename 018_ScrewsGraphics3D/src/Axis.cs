@@ -108,6 +108,7 @@ namespace Screws.Graphics3D
                     generalGeom.DrawCylinder(forceOriginZ, forceThick, forceLenght, 50, "z", secondAlpha, secondR, secondG, secondB);
                     forceOriginZ.Z -= forceLenght;
                     generalGeom.DrawPyramid(forceOriginZ, forceArrowThick, forceArrowHeight, 50, "z-", secondAlpha, secondR, secondG, secondB);
+                    forceOriginZ.Z = parcial.Z;
                 }
                 else
                 {
