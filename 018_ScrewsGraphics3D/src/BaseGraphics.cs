@@ -161,9 +161,9 @@ namespace Screws.Graphics3D
             double savedPhi = camera.GetPhi();
             double savedRadius = camera.GetRadius();
 
-            // All capture steps share one try, so a failure skips every step after it, including
-            // the camera and viewport restore and the frame buffer deletion, and the method
-            // returns without reporting it.
+            // All capture steps share one try; the camera, viewport and frame buffer are restored
+            // in finally, and a failure is passed on to the caller.
+            bool fboCreated = false;
             try
             {
                 // GL.GetError returns and clears a pending error flag, so errors left by earlier
@@ -178,6 +178,7 @@ namespace Screws.Graphics3D
                     // Created before SetupViewport and the draw calls that follow, which all use
                     // the capture size.
                     Helper.HelperGL.CreateFrameBuffer(FboWidth, FboHeight);
+                    fboCreated = true;
                 }
 
                 // Every capture uses the same default pose, so screenshots are framed alike
@@ -196,7 +197,9 @@ namespace Screws.Graphics3D
                 // Método para obtener la imagen final
                 //---------------------------------------
                 Helper.HelperGL.TakeScreenNew(theWidth, theHeight, save, path, filename);
-
+            }
+            finally
+            {
                 // Dejamos la cámara en su valor anterior
                 camera.ResetCamera(savedTheta, savedPhi, savedRadius);
                 // Going back to the control size reloads both the projection and the restored
@@ -208,14 +211,11 @@ namespace Screws.Graphics3D
                 //---------------------------------------
                 // Si tiene FBO.  Borro el frame buffer
                 //---------------------------------------
-                if (isFBOsupported)
+                if (fboCreated)
                 {
-                    // Deleted only after TakeScreenNew has read the pixels.
+                    // Deleted only after TakeScreenNew has read the pixels or a step has failed.
                     Helper.HelperGL.DeleteFrameBuffer(FboWidth, FboHeight);
                 }
-            }
-            catch (Exception)
-            {
             }
 
         }
