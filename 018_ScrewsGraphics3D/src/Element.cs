@@ -114,14 +114,17 @@ namespace Screws.Graphics3D
             GL.BindTexture(TextureTarget.Texture2D, id);
 
             // Place the texture in the texture file
-            Bitmap searchTexture = new System.Drawing.Bitmap(Assembly.GetExecutingAssembly().GetManifestResourceStream("Screws.Graphics3D.Texture." + filename));
-            // A bitmap locked as 32bpp ARGB lays out its bytes as blue, green, red, alpha on
-            // little-endian machines, which is why the upload declares Bgra.
-            BitmapData bitMapData = searchTexture.LockBits(new Rectangle(0, 0, searchTexture.Width, searchTexture.Height), ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
-            GL.TexImage2D(TextureTarget.Texture2D, 0, PixelInternalFormat.Rgba, bitMapData.Width, bitMapData.Height, 0, OpenTK.Graphics.OpenGL.PixelFormat.Bgra, PixelType.UnsignedByte, bitMapData.Scan0);
+            using (System.IO.Stream textureStream = Assembly.GetExecutingAssembly().GetManifestResourceStream("Screws.Graphics3D.Texture." + filename))
+            using (Bitmap searchTexture = new System.Drawing.Bitmap(textureStream))
+            {
+                // A bitmap locked as 32bpp ARGB lays out its bytes as blue, green, red, alpha on
+                // little-endian machines, which is why the upload declares Bgra.
+                BitmapData bitMapData = searchTexture.LockBits(new Rectangle(0, 0, searchTexture.Width, searchTexture.Height), ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+                GL.TexImage2D(TextureTarget.Texture2D, 0, PixelInternalFormat.Rgba, bitMapData.Width, bitMapData.Height, 0, OpenTK.Graphics.OpenGL.PixelFormat.Bgra, PixelType.UnsignedByte, bitMapData.Scan0);
 
-            // Unlock bits
-            searchTexture.UnlockBits(bitMapData);
+                // Unlock bits
+                searchTexture.UnlockBits(bitMapData);
+            }
 
             // Set texture properties
             GL.TexParameter(TextureTarget.Texture2D, TextureParameterName.TextureMinFilter, (int)All.Linear);
