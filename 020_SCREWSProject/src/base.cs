@@ -49,9 +49,10 @@ namespace SCREWS.Project
     }
     public bool Load(string filename)
     {
+      StreamReader readfile = null;
       try
       {
-        StreamReader readfile = new StreamReader(filename);
+        readfile = new StreamReader(filename);
         Base tmp_base = JsonConvert.DeserializeObject<Base>(readfile.ReadToEnd());
 
         this.connectionType = tmp_base.connectionType;
@@ -70,6 +71,7 @@ namespace SCREWS.Project
       catch (System.Exception ex)
       {
         Console.WriteLine(ex.Message);
+        if (readfile != null) readfile.Dispose();
         return false;
       }
     }
