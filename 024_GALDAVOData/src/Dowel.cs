@@ -47,7 +47,7 @@ namespace GALDAVO.Data
        }
        public Dowel(int Id, string Filepath)
        {
-           string sql = "select * from Element_Dowel_Type where id='" + Id + "'";
+           string sql = "select * from Element_Dowel_Type where id=" + Id;
            OleDbConnection conn = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + Filepath + ";Persist Security Info=False");
            OleDbCommand cmd = new OleDbCommand(sql, conn);
            conn.Open();
