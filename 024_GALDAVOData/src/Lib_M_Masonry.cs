@@ -73,7 +73,7 @@ namespace GALDAVO.Data
                     E = myReader.GetDouble(myReader.GetOrdinal("E"));
                     G = myReader.GetDouble(myReader.GetOrdinal("G"));
                     ny = myReader.GetDouble(myReader.GetOrdinal("ny"));
-                    Mat = myReader.GetString(myReader.GetOrdinal("Mat"));
+                    gamma = myReader.GetDouble(myReader.GetOrdinal("gamma"));
                     alfa = myReader.GetDouble(myReader.GetOrdinal("alfa"));
                     gammaM = myReader.GetDouble(myReader.GetOrdinal("gammaM"));
                     Masonry_Type = myReader.GetString(myReader.GetOrdinal("Masonry_Type"));
@@ -124,7 +124,7 @@ namespace GALDAVO.Data
                     newOne.E = myReader.GetDouble(myReader.GetOrdinal("E"));
                     newOne.G = myReader.GetDouble(myReader.GetOrdinal("G"));
                     newOne.ny = myReader.GetDouble(myReader.GetOrdinal("ny"));
-                    newOne.Mat = myReader.GetString(myReader.GetOrdinal("Mat"));
+                    newOne.gamma = myReader.GetDouble(myReader.GetOrdinal("gamma"));
                     newOne.alfa = myReader.GetDouble(myReader.GetOrdinal("alfa"));
                     newOne.gammaM = myReader.GetDouble(myReader.GetOrdinal("gammaM"));
                     newOne.Masonry_Type = myReader.GetString(myReader.GetOrdinal("Masonry_Type"));
