@@ -54,7 +54,7 @@ namespace GALDAVO.Data
                     this.Mat = rder.GetString(rder.GetOrdinal("Mat"));
                     this.E = rder.GetDouble(rder.GetOrdinal("E"));
                     this.G = rder.GetDouble(rder.GetOrdinal("G"));
-                    this.Mat = rder.GetString(rder.GetOrdinal("Mat"));
+                    this.gamma = rder.GetDouble(rder.GetOrdinal("gamma"));
                     this.alfa = rder.GetDouble(rder.GetOrdinal("alfa"));
                     this.gamma_M = rder.GetDouble(rder.GetOrdinal("gamma_M"));
                     this.fm_k = rder.GetDouble(rder.GetOrdinal("fm_k"));
@@ -100,7 +100,7 @@ namespace GALDAVO.Data
                     item.Mat = rder.GetString(rder.GetOrdinal("Mat"));
                     item.E = rder.GetDouble(rder.GetOrdinal("E"));
                     item.G = rder.GetDouble(rder.GetOrdinal("G"));
-                    item.Mat = rder.GetString(rder.GetOrdinal("Mat"));
+                    item.gamma = rder.GetDouble(rder.GetOrdinal("gamma"));
                     item.alfa = rder.GetDouble(rder.GetOrdinal("alfa"));
                     item.gamma_M = rder.GetDouble(rder.GetOrdinal("gamma_M"));
                     item.fm_k = rder.GetDouble(rder.GetOrdinal("fm_k"));
