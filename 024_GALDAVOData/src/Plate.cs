@@ -77,7 +77,12 @@ namespace GALDAVO.Data
                     this.element = objReader.GetString(objReader.GetOrdinal("element"));
                     this.element_type_ID = objReader.GetInt32(objReader.GetOrdinal("element_type_ID"));
                     this.name = objReader.GetString(objReader.GetOrdinal("name"));
-                    this.approval = objReader.GetString(objReader.GetOrdinal("approval"));
+                    if (!objReader.IsDBNull(objReader.GetOrdinal("approval")))
+                    {
+                        this.approval = objReader.GetString(objReader.GetOrdinal("approval"));
+                    }else{
+                        this.approval = "";
+                    }
                     this.datasheet_pdf_ID = objReader.GetInt32(objReader.GetOrdinal("datsheet_pdf_ID"));
                     this.approval_pdf_ID = objReader.GetInt32(objReader.GetOrdinal("approval_pdf_ID"));
                     this.dop_pdf_ID = objReader.GetInt32(objReader.GetOrdinal("dop_pdf_ID"));
@@ -89,8 +94,14 @@ namespace GALDAVO.Data
                     this.wood_class_name = objReader.GetString(objReader.GetOrdinal("wood_class_name"));
                     this.wood_class_ID = objReader.GetInt32(objReader.GetOrdinal("wood_class_ID"));
                     this.include_geometry = objReader.GetString(objReader.GetOrdinal("include_geometry"));
-                    this.simpl_geom_excel_ID = objReader.GetInt32(objReader.GetOrdinal("simpl_geom_excel_ID"));
-                    this.adv_geom_excel_ID = objReader.GetInt32(objReader.GetOrdinal("adv_geom_excel_ID"));
+                    if (!objReader.IsDBNull(objReader.GetOrdinal("simpl_geom_excel_ID")))
+                    {
+                        this.simpl_geom_excel_ID = objReader.GetInt32(objReader.GetOrdinal("simpl_geom_excel_ID"));
+                    }
+                    if (!objReader.IsDBNull(objReader.GetOrdinal("adv_geom_excel_ID")))
+                    {
+                        this.adv_geom_excel_ID = objReader.GetInt32(objReader.GetOrdinal("adv_geom_excel_ID"));
+                    }
 
                 }
                 this.Element_type = new Element_Type(this.element_type_ID, Filepath);
