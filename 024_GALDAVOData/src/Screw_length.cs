@@ -43,7 +43,7 @@ namespace GALDAVO.Data
 
         public Screw_length(int Id, String Filepath)
         {
-            String commandText = "select * from Screw_lenght where element_ID = " + Id;
+            String commandText = "select * from Screw_length where element_ID = " + Id;
 
             OleDbConnection conn = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + Filepath + ";Persist Security Info=False");
             OleDbCommand objCommand = new OleDbCommand(commandText, conn);
@@ -56,9 +56,9 @@ namespace GALDAVO.Data
                     this.ID = objReader.GetInt32(objReader.GetOrdinal("ID"));
                     this.element_ID = objReader.GetInt32(objReader.GetOrdinal("element_ID"));
                     this.product_code = objReader.GetString(objReader.GetOrdinal("product_code"));
-                    this.l = objReader.GetInt32(objReader.GetOrdinal("l"));
-                    this.lg = objReader.GetInt32(objReader.GetOrdinal("lg"));
-                    this.lg2 = objReader.GetInt32(objReader.GetOrdinal("lg2"));
+                    this.l = objReader.IsDBNull(objReader.GetOrdinal("l")) ? 0 : objReader.GetDecimal(objReader.GetOrdinal("l"));
+                    this.lg = objReader.IsDBNull(objReader.GetOrdinal("lg")) ? 0 : objReader.GetDecimal(objReader.GetOrdinal("lg"));
+                    this.lg2 = objReader.IsDBNull(objReader.GetOrdinal("lg2")) ? 0 : objReader.GetDecimal(objReader.GetOrdinal("lg2"));
 
                 }
             }
