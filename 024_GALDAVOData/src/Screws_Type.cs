@@ -83,7 +83,7 @@ namespace GALDAVO.Data
 
         public string GetName()
         {
-            string name = this.screws_Type_infos.FirstOrDefault(x => x.language_ID == 1).name;
+            string name = this.screws_Type_infos.Where(x => x.language_ID == 1).Select(x => x.name).FirstOrDefault();
             var id= Helper.Helper.selectedLanguage.ID;
             var tmp = this.screws_Type_infos.FirstOrDefault(x => x.language_ID == id);
 
