@@ -121,6 +121,7 @@ namespace DORVADEX.Project
             {
                 StreamReader sr = new StreamReader(filename);
                 string str = sr.ReadToEnd();
+                sr.Close();
 
                 JsonSerializerSettings JSSettings = new JsonSerializerSettings() { TypeNameHandling = TypeNameHandling.Auto };
 
