@@ -72,7 +72,7 @@ namespace DORVADEX.CalcClasses
             {
                 errors = "";
             }
-            warnings = resultData.warning;
+            warnings = resultData.warning ?? "";
             picture = GetProductPicture(product);
             pdfImage = getPdfImage();
             approval = getApproval();
