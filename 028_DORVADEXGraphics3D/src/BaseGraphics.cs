@@ -177,19 +177,18 @@ namespace DORVADEX.Graphics3D
             Helper.HelperGL.TakeScreenNew(width, height, save, path, filename);            
             #endregion
 
+                errorCheck = GL.GetError();
+            }
+            finally
+            {
                 // The camera is restored before SetupViewport because SetupViewport loads
                 // camera.cameraMatrix; the other order would keep the capture view on screen.
                 camera.ResetCamera(theta, phi, rad);
                 SetupViewport(ctrlWidth, ctrlHeight);
 
-                errorCheck = GL.GetError();
-
                 // The framebuffer is deleted only when one was created above.
                 if (fboSupport)
                     Helper.HelperGL.DeleteFrameBuffer(FboWidth, FboHeight);
-            }
-            catch (Exception)
-            {
             }
         }
     }
