@@ -87,11 +87,15 @@ namespace DORVADEX.Graphics3D
         }
 
         /// <summary>
-        /// Creates a new GL texture object on every call, from the name currently held in
-        /// textureName.
+        /// Deletes the previous GL texture and creates a new one on every call, from the name
+        /// currently held in textureName.
         /// </summary>
         protected internal void SetTexture()
         {
+            if (Texture != 0)
+            {
+                GL.DeleteTexture((int)Texture);
+            }
             Texture = (uint)this.LoadTexture(textureName + ".jpg");
         }
 
@@ -105,16 +109,18 @@ namespace DORVADEX.Graphics3D
             GL.BindTexture(TextureTarget.Texture2D, id);
 
             var assembly = System.Reflection.Assembly.GetExecutingAssembly();
-            Bitmap bmp = new Bitmap(assembly.GetManifestResourceStream("DORVADEX.Graphics3D.Texture." + filename));
+            using (System.IO.Stream stream = assembly.GetManifestResourceStream("DORVADEX.Graphics3D.Texture." + filename))
+            using (Bitmap bmp = new Bitmap(stream))
+            {
+                // The bitmap is locked as 32-bit ARGB so the pixel layout is known whatever format the
+                // file had.
+                System.Drawing.Imaging.BitmapData bmp_data = bmp.LockBits(new Rectangle(0, 0, bmp.Width, bmp.Height), System.Drawing.Imaging.ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
 
-            // The bitmap is locked as 32-bit ARGB so the pixel layout is known whatever format the
-            // file had.
-            System.Drawing.Imaging.BitmapData bmp_data = bmp.LockBits(new Rectangle(0, 0, bmp.Width, bmp.Height), System.Drawing.Imaging.ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
-
-            // In memory, GDI+ 32bpp ARGB pixels are stored in B, G, R, A byte order, which is why
-            // the upload names Bgra.
-            GL.TexImage2D(TextureTarget.Texture2D, 0, PixelInternalFormat.Rgba, bmp_data.Width, bmp_data.Height, 0, OpenTK.Graphics.OpenGL.PixelFormat.Bgra, PixelType.UnsignedByte, bmp_data.Scan0);
-            bmp.UnlockBits(bmp_data);
+                // In memory, GDI+ 32bpp ARGB pixels are stored in B, G, R, A byte order, which is why
+                // the upload names Bgra.
+                GL.TexImage2D(TextureTarget.Texture2D, 0, PixelInternalFormat.Rgba, bmp_data.Width, bmp_data.Height, 0, OpenTK.Graphics.OpenGL.PixelFormat.Bgra, PixelType.UnsignedByte, bmp_data.Scan0);
+                bmp.UnlockBits(bmp_data);
+            }
 
             // Only level 0 is uploaded; GL's default minification filter samples mipmaps, so this
             // Linear filter is what makes the texture usable without them.
