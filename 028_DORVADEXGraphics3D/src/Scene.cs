@@ -232,7 +232,7 @@ namespace DORVADEX.Graphics3D {
                     // The y-force is moved left by its own arrow length plus 0.2 and down by 0.5,
                     // so it does not cover the x-arrow that starts at the same corner.
                     this.appliedLoads2.DrawElement(this.member1.width - this.appliedLoads2.length - 0.2f, y - 0.5f, z, "y-");
-                    this.secondAppliedLoads.DrawElement(x + this.secondAppliedLoads2.length, x2, -z, "y+");
+                    this.secondAppliedLoads2.DrawElement(x + this.secondAppliedLoads2.length, x2, -z, "y+");
 
                     // Moment symbols sit 1.5 below the force arrows; the mirrored moment is moved
                     // 0.5 left and down.
