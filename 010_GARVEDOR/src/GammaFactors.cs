@@ -54,7 +54,7 @@ namespace GARVEDOR
             {
                 Helper.ExtractIcon("NP");
             }
-            this.Icon = System.Windows.Media.Imaging.BitmapFrame.Create(new Uri(Helper.unpackDirectory + "NPicon.ico", UriKind.Relative));
+            this.Icon = System.Windows.Media.Imaging.BitmapFrame.Create(new Uri(Helper.unpackDirectory + "NPicon.ico", UriKind.Absolute));
             #endregion Icon
         }
 

@@ -316,7 +316,7 @@ namespace GARVEDOR
             {
                 Helper.Helper.ExtractIcon("NP");
             }
-            this.Icon = BitmapFrame.Create(new Uri(Helper.Helper.unpackDirectory + "NPicon.ico", UriKind.Relative));
+            this.Icon = BitmapFrame.Create(new Uri(Helper.Helper.unpackDirectory + "NPicon.ico", UriKind.Absolute));
 
             imgIntro.Visibility = Visibility.Visible;
             // An empty intro logo leaves imgIntro without a source, although it is still made

@@ -88,7 +88,7 @@ namespace GARVEDOR
             {
                 Helper.Helper.ExtractIcon("NP");
             }
-            this.Icon = BitmapFrame.Create(new Uri(Helper.Helper.unpackDirectory + "NPicon.ico", UriKind.Relative));
+            this.Icon = BitmapFrame.Create(new Uri(Helper.Helper.unpackDirectory + "NPicon.ico", UriKind.Absolute));
         }
 
         #region windowFormat

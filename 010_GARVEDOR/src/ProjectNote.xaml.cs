@@ -39,7 +39,7 @@ namespace GARVEDOR
             {
                 Helper.Helper.ExtractIcon("NP");
             }
-            this.Icon = BitmapFrame.Create(new Uri(Helper.Helper.unpackDirectory + "NPicon.ico", UriKind.Relative));
+            this.Icon = BitmapFrame.Create(new Uri(Helper.Helper.unpackDirectory + "NPicon.ico", UriKind.Absolute));
             // Must be set before LoadData, because UpdateGuiInputs reads the fields of
             // projectNote.
             projectNote = project;
@@ -54,7 +54,7 @@ namespace GARVEDOR
             {
                 Helper.Helper.ExtractIcon("NP");
             }
-            this.Icon = BitmapFrame.Create(new Uri(Helper.Helper.unpackDirectory + "NPicon.ico", UriKind.Relative));
+            this.Icon = BitmapFrame.Create(new Uri(Helper.Helper.unpackDirectory + "NPicon.ico", UriKind.Absolute));
             TranslateForm();
             UpdateGuiInputs();
         }

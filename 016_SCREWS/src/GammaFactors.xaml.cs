@@ -33,7 +33,7 @@ namespace SCREWS
             {
                 Helper.Helper.ExtractIcon("SCREW");
             }
-            this.Icon = BitmapFrame.Create(new Uri(Helper.Helper.unpackDirectory + "SCREWicon.ico", UriKind.Relative));
+            this.Icon = BitmapFrame.Create(new Uri(Helper.Helper.unpackDirectory + "SCREWicon.ico", UriKind.Absolute));
         }
         #endregion
 

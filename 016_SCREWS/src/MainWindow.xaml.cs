@@ -151,7 +151,7 @@ namespace SCREWS
             {
                 Helper.Helper.ExtractIcon("SCREW");
             }
-            this.Icon = BitmapFrame.Create(new Uri(Helper.Helper.unpackDirectory + "SCREWicon.ico", UriKind.Relative));
+            this.Icon = BitmapFrame.Create(new Uri(Helper.Helper.unpackDirectory + "SCREWicon.ico", UriKind.Absolute));
         }
 
         // A first start has no saved layout (size 0): the window keeps the size of its markup, centred

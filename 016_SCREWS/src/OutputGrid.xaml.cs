@@ -56,7 +56,7 @@ namespace SCREWS
             {
                 Helper.Helper.ExtractIcon("SCREW");
             }
-            this.Icon = System.Windows.Media.Imaging.BitmapFrame.Create(new Uri(Helper.Helper.unpackDirectory + "SCREWicon.ico", UriKind.Relative));
+            this.Icon = System.Windows.Media.Imaging.BitmapFrame.Create(new Uri(Helper.Helper.unpackDirectory + "SCREWicon.ico", UriKind.Absolute));
         }
 
 

@@ -28,7 +28,7 @@ namespace SCREWS
             this.InitializeComponent();
 
             if (!File.Exists(Helper.Helper.unpackDirectory + "SCREWicon.ico")) Helper.Helper.ExtractIcon("SCREW");
-            this.Icon = BitmapFrame.Create(new Uri(Helper.Helper.unpackDirectory + "SCREWicon.ico", UriKind.Relative));
+            this.Icon = BitmapFrame.Create(new Uri(Helper.Helper.unpackDirectory + "SCREWicon.ico", UriKind.Absolute));
 
             this.projectNote = project;
             this.parent = mw;

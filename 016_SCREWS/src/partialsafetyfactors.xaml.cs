@@ -24,7 +24,7 @@ namespace SCREWS
             this.parent = mw;
             this.TranslateForm();
             if (!File.Exists(Helper.Helper.unpackDirectory + "SCREWicon.ico")) Helper.Helper.ExtractIcon("SCREW");
-            this.Icon = BitmapFrame.Create(new Uri(Helper.Helper.unpackDirectory + "SCREWicon.ico", UriKind.Relative));
+            this.Icon = BitmapFrame.Create(new Uri(Helper.Helper.unpackDirectory + "SCREWicon.ico", UriKind.Absolute));
 
         }
 

@@ -27,7 +27,7 @@ namespace DORVADEX
             safetyFactors = sf;
             TranslateForm();
             if (!File.Exists(Helper.Helper.unpackDirectory + mw.program + "icon.ico")) Helper.Helper.ExtractIcon(mw.program);
-            this.Icon = BitmapFrame.Create(new Uri(Helper.Helper.unpackDirectory + mw.program + "icon.ico", UriKind.Relative));
+            this.Icon = BitmapFrame.Create(new Uri(Helper.Helper.unpackDirectory + mw.program + "icon.ico", UriKind.Absolute));
         }
 
         private void TranslateForm()

@@ -2124,7 +2124,7 @@ namespace DORVADEX
         {
             if (!File.Exists(Helper.Helper.unpackDirectory + program + "icon.ico")) Helper.Helper.ExtractIcon(program);
 
-            Icon = BitmapFrame.Create(new Uri(Helper.Helper.unpackDirectory + program + "icon.ico", UriKind.Relative));
+            Icon = BitmapFrame.Create(new Uri(Helper.Helper.unpackDirectory + program + "icon.ico", UriKind.Absolute));
 
             string mnuNewIcon = Path.GetTempPath() + "mnuNew.png";
             string mnuSaveIcon = Path.GetTempPath() + "mnuSave.png";

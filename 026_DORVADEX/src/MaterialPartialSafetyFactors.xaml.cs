@@ -52,7 +52,7 @@ namespace DORVADEX
 
             TranslateForm();
             if (!File.Exists(Helper.unpackDirectory + program + "icon.ico")) Helper.ExtractIcon(program);
-            this.Icon = BitmapFrame.Create(new Uri(Helper.unpackDirectory + program + "icon.ico", UriKind.Relative));
+            this.Icon = BitmapFrame.Create(new Uri(Helper.unpackDirectory + program + "icon.ico", UriKind.Absolute));
         }
 
         private void TranslateForm()

@@ -24,7 +24,7 @@ namespace DORVADEX
         {
             InitializeComponent();
             if (!File.Exists(Helper.Helper.unpackDirectory + mw.program + "icon.ico")) Helper.Helper.ExtractIcon(mw.program);
-            this.Icon = BitmapFrame.Create(new Uri(Helper.Helper.unpackDirectory + mw.program + "icon.ico", UriKind.Relative));
+            this.Icon = BitmapFrame.Create(new Uri(Helper.Helper.unpackDirectory + mw.program + "icon.ico", UriKind.Absolute));
             projectNote = project;
             TranslateForm();
             UpdateGuiInputs();
