@@ -85,8 +85,8 @@ namespace CommonGraphics
                     w = txtChangeLabel.ActualWidth + btnOk.ActualWidth + btnCancel.ActualWidth + btnInfinity.ActualWidth + offset;
                     txtChangeLabel.Margin = new Thickness(0, 1, 0, 0);
                     btnOk.Margin = new Thickness(txtChangeLabel.ActualWidth + 1, 1, 0, 0);
-                    btnCancel.Margin = new Thickness(txtChangeLabel.ActualWidth + 21, 1, 0, 0);
-                    btnInfinity.Margin = new Thickness(txtChangeLabel.ActualWidth + 42, 1, 0, 0);
+                    btnCancel.Margin = new Thickness(txtChangeLabel.ActualWidth + 22, 1, 0, 0);
+                    btnInfinity.Margin = new Thickness(txtChangeLabel.ActualWidth + 43, 1, 0, 0);
                 }
             }
             else
