@@ -132,10 +132,14 @@ namespace GARVEDOR.Graphics3D
 
         /// <summary>
         /// Needs textureName set and a current GL context, because LoadTexture issues GL calls
-        /// directly; each call generates a new texture name and overwrites Texture.
+        /// directly; each call deletes the previous texture and generates a new one in Texture.
         /// </summary>
         protected internal void SetTexture()
         {
+            if (Texture != 0)
+            {
+                GL.DeleteTexture((int)Texture);
+            }
                 Texture = (uint)LoadTexture( textureName + ".jpg");
         }
         

@@ -97,8 +97,11 @@ namespace Screws.Graphics3D
         //---------------------------------------------------------------------
         protected internal void SetTexture()
         {
-            // Each call creates a new GL texture, and its handle replaces the previous one in
-            // Texture.
+            // Each call deletes the previous GL texture and creates a new one in Texture.
+            if (Texture != 0)
+            {
+                GL.DeleteTexture((int)Texture);
+            }
             Texture = (uint)LoadTexture(textureName + ".jpg");
         }
 
