@@ -6,41 +6,41 @@
 
 -- Material libraries ----------------------------------------------------------------------------------------------
 CREATE TABLE Lib_W_SO (ID INTEGER PRIMARY KEY, UserID INTEGER NOT NULL, Mat_Group TEXT NOT NULL, Category TEXT NOT NULL, Standard TEXT NOT NULL,
-  Mat TEXT NOT NULL, E REAL NOT NULL, G REAL NOT NULL, alfa REAL NOT NULL, gamma_M REAL NOT NULL, fm_k REAL NOT NULL, ft_0_k REAL NOT NULL,
+  Mat TEXT NOT NULL, E REAL NOT NULL, G REAL NOT NULL, gamma REAL NOT NULL, alfa REAL NOT NULL, gamma_M REAL NOT NULL, fm_k REAL NOT NULL, ft_0_k REAL NOT NULL,
   ft_90_k REAL NOT NULL, fc_0_k REAL NOT NULL, fc_90_k REAL NOT NULL, fv_k REAL NOT NULL, E0_mean REAL NOT NULL, E90_mean REAL NOT NULL,
   Gmean REAL NOT NULL, rho_k REAL NOT NULL);
--- EN 338 softwood classes [N/mm2, kg/m3]
-INSERT INTO Lib_W_SO (ID, UserID, Mat_Group, Category, Standard, Mat, E, G, alfa, gamma_M, fm_k, ft_0_k, ft_90_k, fc_0_k, fc_90_k, fv_k, E0_mean, E90_mean, Gmean, rho_k) VALUES
-(1, 0, 'Timber', 'Solid timber', 'EN 338', 'C16', 8000, 500, 0.000005, 1.3, 16, 8.5, 0.4, 17, 2.2, 3.2, 8000, 270, 500, 310),
-(2, 0, 'Timber', 'Solid timber', 'EN 338', 'C24', 11000, 690, 0.000005, 1.3, 24, 14.5, 0.4, 21, 2.5, 4.0, 11000, 370, 690, 350),
-(3, 0, 'Timber', 'Solid timber', 'EN 338', 'C30', 12000, 750, 0.000005, 1.3, 30, 19, 0.4, 24, 2.7, 4.0, 12000, 400, 750, 380);
+-- EN 338 softwood classes [N/mm2, kg/m3]; gamma in kN/m3
+INSERT INTO Lib_W_SO (ID, UserID, Mat_Group, Category, Standard, Mat, E, G, gamma, alfa, gamma_M, fm_k, ft_0_k, ft_90_k, fc_0_k, fc_90_k, fv_k, E0_mean, E90_mean, Gmean, rho_k) VALUES
+(1, 0, 'Timber', 'Solid timber', 'EN 338', 'C16', 8000, 500, 3.7, 0.000005, 1.3, 16, 8.5, 0.4, 17, 2.2, 3.2, 8000, 270, 500, 310),
+(2, 0, 'Timber', 'Solid timber', 'EN 338', 'C24', 11000, 690, 4.2, 0.000005, 1.3, 24, 14.5, 0.4, 21, 2.5, 4.0, 11000, 370, 690, 350),
+(3, 0, 'Timber', 'Solid timber', 'EN 338', 'C30', 12000, 750, 4.6, 0.000005, 1.3, 30, 19, 0.4, 24, 2.7, 4.0, 12000, 400, 750, 380);
 
 CREATE TABLE Lib_W_GL (ID INTEGER PRIMARY KEY, UserID INTEGER NOT NULL, Mat_Group TEXT NOT NULL, Category TEXT NOT NULL, Standard TEXT NOT NULL,
-  Mat TEXT NOT NULL, E REAL NOT NULL, G REAL NOT NULL, alfa REAL NOT NULL, gamma_M REAL NOT NULL, fm_k REAL NOT NULL, ft_0_k REAL NOT NULL,
+  Mat TEXT NOT NULL, E REAL NOT NULL, G REAL NOT NULL, gamma REAL NOT NULL, alfa REAL NOT NULL, gamma_M REAL NOT NULL, fm_k REAL NOT NULL, ft_0_k REAL NOT NULL,
   ft_90_k REAL NOT NULL, fc_0_k REAL NOT NULL, fc_90_k REAL NOT NULL, fv_k REAL NOT NULL, E0_mean REAL NOT NULL, E90_mean REAL NOT NULL,
   Gmean REAL NOT NULL, rho_k REAL NOT NULL);
 -- EN 14080 glued laminated timber
-INSERT INTO Lib_W_GL (ID, UserID, Mat_Group, Category, Standard, Mat, E, G, alfa, gamma_M, fm_k, ft_0_k, ft_90_k, fc_0_k, fc_90_k, fv_k, E0_mean, E90_mean, Gmean, rho_k) VALUES
-(1, 0, 'Timber', 'Glulam', 'EN 14080', 'GL24h', 11500, 650, 0.000005, 1.25, 24, 19.2, 0.5, 24, 2.5, 3.5, 11500, 300, 650, 385),
-(2, 0, 'Timber', 'Glulam', 'EN 14080', 'GL28h', 12600, 650, 0.000005, 1.25, 28, 22.3, 0.5, 28, 2.5, 3.5, 12600, 300, 650, 425),
-(3, 0, 'Timber', 'Glulam', 'EN 14080', 'GL24c', 11000, 650, 0.000005, 1.25, 24, 17, 0.5, 21.5, 2.5, 3.5, 11000, 300, 650, 365);
+INSERT INTO Lib_W_GL (ID, UserID, Mat_Group, Category, Standard, Mat, E, G, gamma, alfa, gamma_M, fm_k, ft_0_k, ft_90_k, fc_0_k, fc_90_k, fv_k, E0_mean, E90_mean, Gmean, rho_k) VALUES
+(1, 0, 'Timber', 'Glulam', 'EN 14080', 'GL24h', 11500, 650, 4.2, 0.000005, 1.25, 24, 19.2, 0.5, 24, 2.5, 3.5, 11500, 300, 650, 385),
+(2, 0, 'Timber', 'Glulam', 'EN 14080', 'GL28h', 12600, 650, 4.6, 0.000005, 1.25, 28, 22.3, 0.5, 28, 2.5, 3.5, 12600, 300, 650, 425),
+(3, 0, 'Timber', 'Glulam', 'EN 14080', 'GL24c', 11000, 650, 4.0, 0.000005, 1.25, 24, 17, 0.5, 21.5, 2.5, 3.5, 11000, 300, 650, 365);
 
 CREATE TABLE Lib_W_LVL (ID INTEGER PRIMARY KEY, UserID INTEGER NOT NULL, Mat_Group TEXT NOT NULL, Category TEXT NOT NULL, Standard TEXT NOT NULL,
-  Mat TEXT NOT NULL, E REAL NOT NULL, G REAL NOT NULL, alfa REAL NOT NULL, gamma_M REAL NOT NULL, rho_k REAL NOT NULL, fR_k REAL NOT NULL,
+  Mat TEXT NOT NULL, E REAL NOT NULL, G REAL NOT NULL, gamma REAL NOT NULL, alfa REAL NOT NULL, gamma_M REAL NOT NULL, rho_k REAL NOT NULL, fR_k REAL NOT NULL,
   fm_0_edge REAL NOT NULL, fm_0_flat REAL NOT NULL, ft_0 REAL NOT NULL, ft_90_edge REAL NOT NULL, fc_0 REAL NOT NULL, fc_90_edge REAL NOT NULL,
   fc_90_flat REAL NOT NULL, fv_0_edge REAL NOT NULL, fv_0_flat REAL NOT NULL, E0_mean REAL NOT NULL, E0_05 REAL NOT NULL,
   Gmean_edge REAL NOT NULL, Gmean_flat REAL NOT NULL);
 -- EN 14374 laminated veneer lumber, all veneers parallel (S) and with cross veneers (Q)
-INSERT INTO Lib_W_LVL (ID, UserID, Mat_Group, Category, Standard, Mat, E, G, alfa, gamma_M, rho_k, fR_k, fm_0_edge, fm_0_flat, ft_0, ft_90_edge, fc_0, fc_90_edge, fc_90_flat, fv_0_edge, fv_0_flat, E0_mean, E0_05, Gmean_edge, Gmean_flat) VALUES
-(1, 0, 'Timber', 'LVL', 'EN 14374', 'LVL 48 P', 13800, 600, 0.000005, 1.2, 480, 1.3, 44, 50, 35, 0.8, 35, 6, 1.8, 4.2, 2.3, 13800, 11600, 600, 600),
-(2, 0, 'Timber', 'LVL', 'EN 14374', 'LVL 36 C', 10500, 600, 0.000005, 1.2, 480, 1.3, 32, 36, 26, 6, 26, 9, 2.2, 4.5, 1.3, 10500, 8800, 600, 120);
+INSERT INTO Lib_W_LVL (ID, UserID, Mat_Group, Category, Standard, Mat, E, G, gamma, alfa, gamma_M, rho_k, fR_k, fm_0_edge, fm_0_flat, ft_0, ft_90_edge, fc_0, fc_90_edge, fc_90_flat, fv_0_edge, fv_0_flat, E0_mean, E0_05, Gmean_edge, Gmean_flat) VALUES
+(1, 0, 'Timber', 'LVL', 'EN 14374', 'LVL 48 P', 13800, 600, 5.1, 0.000005, 1.2, 480, 1.3, 44, 50, 35, 0.8, 35, 6, 1.8, 4.2, 2.3, 13800, 11600, 600, 600),
+(2, 0, 'Timber', 'LVL', 'EN 14374', 'LVL 36 C', 10500, 600, 5.1, 0.000005, 1.2, 480, 1.3, 32, 36, 26, 6, 26, 9, 2.2, 4.5, 1.3, 10500, 8800, 600, 120);
 
 CREATE TABLE Lib_W_PLY (ID INTEGER PRIMARY KEY, UserID INTEGER NOT NULL, Mat_Group TEXT NOT NULL, Category TEXT NOT NULL, Standard TEXT NOT NULL,
-  Mat TEXT NOT NULL, E REAL NOT NULL, G REAL NOT NULL, alfa REAL NOT NULL, gamma_M REAL NOT NULL, rho_k REAL NOT NULL);
+  Mat TEXT NOT NULL, E REAL NOT NULL, G REAL NOT NULL, gamma REAL NOT NULL, alfa REAL NOT NULL, gamma_M REAL NOT NULL, rho_k REAL NOT NULL);
 -- EN 636 plywood
-INSERT INTO Lib_W_PLY (ID, UserID, Mat_Group, Category, Standard, Mat, E, G, alfa, gamma_M, rho_k) VALUES
-(1, 0, 'Timber', 'Plywood', 'EN 636', 'Softwood plywood F20/10 E40/20', 4000, 350, 0.000005, 1.2, 410),
-(2, 0, 'Timber', 'Plywood', 'EN 636', 'Birch plywood F40/30 E60/40', 6000, 620, 0.000005, 1.2, 630);
+INSERT INTO Lib_W_PLY (ID, UserID, Mat_Group, Category, Standard, Mat, E, G, gamma, alfa, gamma_M, rho_k) VALUES
+(1, 0, 'Timber', 'Plywood', 'EN 636', 'Softwood plywood F20/10 E40/20', 4000, 350, 4.6, 0.000005, 1.2, 410),
+(2, 0, 'Timber', 'Plywood', 'EN 636', 'Birch plywood F40/30 E60/40', 6000, 620, 6.8, 0.000005, 1.2, 630);
 
 CREATE TABLE Lib_S_Car (ID INTEGER PRIMARY KEY, userID INTEGER NOT NULL, Mat_Group TEXT NOT NULL, Category TEXT NOT NULL, Standard TEXT NOT NULL,
   Mat TEXT NOT NULL, E REAL NOT NULL, G REAL NOT NULL, ny REAL NOT NULL, gamma REAL NOT NULL, alfa REAL NOT NULL, beta_w REAL NOT NULL,
@@ -80,15 +80,15 @@ INSERT INTO Lib_C_C (ID, userID, Mat_Group, Category, Standard, Mat, E, G, ny, g
 (3, 0, 'Concrete', 'Concrete', 'EN 1992-1-1', 'C30/37', 33000, 13750, 0.2, 25, 0.00001, 30, 37, 38, 2.9, 2.0, 3.8, 33000);
 
 CREATE TABLE Lib_M_Masonry (ID INTEGER PRIMARY KEY, UserID INTEGER NOT NULL, Mat_Group TEXT NOT NULL, Category TEXT NOT NULL, Standard TEXT NOT NULL,
-  Mat TEXT NOT NULL, E REAL NOT NULL, G REAL NOT NULL, ny REAL NOT NULL, alfa REAL NOT NULL, gammaM REAL NOT NULL, Masonry_Type TEXT NOT NULL,
+  Mat TEXT NOT NULL, E REAL NOT NULL, G REAL NOT NULL, ny REAL NOT NULL, gamma REAL NOT NULL, alfa REAL NOT NULL, gammaM REAL NOT NULL, Masonry_Type TEXT NOT NULL,
   Brickwork_Class TEXT NOT NULL, Mortar_Class TEXT NOT NULL, Rigidity_Class TEXT NOT NULL, Bed_Joint TEXT NOT NULL, Mortar_Joint TEXT NOT NULL,
   g_t_ratio REAL NOT NULL, pd REAL NOT NULL, fm REAL NOT NULL, fb REAL NOT NULL, K REAL NOT NULL, fk REAL NOT NULL, fvko REAL NOT NULL,
   fvk REAL NOT NULL, fxk1 REAL NOT NULL, fxk2 REAL NOT NULL, phi REAL NOT NULL);
--- EN 1996-1-1: fk = K fb^0.7 fm^0.3, E = 1000 fk, G = 0.4 E
-INSERT INTO Lib_M_Masonry (ID, UserID, Mat_Group, Category, Standard, Mat, E, G, ny, alfa, gammaM, Masonry_Type, Brickwork_Class, Mortar_Class, Rigidity_Class, Bed_Joint, Mortar_Joint, g_t_ratio, pd, fm, fb, K, fk, fvko, fvk, fxk1, fxk2, phi) VALUES
-(1, 0, 'Masonry', 'Masonry', 'EN 1996-1-1', 'Clay brick group 1, M10', 8930, 3572, 0.2, 0.000006, 2.5, 'Clay', 'Group 1', 'M10', 'Class 1', 'General purpose', 'Filled', 1, 18, 10, 20, 0.55, 8.93, 0.30, 0.30, 0.40, 1.10, 1.5),
-(2, 0, 'Masonry', 'Masonry', 'EN 1996-1-1', 'Calcium silicate group 1, M5', 5930, 2372, 0.2, 0.000008, 2.5, 'Calcium silicate', 'Group 1', 'M5', 'Class 1', 'General purpose', 'Filled', 1, 18, 5, 15, 0.55, 5.93, 0.20, 0.20, 0.40, 0.90, 1.5),
-(3, 0, 'Masonry', 'Masonry', 'EN 1996-1-1', 'Concrete block group 2, M10', 4500, 1800, 0.2, 0.00001, 2.5, 'Aggregate concrete', 'Group 2', 'M10', 'Class 2', 'General purpose', 'Filled', 1, 20, 10, 10, 0.45, 4.50, 0.20, 0.20, 0.25, 0.70, 1.0);
+-- EN 1996-1-1: fk = K fb^0.7 fm^0.3, E = 1000 fk, G = 0.4 E; gamma in kg/m3
+INSERT INTO Lib_M_Masonry (ID, UserID, Mat_Group, Category, Standard, Mat, E, G, ny, gamma, alfa, gammaM, Masonry_Type, Brickwork_Class, Mortar_Class, Rigidity_Class, Bed_Joint, Mortar_Joint, g_t_ratio, pd, fm, fb, K, fk, fvko, fvk, fxk1, fxk2, phi) VALUES
+(1, 0, 'Masonry', 'Masonry', 'EN 1996-1-1', 'Clay brick group 1, M10', 8930, 3572, 0.2, 1800, 0.000006, 2.5, 'Clay', 'Group 1', 'M10', 'Class 1', 'General purpose', 'Filled', 1, 18, 10, 20, 0.55, 8.93, 0.30, 0.30, 0.40, 1.10, 1.5),
+(2, 0, 'Masonry', 'Masonry', 'EN 1996-1-1', 'Calcium silicate group 1, M5', 5930, 2372, 0.2, 1800, 0.000008, 2.5, 'Calcium silicate', 'Group 1', 'M5', 'Class 1', 'General purpose', 'Filled', 1, 18, 5, 15, 0.55, 5.93, 0.20, 0.20, 0.40, 0.90, 1.5),
+(3, 0, 'Masonry', 'Masonry', 'EN 1996-1-1', 'Concrete block group 2, M10', 4500, 1800, 0.2, 2000, 0.00001, 2.5, 'Aggregate concrete', 'Group 2', 'M10', 'Class 2', 'General purpose', 'Filled', 1, 20, 10, 10, 0.45, 4.50, 0.20, 0.20, 0.25, 0.70, 1.0);
 
 -- Fasteners that nailing plates are fixed with (lengths and depths in mm, yield moment in Nmm, loads in N)
 CREATE TABLE Lib_Smart_screw (ID INTEGER PRIMARY KEY, Category TEXT NOT NULL, name TEXT NOT NULL, description TEXT, type TEXT,
