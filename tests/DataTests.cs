@@ -74,6 +74,12 @@ namespace Tests
             Assert.Equal(425, datafile.materials.Lib_W_GL.Single(x => x.Mat == "GL28h").rho_k);
             Assert.NotEmpty(datafile.materials.Lib_W_LVL);
             Assert.NotEmpty(datafile.materials.Lib_W_PLY);
+            // Each library reads its unit weight.
+            Assert.Equal(4.2, datafile.materials.Lib_W_SO.Single(x => x.Mat == "C24").gamma);
+            Assert.Equal(4.6, datafile.materials.Lib_W_GL.Single(x => x.Mat == "GL28h").gamma);
+            Assert.All(datafile.materials.Lib_W_LVL, x => Assert.Equal(5.1, x.gamma));
+            Assert.All(datafile.materials.Lib_W_PLY, x => Assert.True(x.gamma > 0));
+            Assert.All(datafile.materials.Lib_M_Masonry, x => Assert.True(x.gamma > 0));
             Assert.Equal(490, datafile.materials.Lib_S_Car.Single(x => x.Mat == "S355").fu_16);
             Assert.Equal(540, datafile.materials.Lib_S_Stai.Single(x => x.Mat == "1.4301").Rm_le8);
             Assert.Equal(330, datafile.materials.Lib_S_Coa.Single(x => x.Mat == "S250GD").fu);

@@ -145,6 +145,16 @@ namespace Tests
             Assert.Equal(vd / 9 / (fvrk * 0.9 / 1.3), result.member1.designVerification.singleFastenerCheck.ver_sf[4], 6);
             Assert.Equal(1, result.verdict);
 
+            // One row of 3: the spacing across the grain is not checked, and the row carries the whole shear.
+            data.projectArea.layout.nPar = 1;
+            result = (MRC.Calculate.ResultDataMRC)Run(new DORVADEX.CalcDefinerMRC(), data, Screw("TSHX08160"), out calc);
+            var shear = result.member1.designVerification.perpendicularShearCheck;
+            Assert.Single(shear.f90);
+            Assert.Equal(Math.Abs(shear.f90[0]), shear.fd, 6);
+            Assert.True(shear.fd > 0);
+            Assert.Equal(1, result.verdict);
+            data.projectArea.layout.nPar = 3;
+
             // Rejected: 30 kN variable shear.
             ((VariableLoadsMRC)data.loads.variable).vq = 30;
             Assert.Equal(0, Run(new DORVADEX.CalcDefinerMRC(), data, Screw("TSHX08160"), out calc).verdict);
@@ -219,6 +229,12 @@ namespace Tests
             Assert.Equal(28500 / fc90rd, screws.util, 6);
             Assert.Equal(n0 * n90, result.designProcedure.layout.screwsCoordinates.Count);
             Assert.Equal(1, result.verdict);
+
+            // A category with no raised k_c,90 bears with k_c,90 = 1.
+            BaseDORVADEX other = Res(ApplicationTypeRES.REINFORCEMENT_AT_SUPPORT, 10, 10);
+            ((MemberRES)other.projectArea.member1).material.category = "LVL";
+            Run(new DORVADEX.CalcDefinerRES(), other, Screw("TSRH08300"), out calc);
+            Assert.Equal(fc90d * lef1 * 160, ((RES.Calculate.CalculateRES)calc).beamCalculation.reinforcementSupportPressureVerification.designResistance.Fc_90rd, 6);
         }
 
         [Fact]

@@ -160,6 +160,12 @@ namespace Tests
             AssertEc5(c, diameter, length, fu, false, 60, 100, 1.35 * 1 + 1.5 * 2);
             Assert.Equal(1, c.resultData.verdict);
 
+            // A force against the grain (180°) counts the screws in a row as one along it does.
+            double psiefl = c.geometryData.member1.numberOfFastener.laterallyLoadedFasteners.psiefl;
+            Assert.True(psiefl < 1);
+            single.projectArea.mainMember.loadAngle = 180;
+            Assert.Equal(psiefl, Run(single, dowel, diameter, length, fu).geometryData.member1.numberOfFastener.laterallyLoadedFasteners.psiefl, 9);
+
             Base twoShear = Project(ConnectionType.DOUBLE, 60, 80, 20, 20);
             length = diameter.lengths.Single(x => x.l == 200);
             c = Run(twoShear, dowel, diameter, length, fu);
