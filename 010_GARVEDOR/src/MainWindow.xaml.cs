@@ -1331,32 +1331,32 @@ namespace GARVEDOR
                 }
                 else if (item is Button)
                 {
-                    Button textBoxControl = (Button)item;
-                    if (!textBoxControl.IsEnabled)
+                    Button button = (Button)item;
+                    if (!button.IsEnabled)
                     {
-                        textBoxControl.Opacity = 0.2;
+                        button.Opacity = 0.2;
                     }
                     else
                     {
-                        textBoxControl.Opacity = 1;
+                        button.Opacity = 1;
                     }
                 }
                 else if (item is ComboBox)
                 {
-                    ComboBox textBoxControl = (ComboBox)item;
-                    if (!textBoxControl.IsEnabled)
+                    ComboBox comboBox = (ComboBox)item;
+                    if (!comboBox.IsEnabled)
                     {
-                        textBoxControl.Opacity = 0.2;
+                        comboBox.Opacity = 0.2;
                     }
                     else
                     {
-                        textBoxControl.Opacity = 1;
+                        comboBox.Opacity = 1;
                     }
                 }
                 else if (item is Grid)
                 {
-                    Grid textBoxControl = (Grid)item;
-                    SetElementsOpacity(textBoxControl);
+                    Grid childGrid = (Grid)item;
+                    SetElementsOpacity(childGrid);
                 }
             }
         }

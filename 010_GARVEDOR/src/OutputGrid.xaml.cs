@@ -672,7 +672,7 @@ namespace GARVEDOR
         #region manageEngine
         /// <summary>
         /// Builds the long report. A Pdf object is made from the project, DoCalc.calculate and the
-        /// row's resultdata, plate, simplGeom and productCode, with catalog mode off. The report
+        /// row's resultdata, plate, simplGeom and productCode, with debug mode off. The report
         /// info is filled, translations set, and the logo and screenshot written. The object is
         /// then serialized to newpdfoutput.json and the engine run on it. The wait cursor covers
         /// the whole build.
@@ -681,8 +681,8 @@ namespace GARVEDOR
         {
             Mouse.OverrideCursor = Cursors.Wait;
 
-            bool isCatalog = false;
-            var pdf = new GARVEDOR.Pdf.Pdf(projectData, DoCalc.calculate, res.resultdata, res.plate, res.simplGeom, res.productCode, isCatalog);
+            bool isDebug = false;
+            var pdf = new GARVEDOR.Pdf.Pdf(projectData, DoCalc.calculate, res.resultdata, res.plate, res.simplGeom, res.productCode, isDebug);
 
             // The name is the local time down to the second plus .pdf, so two reports started
             // within the same second get the same file name.

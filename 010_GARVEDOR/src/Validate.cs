@@ -164,16 +164,16 @@ namespace GARVEDOR
             }
 
             //horiontal or purlin or others
-            int zeros = loads.RemoveAll(x => x != 0);
+            int nonZeroLoads = loads.RemoveAll(x => x != 0);
             // Only a single non-zero component on a purlin plate takes the purlin rules; every
             // other case, including a purlin with several loads, goes to ValidateOthers.
-            if (zeros == 1 && plate.Element_type.name.Equals(DB_Assertion.purlin))
+            if (nonZeroLoads == 1 && plate.Element_type.name.Equals(DB_Assertion.purlin))
             {
                 result = ValidatePurlin(result, projectData, plate, materials, conditionUse, simplGeom);
             }
             else
             {
-                result = ValidateOthers(zeros, result, projectData, plate, materials, conditionUse, simplGeom);
+                result = ValidateOthers(nonZeroLoads, result, projectData, plate, materials, conditionUse, simplGeom);
             }
             return result;
         }

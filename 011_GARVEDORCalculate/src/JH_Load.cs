@@ -18,11 +18,11 @@ namespace GARVEDOR.Calculate {
         /// </summary>
         /// <returns></returns>
         public override int GetLength() {
-            int PlateMethoidJH = 0;
-            if (Vup != 0) PlateMethoidJH++;
-            if (Vdown != 0) PlateMethoidJH++;
+            int nonZeroCount = 0;
+            if (Vup != 0) nonZeroCount++;
+            if (Vdown != 0) nonZeroCount++;
 
-            return PlateMethoidJH;
+            return nonZeroCount;
         }
         #endregion
 

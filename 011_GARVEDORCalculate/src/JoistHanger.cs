@@ -11,11 +11,11 @@ namespace GARVEDOR.Calculate {
 
         public override void LoadBearingCalculation(LoadBearingCapacity abstractCapacity, DesignFactors member1, DesignFactors member2) {
             //                    header side || joist side 
-            double Vup = DBLoads.GetLoads()[0], Vdown = DBLoads.GetLoads()[1];
+            double headerSide = DBLoads.GetLoads()[0], joistSide = DBLoads.GetLoads()[1];
 
             // Умножение нагрузок на kdens каждого элемента
-            double kds1 = Vup   * member1.kdens;
-            double kds2 = Vdown * member2.kdens;
+            double kds1 = headerSide   * member1.kdens;
+            double kds2 = joistSide * member2.kdens;
             // массивы Capacity
             double fvrkj1 = kds1 * member1.psid;
             double fvrkj2 = kds2 * member2.psid;
