@@ -323,8 +323,7 @@ namespace GARVEDOR
             // visible above.
             if (NPSQLiteData.NPintroLogo.Length > 0)
             {
-                System.Windows.Media.Imaging.BitmapImage intro = Helper.Helper.byteToBitmapImage(NPSQLiteData.NPintroLogo);
-                imgIntro.Source = intro;
+                imgIntro.Source = Helper.Helper.byteToBitmapImage(NPSQLiteData.NPintroLogo);
             }
 
             // The GL host stays hidden behind the intro image until DisableIntroImage swaps them.
@@ -556,8 +555,7 @@ namespace GARVEDOR
                     Directory.CreateDirectory(settingsPath);
                 }
                 StreamWriter file = new StreamWriter(settingsPath + settingsFileName);
-                string output = JsonConvert.SerializeObject(this.userSettings);
-                file.WriteLine(output);
+                file.WriteLine(JsonConvert.SerializeObject(this.userSettings));
                 file.Close();
                 return true;
             }

@@ -169,8 +169,7 @@ namespace GARVEDOR
                 String PlateImage = plate.Element_type.image_ID.ToString();
                 if (File.Exists(Helper.Helper.unpackDirectory + @"\" + PlateImage))
                 {
-                    BitmapImage img = new BitmapImage(new Uri(Helper.Helper.unpackDirectory + @"\" + PlateImage));
-                    return img;
+                    return new BitmapImage(new Uri(Helper.Helper.unpackDirectory + @"\" + PlateImage));
                 }
                 else
                 {

@@ -37,8 +37,7 @@ namespace GARVEDOR.Calculate {
             double rhoa = plate.rhoa;
             double rdf = plate.rdf;
 
-            double kdens = System.Math.Pow((rhok / rhoa), rdf);
-            return kdens;
+            return System.Math.Pow(rhok / rhoa, rdf);
         }
         /// <summary>
         /// Метод призван вычислять KmodС для перекрытий.

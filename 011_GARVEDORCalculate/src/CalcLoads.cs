@@ -15,8 +15,7 @@ namespace GARVEDOR.Calculate {
         /// </summary>
         /// <returns>Количество ненулевых нагрузок</returns>
         public virtual int GetLength() {
-            List<double> list = GetLoads();
-            return list.RemoveAll(x => x != 0D);
+            return GetLoads().RemoveAll(x => x != 0D);
         }
         #endregion
     }

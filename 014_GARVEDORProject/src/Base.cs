@@ -166,8 +166,7 @@ namespace GARVEDOR.Project
 			{
 				// Serializes all public properties and nested objects into one JSON text; an exception
 				// from opening or writing the file reaches the caller, as only true is returned.
-				string str = Newtonsoft.Json.JsonConvert.SerializeObject( this );
-				writer.WriteLine( str );
+				writer.WriteLine( Newtonsoft.Json.JsonConvert.SerializeObject( this ) );
 				writer.Close();
 			}
 			return true;
