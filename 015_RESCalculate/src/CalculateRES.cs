@@ -81,14 +81,14 @@ namespace RES.Calculate
                 // row.
                 if (layout.n2 < 2 || layout.n1 < 1)
                 {
-                    result.verdict = 0;
+                    result.verdict = VerificationsVerdict.NOT_VALIDATED;
                     result.warning = Helper.Helper.getWords("901");
                 }
                 else if (Math.Abs(layout.screwsCoordinates[0].Y) > layout.l2 / 2)
                 {
                     // The first screw sits at the most negative Y offset of a symmetric row. If it
                     // lies beyond half of l2, the whole row is wider than the usable width.
-                    result.verdict = 0;
+                    result.verdict = VerificationsVerdict.NOT_VALIDATED;
                     result.warning = "The evaluated screw coordinate exceeds the beam's dimension";
                 }
                 else
@@ -98,7 +98,7 @@ namespace RES.Calculate
                     // requires.
                     if (layout._n < designEquationN.n)
                     {
-                        result.verdict = 0;
+                        result.verdict = VerificationsVerdict.NOT_VALIDATED;
                         result.warning = Helper.Helper.getWords("903");
                         return;
                     }
@@ -116,12 +116,12 @@ namespace RES.Calculate
                     // message.
                     if (maxLayoutPoint.X <= layout.l1)
                     {
-                        result.verdict = 1;
+                        result.verdict = VerificationsVerdict.VALIDATED;
                         result.warning = "";
                     }
                     else
                     {
-                        result.verdict = 1;
+                        result.verdict = VerificationsVerdict.VALIDATED;
                         result.warning = Helper.Helper.getWords("904");
                     }
                 }
@@ -133,17 +133,17 @@ namespace RES.Calculate
                 // and (n90 - 1) spacings of a2 within l2. For example, n0 4 and a1 56 need 168.
                 if ((numberCalculation.designEquationR.n0 - 1) * result.designProcedure.layout.a1 > result.designProcedure.layout.l1)
                 {
-                    result.verdict = 0;
+                    result.verdict = VerificationsVerdict.NOT_VALIDATED;
                     result.warning = Helper.Helper.getWords("905");
                     return;
                 }
                 if ((numberCalculation.compressionResistance.n90 - 1) * result.designProcedure.layout.a2 > result.designProcedure.layout.l2)
                 {
-                    result.verdict = 0;
+                    result.verdict = VerificationsVerdict.NOT_VALIDATED;
                     result.warning = Helper.Helper.getWords("905");
                     return;
                 }
-                result.verdict = 1;
+                result.verdict = VerificationsVerdict.VALIDATED;
             }
         }
 
