@@ -144,8 +144,8 @@ namespace CommonGraphics
             }
 
             float angleDelta = 0;
-            float q, z, x, angleX, angleY, angleZ, y;
-            angleX = angleY = angleZ = 0;
+            float q, z, x, nextX, nextY, nextZ, y;
+            nextX = nextY = nextZ = 0;
             float segmentAngle = (float)(2 * Math.PI / numSample);
 
             GL.Begin(BeginMode.Quads);
@@ -191,14 +191,14 @@ namespace CommonGraphics
                     temp_points.X = center.X - h;temp_points.Y = y; temp_points.Z = z;
                     all_points.Add(temp_points);
 
-                    angleY = center.Y + (float)Math.Cos(angleDelta) * rad;
-                    angleZ = center.Z + (float)Math.Sin(angleDelta) * rad;
+                    nextY = center.Y + (float)Math.Cos(angleDelta) * rad;
+                    nextZ = center.Z + (float)Math.Sin(angleDelta) * rad;
 
                     GL.TexCoord2(1, 1);
-                    GL.Vertex3(center.X, angleY, angleZ);
+                    GL.Vertex3(center.X, nextY, nextZ);
                     GL.TexCoord2(1, 0);
-                    GL.Vertex3(center.X - h, angleY, angleZ);
-                    temp_points.X = center.X - h; temp_points.Y = angleY; temp_points.Z = angleZ;
+                    GL.Vertex3(center.X - h, nextY, nextZ);
+                    temp_points.X = center.X - h; temp_points.Y = nextY; temp_points.Z = nextZ;
                     all_points.Add(temp_points);
                 }
             }
@@ -216,13 +216,13 @@ namespace CommonGraphics
 
                     angleDelta += segmentAngle;
 
-                    angleX = center.X + (float)Math.Cos(angleDelta) * rad;
-                    angleY = center.Y + (float)Math.Sin(angleDelta) * rad;
+                    nextX = center.X + (float)Math.Cos(angleDelta) * rad;
+                    nextY = center.Y + (float)Math.Sin(angleDelta) * rad;
 
                     GL.TexCoord2(1, 1);
-                    GL.Vertex3(angleX, angleY, center.Z);
+                    GL.Vertex3(nextX, nextY, center.Z);
                     GL.TexCoord2(1, 0);
-                    GL.Vertex3(angleX, angleY, center.Z - h);
+                    GL.Vertex3(nextX, nextY, center.Z - h);
                 }
             }
 
@@ -661,7 +661,7 @@ namespace CommonGraphics
             Color outer = Color.FromArgb(255, 120, 120, 120);
             Color inner = Color.FromArgb(255, 80, 100, 160);
             Color black = Color.Black;
-            float off = 0.013f * (float)Zfit;
+            float off = 0.013f * Zfit;
 
             GL.Color3(Color.White);
             GL.LineWidth(1.0f);

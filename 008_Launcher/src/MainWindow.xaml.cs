@@ -629,7 +629,7 @@ namespace Launcher
             {
                 launcherdataSQLite.LoadData(Helper.Helper.unpackDirectory);
             }
-            catch (System.Data.SQLite.SQLiteException fnfe)
+            catch (System.Data.SQLite.SQLiteException)
             {
                 MessageBox.Show("No SQLite database!", "Error", MessageBoxButton.OK, MessageBoxImage.Error);
                 Close();
@@ -854,10 +854,7 @@ namespace Launcher
 
         private void btnScrews_Click(object sender, RoutedEventArgs e)
         {
-            bool isAutomatic = false;
-            if (automaticStart)
-                isAutomatic = true;
-            new DllSpawner(new SCREWS.MainWindow(userID, Helper.Helper.unpackDirectory, isAutomatic));
+            new DllSpawner(new SCREWS.MainWindow(userID, Helper.Helper.unpackDirectory, automaticStart));
         }
 
         private void btnNailingPlates_Click(object sender, RoutedEventArgs e)

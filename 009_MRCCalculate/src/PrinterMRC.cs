@@ -326,10 +326,9 @@ namespace MRC.Calculate
                 return;
             }
             OutputManager.OutputManager.StartParagraph("Lateral Load Carrying Capacity");
-            LateralLoadCarryingCapacity[] array = lateralLoadCarryingCapacity;
-            for (int i = 0; i < array.Length; i++)
+            for (int i = 0; i < lateralLoadCarryingCapacity.Length; i++)
             {
-                LateralLoadCarryingCapacity lateralLoadCarryingCapacity2 = array[i];
+                LateralLoadCarryingCapacity lateralLoadCarryingCapacity2 = lateralLoadCarryingCapacity[i];
                 OutputManager.OutputManager.AddTxtMessage("LATLCC: " + string.Join(" ; ", lateralLoadCarryingCapacity2.LATLCC));
             }
             OutputManager.OutputManager.EndParagraph();

@@ -86,7 +86,7 @@ namespace RES.Calculate
                     this.kc_90 = 1;
                 }
 
-                this.Fc_90rd = this.kc_90 * this.fc_90d * this.lef1 * (double)support._base;
+                this.Fc_90rd = this.kc_90 * this.fc_90d * this.lef1 * support._base;
             }
 
 

@@ -60,9 +60,9 @@ namespace RES.Calculate
 
             if (projectArea.applicationType == ApplicationTypeRES.NOTCHED_BEAM)
             {
-                NotchedBeam member2 = (NotchedBeam)projectArea.member1;
-                this.hef = member2.height - member2.notchedDepth;
-                this.alpha = this.hef / member2.height;
+                NotchedBeam notchedBeam = (NotchedBeam)projectArea.member1;
+                this.hef = notchedBeam.height - notchedBeam.notchedDepth;
+                this.alpha = this.hef / notchedBeam.height;
 
                 this.Ft_90d = 1.3 * this.Fd * (3 * Math.Pow((1 - alpha), 2) - 2 * Math.Pow((1 - alpha), 3));
             }
