@@ -420,7 +420,7 @@ namespace SCREWS
         private static void NumberOfFastenersLaterallyLoadedFactorMember1(Calculate.Calculate calcData, Base projectData, double diam)
         {
 
-            double cosAlpha = calcData.geometryData.member1.alpha;
+            double alpha = calcData.geometryData.member1.alpha;
             double a1star = calcData.geometryData.spar;
             double diameter = diam;
             bool predrill = projectData.fastener.predrill;
@@ -428,7 +428,7 @@ namespace SCREWS
 
             double tmp_neff, tmp_psiefl;
 
-            if (Math.Abs(Math.Cos(Helper.Helper.DegreeToRadian(cosAlpha))) <= 0.00001)
+            if (Math.Abs(Math.Cos(Helper.Helper.DegreeToRadian(alpha))) <= 0.00001)
             {
                 // Annahme aus R10.5 (3) ist wohl, dass die Verbindungsmittel in Faserrichtung angeordnet sind.
                 // für α=0 wird dann cos²α=1 und sin²α=0.
@@ -446,7 +446,7 @@ namespace SCREWS
             }
 
             // Calc
-            double alpha90 = (cosAlpha <= 90 ? cosAlpha : 180 - cosAlpha);
+            double alpha90 = (alpha <= 90 ? alpha : 180 - alpha);
             double alphaf = nofl.Alphaf(alpha90);
             nofl.Kefl(diameter, a1star, predrill);
             tmp_neff = nofl.Nefl(diameter, npar, a1star) / npar;

@@ -313,10 +313,10 @@ namespace SCREWS
         private void BuildPdf(ResultDataView res, string type)
         {
             Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
-            bool isRule = false;
+            bool isDebug = false;
             
             Pdf.Pdf pdf = new Pdf.Pdf(projectData, res.resultData, res.geometryData, res.screw,
-                              res.Diameter, res.Length, isRule);
+                              res.Diameter, res.Length, isDebug);
             
             pdf.RetrieveScrewData(mdbData, res.screw);
 

@@ -45,10 +45,10 @@ namespace SCREWS.Calculate
             double dh_head = (double)screwDiam.i_head;
             SCREWS.Project.TypeHead headType = calcData.screwData.headType;
             bool doubleConnection = calcData.doubleConnection;
-            bool odd = calcData.washer;
+            bool washer = calcData.washer;
 
-            double geo1 = penetration.T1(t1, t2, l, dh_head, headType, doubleConnection, odd);
-            double geo2 = penetration.T2(t1, t2, l, dh_head, headType, doubleConnection, odd);
+            double geo1 = penetration.T1(t1, t2, l, dh_head, headType, doubleConnection, washer);
+            double geo2 = penetration.T2(t1, t2, l, dh_head, headType, doubleConnection, washer);
             penetration.Lef1(geo1, geo2, ltip, doubleConnection);
             penetration.Lef2(geo1, geo2, ltip, t2, doubleConnection);
             double lef = 0.000d;
