@@ -121,7 +121,7 @@ namespace GARVEDOR.Graphics3D
         {
             // An 800 by 600 surface, for example, gives 1.333; a height of zero is not guarded
             // against here.
-            float aspect_ratio = (float)width / (float)height;
+            float aspect_ratio = width / height;
             GL.Viewport(0, 0, (int) width, (int) height);
 
             // The vertical field of view is 45 degrees, and geometry nearer than 0.1 or farther

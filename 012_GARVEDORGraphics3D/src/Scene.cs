@@ -174,10 +174,10 @@ namespace GARVEDOR.Graphics3D
       switch (data.platesType)
       {
         case PlatesType.JOIST_HANGER:
-          this.lblVupPerm = new Label((Decimal) (double) data.loads.permanentLoads.joistHangerLoads.Vup, "VupPerm");
-          this.lblVupVar = new Label((Decimal) (double) data.loads.variableLoads.joistHangerLoads.Vup, "VupVar");
-          this.lblVdownPerm = new Label((Decimal) (double) data.loads.permanentLoads.joistHangerLoads.Vdown, "VdownPerm");
-          this.lblVdownVar = new Label((Decimal) (double) data.loads.variableLoads.joistHangerLoads.Vdown, "VdownVar");
+          this.lblVupPerm = new Label((Decimal) data.loads.permanentLoads.joistHangerLoads.Vup, "VupPerm");
+          this.lblVupVar = new Label((Decimal) data.loads.variableLoads.joistHangerLoads.Vup, "VupVar");
+          this.lblVdownPerm = new Label((Decimal) data.loads.permanentLoads.joistHangerLoads.Vdown, "VdownPerm");
+          this.lblVdownVar = new Label((Decimal) data.loads.variableLoads.joistHangerLoads.Vdown, "VdownVar");
           // The label is placed beyond the tip of the upward force arrow. Example: member2.height
           // 0.3 gives y = 0.15 + 0.4 (forceDist) + 1 (forceLenght) + 0.5 = 2.05. The Vdown labels
           // mirror this to y = -2.05.
@@ -195,12 +195,12 @@ namespace GARVEDOR.Graphics3D
           this.pickingLabels.Add(this.lblVdownVar);
           break;
         case PlatesType.ANGLE_BRACKETS:
-          this.lblF1perm = new Label((Decimal) (double) data.loads.permanentLoads.angleBracketsLoads.F1, "F1Perm");
-          this.lblF1var = new Label((Decimal) (double) data.loads.variableLoads.angleBracketsLoads.F1, "F1Var");
-          this.lblF4perm = new Label((Decimal) (double) data.loads.permanentLoads.angleBracketsLoads.F4, "F4Perm");
-          this.lblF4var = new Label((Decimal) (double) data.loads.variableLoads.angleBracketsLoads.F4, "F4Var");
-          this.lblF5perm = new Label((Decimal) (double) data.loads.permanentLoads.angleBracketsLoads.F5, "F5Perm");
-          this.lblF5var = new Label((Decimal) (double) data.loads.variableLoads.angleBracketsLoads.F5, "F5Var");
+          this.lblF1perm = new Label((Decimal) data.loads.permanentLoads.angleBracketsLoads.F1, "F1Perm");
+          this.lblF1var = new Label((Decimal) data.loads.variableLoads.angleBracketsLoads.F1, "F1Var");
+          this.lblF4perm = new Label((Decimal) data.loads.permanentLoads.angleBracketsLoads.F4, "F4Perm");
+          this.lblF4var = new Label((Decimal) data.loads.variableLoads.angleBracketsLoads.F4, "F4Var");
+          this.lblF5perm = new Label((Decimal) data.loads.permanentLoads.angleBracketsLoads.F5, "F5Perm");
+          this.lblF5var = new Label((Decimal) data.loads.variableLoads.angleBracketsLoads.F5, "F5Var");
           // When the F1 label's text is exactly "100000", a new label with the value zero replaces
           // it. Only the two F1 labels get this check, and it happens before positioning, so the
           // replacement is the one that is placed, drawn and picked.
@@ -233,14 +233,14 @@ namespace GARVEDOR.Graphics3D
           this.pickingLabels.Add(this.lblF5var);
           break;
         case PlatesType.POST_BASE:
-          this.lblF1perm = new Label((Decimal) (double) data.loads.permanentLoads.postBaseLoads.F1, "F1PBPerm");
-          this.lblF1var = new Label((Decimal) (double) data.loads.variableLoads.postBaseLoads.F1, "F1PBVar");
-          this.lblF2perm = new Label((Decimal) (double) data.loads.permanentLoads.postBaseLoads.F2, "F2PBPerm");
-          this.lblF2var = new Label((Decimal) (double) data.loads.variableLoads.postBaseLoads.F2, "F2PBVar");
-          this.lblH1perm = new Label((Decimal) (double) data.loads.permanentLoads.postBaseLoads.H1, "H1Perm");
-          this.lblH1var = new Label((Decimal) (double) data.loads.variableLoads.postBaseLoads.H1, "H1Var");
-          this.lblH2perm = new Label((Decimal) (double) data.loads.permanentLoads.postBaseLoads.H2, "H2Perm");
-          this.lblH2var = new Label((Decimal) (double) data.loads.variableLoads.postBaseLoads.H2, "H2Var");
+          this.lblF1perm = new Label((Decimal) data.loads.permanentLoads.postBaseLoads.F1, "F1PBPerm");
+          this.lblF1var = new Label((Decimal) data.loads.variableLoads.postBaseLoads.F1, "F1PBVar");
+          this.lblF2perm = new Label((Decimal) data.loads.permanentLoads.postBaseLoads.F2, "F2PBPerm");
+          this.lblF2var = new Label((Decimal) data.loads.variableLoads.postBaseLoads.F2, "F2PBVar");
+          this.lblH1perm = new Label((Decimal) data.loads.permanentLoads.postBaseLoads.H1, "H1Perm");
+          this.lblH1var = new Label((Decimal) data.loads.variableLoads.postBaseLoads.H1, "H1Var");
+          this.lblH2perm = new Label((Decimal) data.loads.permanentLoads.postBaseLoads.H2, "H2Perm");
+          this.lblH2var = new Label((Decimal) data.loads.variableLoads.postBaseLoads.H2, "H2Var");
           // In the post-base layout, F1 and F2 share X and Z and differ only in height. F1 is
           // placed using labelDistance / 2 and forceLenght, and F2 using labelDistance + 0.5. Both
           // are measured from the top of the second member at member2.height + member1.height / 2.
@@ -282,10 +282,10 @@ namespace GARVEDOR.Graphics3D
     private void DimensionsLabelsAndQuote(Base data, ref Camera camera)
     {
       this.quote = new Quote(0.4f);
-      this.lblMember1Width = new Label((Decimal) (double) data.mainMember.width, "MMwidth");
-      this.lblMember2Width = new Label((Decimal) (double) data.secondMember.width, "SMwidth");
-      this.lblMember1Height = new Label((Decimal) (double) data.mainMember.height, "MMheight");
-      this.lblMember2Height = new Label((Decimal) (double) data.secondMember.height, "SMheight");
+      this.lblMember1Width = new Label((Decimal) data.mainMember.width, "MMwidth");
+      this.lblMember2Width = new Label((Decimal) data.secondMember.width, "SMwidth");
+      this.lblMember1Height = new Label((Decimal) data.mainMember.height, "MMheight");
+      this.lblMember2Height = new Label((Decimal) data.secondMember.height, "SMheight");
       // This condition is the same test that AxisLabels uses for the standing layout: any post
       // base, or angle brackets on ground. ManageMembers uses a different test to choose the
       // member sizes, so the two can disagree, for example for a post base on timber.
@@ -413,7 +413,7 @@ namespace GARVEDOR.Graphics3D
     /// </summary>
     private void ManagePlateColor()
     {
-      this.plate.alpha = (byte) byte.MaxValue;
+      this.plate.alpha = byte.MaxValue;
       this.plate.r = (byte) 224;
       this.plate.g = (byte) 223;
       this.plate.b = (byte) 219;
@@ -427,7 +427,7 @@ namespace GARVEDOR.Graphics3D
     /// </summary>
     private void ManageMemberColor(Base data)
     {
-      this.member2.alpha = (byte) byte.MaxValue;
+      this.member2.alpha = byte.MaxValue;
       this.member2.r = (byte) 130;
       this.member2.g = (byte) 82;
       this.member2.b = (byte) 1;
@@ -435,21 +435,21 @@ namespace GARVEDOR.Graphics3D
       switch (data.connectionType)
       {
         case ConnectionType.WOOD_TO_CONCRETE:
-          this.member1.alpha = (byte) byte.MaxValue;
+          this.member1.alpha = byte.MaxValue;
           this.member1.r = (byte) 124;
           this.member1.g = (byte) 126;
           this.member1.b = (byte) 115;
           this.member1.textureName = "concrete";
           break;
         case ConnectionType.WOOD_TO_GROUND:
-          this.member1.alpha = (byte) byte.MaxValue;
+          this.member1.alpha = byte.MaxValue;
           this.member1.r = (byte) 160;
           this.member1.g = (byte) 82;
           this.member1.b = (byte) 45;
           this.member1.textureName = "ground";
           break;
         case ConnectionType.WOOD_TO_MASONRY:
-          this.member1.alpha = (byte) byte.MaxValue;
+          this.member1.alpha = byte.MaxValue;
           this.member1.r = (byte) 178;
           this.member1.g = (byte) 34;
           this.member1.b = (byte) 34;
@@ -485,17 +485,17 @@ namespace GARVEDOR.Graphics3D
       if (projectData.connectionType == ConnectionType.WOOD_TO_GROUND || projectData.connectionType == ConnectionType.WOOD_TO_CONCRETE && projectData.platesType == PlatesType.POST_BASE)
       {
         this.member1.depth = 5f;
-        this.member1.width = (float) projectData.mainMember.width / 100f;
-        this.member1.height = (float) projectData.mainMember.height / 100f;
+        this.member1.width = (float) projectData.mainMember.width / inputedScaledBy;
+        this.member1.height = (float) projectData.mainMember.height / inputedScaledBy;
       }
       else
       {
         this.member1.width = 8f;
-        this.member1.height = (float) projectData.mainMember.height / 100f;
-        this.member1.depth = (float) projectData.mainMember.width / 100f;
+        this.member1.height = (float) projectData.mainMember.height / inputedScaledBy;
+        this.member1.depth = (float) projectData.mainMember.width / inputedScaledBy;
       }
-      this.member2.width = (float) projectData.secondMember.width / 100f;
-      this.member2.height = (float) projectData.secondMember.height / 100f;
+      this.member2.width = (float) projectData.secondMember.width / inputedScaledBy;
+      this.member2.height = (float) projectData.secondMember.height / inputedScaledBy;
       this.member2.depth = 5f;
       // This test is the exact negation of the first branch's condition, so the early return keeps
       // the depth of 5. Only the ground and masonry-post-base cases reach the 1.5 assignment.
@@ -606,7 +606,7 @@ namespace GARVEDOR.Graphics3D
             return this.pickingLabels[index];
         }
       }
-      return (Label) null;
+      return null;
     }
   }
 }

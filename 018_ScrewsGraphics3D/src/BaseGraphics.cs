@@ -92,7 +92,7 @@ namespace Screws.Graphics3D
         //--------------------------------------------------------
         public void SetupViewport(float width, float height)
         {
-            float aspectRatio = (float)width / (float)height;
+            float aspectRatio = width / height;
 
             GL.Viewport(0, 0, (int)width, (int)height);
 
@@ -100,9 +100,7 @@ namespace Screws.Graphics3D
             // than 0.1 or farther than 1024 units is clipped.
             projection = Matrix4.CreatePerspectiveFieldOfView((float)(45.0 / 180.0) * (float)Math.PI, aspectRatio, 0.1f, 1024);
 
-            MatrixMode matrixMode;                      // Select Camera
-            matrixMode = OpenTK.Graphics.OpenGL.MatrixMode.Projection;
-            GL.MatrixMode(matrixMode);              // Set Matrix flag to Projection  
+            GL.MatrixMode(MatrixMode.Projection);              // Set Matrix flag to Projection  
 
             // The projection must be loaded while the mode is Projection; the mode then goes back
             // to Modelview so later transforms apply to the scene.

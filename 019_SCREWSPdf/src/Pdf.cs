@@ -644,11 +644,11 @@ namespace SCREWS.Pdf
 
             if (!doubleConnection)
             {
-                this.singleConnectionMember = new PdfLateralCapacitySingle((CharacteristicLateralLoadBearingCapacitySingle)(object)resultMember.characteristicLateralLoadBearingCapacity);
+                this.singleConnectionMember = new PdfLateralCapacitySingle((CharacteristicLateralLoadBearingCapacitySingle)resultMember.characteristicLateralLoadBearingCapacity);
             }
             else
             {
-                this.doubleConnectionMember = new PdfLateralCapacityDouble((CharacteristicLateralLoadBearingCapacityDouble)(object)resultMember.characteristicLateralLoadBearingCapacity);
+                this.doubleConnectionMember = new PdfLateralCapacityDouble((CharacteristicLateralLoadBearingCapacityDouble)resultMember.characteristicLateralLoadBearingCapacity);
             }
         }
     }
@@ -664,12 +664,12 @@ namespace SCREWS.Pdf
         {
             if (!doubleConnection)
             {
-                CharacteristicLateralLoadBearingCapacitySingle capacity = (CharacteristicLateralLoadBearingCapacitySingle)(object)resultData.characteristicLateralLoadBearingCapacity;
+                CharacteristicLateralLoadBearingCapacitySingle capacity = (CharacteristicLateralLoadBearingCapacitySingle)resultData.characteristicLateralLoadBearingCapacity;
                 this.singleConnectionCapacity = new PdfLateralCapacitySingle(capacity);
             }
             else
             {
-                CharacteristicLateralLoadBearingCapacityDouble capacity = (CharacteristicLateralLoadBearingCapacityDouble)(object)resultData.characteristicLateralLoadBearingCapacity;
+                CharacteristicLateralLoadBearingCapacityDouble capacity = (CharacteristicLateralLoadBearingCapacityDouble)resultData.characteristicLateralLoadBearingCapacity;
                 this.doubleConnectionCapacity = new PdfLateralCapacityDouble(capacity);
             }
             this.rea = resultData.characteristicLateralLoadBearingCapacity.re;
