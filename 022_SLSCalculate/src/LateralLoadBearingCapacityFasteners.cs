@@ -45,14 +45,14 @@ namespace SLS.Calculate
             jhd = 1.05 * (a / (2 + beta)) * (Math.Sqrt(2 * beta * (1 + beta) + 4 * beta * (2 + beta) * strength.yieldMoment.myk / (strength.embedmentStrength.fhk1 * Math.Pow(penetration.lgh, 2) * def)) - beta);
             jhe = 1.05 * (strength.embedmentStrength.fhk1 * penetration.lgp * def) / (1 + 2 * beta) * (Math.Sqrt(2 * Math.Pow(beta, 2) * (1 + beta) + 4 * beta * (1 + 2 * beta) * strength.yieldMoment.myk / (strength.embedmentStrength.fhk1 * Math.Pow(penetration.lgp, 2) * def)) - beta);
             jhf = 1.15 * (Math.Sqrt((2 * beta) / (1 + beta))) * (Math.Sqrt(2 * strength.yieldMoment.myk * strength.embedmentStrength.fhk1 * def));
-            double[] intArray = { a, b, jhc, jhd, jhe, jhf };
-            jh = intArray.Min();
+            double[] modeCapacities = { a, b, jhc, jhd, jhe, jhf };
+            jh = modeCapacities.Min();
             rea = Math.Min(psires * jh, remax);
 
-            for (int i = 2; i < intArray.Length; i++) // Skipping two first elements 'a' and 'b'
-                intArray[i] += rea;
+            for (int i = 2; i < modeCapacities.Length; i++) // Skipping two first elements 'a' and 'b'
+                modeCapacities[i] += rea;
             
-            fvrk = intArray.Min();
+            fvrk = modeCapacities.Min();
             fvrd = fvrk * psidc;
         }
     }

@@ -123,7 +123,7 @@ namespace SLS.Calculate
         /// <param name="projectData">Project data.</param>
         /// <param name="productData">Product dependant data.</param>
         /// <param name="designLoads">Designloads.</param>
-        public void CalculateDesignFactors(BaseDORVADEX projectData, ProductDependantDataSLS productData, DesignLoads designLoads)
+        public void CalculateUtilizationFactors(BaseDORVADEX projectData, ProductDependantDataSLS productData, DesignLoads designLoads)
         {
             utilizationFactors.Calculate((ProjectAreaSLS)projectData.projectArea, productData.penetrationLength, designLoads, connectionCapacity, shearResistance.fvd);
         }

@@ -49,7 +49,7 @@ namespace SLS.Calculate
             resultData.CalculateLoadBearingCapacityFastener(projectData, productData, product, designFactors);
             resultData.CalculateConnectionCapacity(projectData);
             resultData.CalculateShearResistance(projectData.projectArea.member2.material.fvk, designFactors);
-            resultData.CalculateDesignFactors(projectData, productData, designLoads);
+            resultData.CalculateUtilizationFactors(projectData, productData, designLoads);
         }
 
         /// <summary>

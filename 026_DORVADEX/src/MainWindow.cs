@@ -1286,24 +1286,24 @@ namespace DORVADEX
                 if (column.Contains("ETA"))
                 {
                     int ID = result.product.dowel.dowel_type_infos.FirstOrDefault(x => x.language_ID == 1).approval_pdf_ID;
-                    Dowel_type_info idEN = result.product.dowel.dowel_type_infos.FirstOrDefault(x => x.language_ID == selectedLanguage.ID);
-                    if (idEN != null) ID = idEN.approval_pdf_ID;
+                    Dowel_type_info selectedLangInfo = result.product.dowel.dowel_type_infos.FirstOrDefault(x => x.language_ID == selectedLanguage.ID);
+                    if (selectedLangInfo != null) ID = selectedLangInfo.approval_pdf_ID;
 
                     pdfID = ID;
                 }
                 else if (column.Contains("Picture"))
                 {
                     int ID = result.product.dowel.dowel_type_infos.FirstOrDefault(x => x.language_ID == 1).datsheet_pdf_ID;
-                    Dowel_type_info idEN = result.product.dowel.dowel_type_infos.FirstOrDefault(x => x.language_ID == selectedLanguage.ID);
-                    if (idEN != null) ID = idEN.datsheet_pdf_ID;
+                    Dowel_type_info selectedLangInfo = result.product.dowel.dowel_type_infos.FirstOrDefault(x => x.language_ID == selectedLanguage.ID);
+                    if (selectedLangInfo != null) ID = selectedLangInfo.datsheet_pdf_ID;
 
                     pdfID = ID;
                 }
                 else if (column.Contains("DoP"))
                 {
                     int ID = result.product.dowel.dowel_type_infos.FirstOrDefault(x => x.language_ID == 1).dop_pdf_ID;
-                    Dowel_type_info idEN = result.product.dowel.dowel_type_infos.FirstOrDefault(x => x.language_ID == selectedLanguage.ID);
-                    if (idEN != null) ID = idEN.dop_pdf_ID;
+                    Dowel_type_info selectedLangInfo = result.product.dowel.dowel_type_infos.FirstOrDefault(x => x.language_ID == selectedLanguage.ID);
+                    if (selectedLangInfo != null) ID = selectedLangInfo.dop_pdf_ID;
 
                     pdfID = ID;
                 }
@@ -1346,7 +1346,7 @@ namespace DORVADEX
             Mouse.OverrideCursor = Cursors.Wait;
 
             Pdf pdf;
-            bool isPlate = false;
+            bool pdfDebug = false;
             switch (projectData.program)
             {
                 case "MRC":
@@ -1355,7 +1355,7 @@ namespace DORVADEX
                         result.resultData,
                         ((MRC.Calculate.CalculateMRC) DoCalc.calculate).layout,
                         ((MRC.Calculate.CalculateMRC) DoCalc.calculate).designActions,
-                        isPlate);
+                        pdfDebug);
                     break;
 
                 case "RES":
@@ -1363,7 +1363,7 @@ namespace DORVADEX
                         result.product,
                         result.resultData,
                         ((RES.Calculate.CalculateRES) DoCalc.calculate).beamCalculation,
-                        isPlate);
+                        pdfDebug);
                     break;
 
                 default:
@@ -1372,7 +1372,7 @@ namespace DORVADEX
                         result.resultData,
                         ((SLS.Calculate.CalculateSLS) DoCalc.calculate).designFactors,
                         ((SLS.Calculate.CalculateSLS) DoCalc.calculate).designLoads,
-                        isPlate);
+                        pdfDebug);
                     break;
             }
 
@@ -1850,8 +1850,8 @@ namespace DORVADEX
                 }
                 else 
                 { 
-                    double diameter = Double.Parse(txtSSpar.Text) * (int.Parse(txtNpar.Text) - 1) + 20;
-                    if (Double.Parse(txtLover.Text) >= diameter) 
+                    double minOverlapLength = Double.Parse(txtSSpar.Text) * (int.Parse(txtNpar.Text) - 1) + 20;
+                    if (Double.Parse(txtLover.Text) >= minOverlapLength) 
                         cl.overlapLength = Double.Parse(txtLover.Text);
                 }
             }
@@ -3124,7 +3124,7 @@ namespace DORVADEX
                 Title = Helper.Helper.getWords("847")
             };
 
-            if (!(bool) (open.ShowDialog() == System.Windows.Forms.DialogResult.OK)) return;
+            if (!(open.ShowDialog() == System.Windows.Forms.DialogResult.OK)) return;
 
             string filePath = open.FileName;
             if (!filePath.EndsWith("." + ext)) filePath = filePath + "." + ext;
@@ -3211,13 +3211,13 @@ namespace DORVADEX
             FileInfo[] modCalc = dir.GetFiles(program.ToUpper() + ".*.dll");
             foreach (FileInfo file in modCalc)
             {
-                MenuItem program = new MenuItem();
+                MenuItem engineItem = new MenuItem();
 
                 if (file.Name.Contains("Calculate"))
                 {
-                    program.Header = this.program.ToUpper() + " engine " +
+                    engineItem.Header = this.program.ToUpper() + " engine " +
                                      FileVersionInfo.GetVersionInfo(file.FullName).ProductVersion.ToString();
-                    mnuInfo.Items.Add(program);
+                    mnuInfo.Items.Add(engineItem);
                 }
             }
 
@@ -3268,14 +3268,14 @@ namespace DORVADEX
 
             foreach (FileInfo file in modCalc)
             {
-                MenuItem program = new MenuItem();
+                MenuItem engineItem = new MenuItem();
 
                 if (!file.Name.Contains("Calculate"))
                 {
-                    program.Header = file.Name.Replace(this.program.ToUpper() + ".", "")
+                    engineItem.Header = file.Name.Replace(this.program.ToUpper() + ".", "")
                                          .Replace(".dll", "") + " engine " +
                                      FileVersionInfo.GetVersionInfo(file.FullName).ProductVersion.ToString();
-                    mnuInfo.Items.Add(program);
+                    mnuInfo.Items.Add(engineItem);
                 }
             }
 
