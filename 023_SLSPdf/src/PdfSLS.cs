@@ -62,7 +62,7 @@ namespace SLS.Pdf
             }
 
             pdfWords.ropeEffect = ((ProjectAreaSLS)projectData.projectArea).ropeEffect ? Helper.Helper.getWords("0130") : Helper.Helper.getWords("0131");
-            pdfWords.predrill = ((ProjectArea)(ProjectAreaSLS)projectData.projectArea).predrill ? Helper.Helper.getWords("0983") : Helper.Helper.getWords("0984");
+            pdfWords.predrill = projectData.projectArea.predrill ? Helper.Helper.getWords("0983") : Helper.Helper.getWords("0984");
             pdfWords.mainBeam = Helper.Helper.getWords("820");
             pdfWords.secondaryBeam = Helper.Helper.getWords("821");
             pdfWords.sketch = Helper.Helper.getWords("755");

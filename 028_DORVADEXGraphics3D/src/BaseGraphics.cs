@@ -111,7 +111,7 @@ namespace DORVADEX.Graphics3D
         {
             // Example: 800 by 600 gives a ratio of 1.333 with a 45 degree vertical field of view,
             // near plane 0.1 and far plane 1024.
-            float ratio = (float)(width) / (float)(height);
+            float ratio = width / height;
             GL.Viewport(0, 0, (int)width, (int)height);
 
             projection = Matrix4.CreatePerspectiveFieldOfView(MathHelper.PiOver4, ratio, 0.1f, 1024f);

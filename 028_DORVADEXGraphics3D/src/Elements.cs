@@ -13,7 +13,7 @@ using System.Drawing;
 using OpenTK;
 using OpenTK.Graphics;
 using OpenTK.Graphics.OpenGL;
-using WSC = DORVADEX.Project.Material;
+using Material = DORVADEX.Project.Material;
 using System.Reflection;
 using System.Drawing.Imaging;
 using CommonGraphics;
@@ -139,7 +139,7 @@ namespace DORVADEX.Graphics3D
         internal float width { get; set; }
         internal float thickness { get; set; }
 
-        public WSC material { get; set; }
+        public Material material { get; set; }
 
         public Wood()
         {
@@ -147,7 +147,7 @@ namespace DORVADEX.Graphics3D
             // ManageMemberColor.
             alpha = 255; r = 205; g = 133; b = 63;
             secondAlpha = 255; secondR = 0; secondG = 0; secondB = 0;
-            material = new WSC();
+            material = new Material();
         }
 
         /// <summary>
@@ -155,7 +155,7 @@ namespace DORVADEX.Graphics3D
         /// one at each height. With startX 0, width 2, startZ 0 and thickness 0.5, the footprint is
         /// (-1,0), (-1,-0.5), (1,-0.5), (1,0) in X and Z.
         /// </summary>
-        internal void DrawMember(float startX, float startY, float startZ, double angle, WSC material)
+        internal void DrawMember(float startX, float startY, float startZ, double angle, Material material)
         {
             Vector3 bottomCorner = new Vector3();
             Vector3 topCorner = new Vector3();

@@ -471,7 +471,7 @@ namespace DORVADEX.Graphics3D {
                     ProjectAreaMRC area = (ProjectAreaMRC)a;
                     // The layout's overlap length is scaled like the other sizes (120 gives 1.2)
                     // and kept in a field for the quote and label code.
-                    this.overlap = (Single)((ConnectionLayoutMRC)area.layout).overlapLength / 100f;
+                    this.overlap = (Single)((ConnectionLayoutMRC)area.layout).overlapLength / inputedScaledBy;
                     // In application type a, member2 is drawn with its top edge at y = 0. member1
                     // lies behind it on the -z side and hangs below, raised by the overlap so the
                     // two share that height.
@@ -517,8 +517,8 @@ namespace DORVADEX.Graphics3D {
                     else {
                         // Overhang and load span are scaled to scene units. The steel blocks
                         // (member3) are placed at the load span distance from the support.
-                        Single over = (Single)((ReinforcementBeam)resArea.member1).overhangLength / 100f;
-                        Single loadSpan = (Single)((ReinforcementBeam)resArea.member1).loadSpan / 100f;
+                        Single over = (Single)((ReinforcementBeam)resArea.member1).overhangLength / inputedScaledBy;
+                        Single loadSpan = (Single)((ReinforcementBeam)resArea.member1).loadSpan / inputedScaledBy;
 
                         this.member2.DrawMember(0f, -this.member2.height / 2, this.member2.thickness, -90, this.member2.material);
                         // With support type a, the beam is moved left so that it reaches past the
@@ -620,7 +620,7 @@ namespace DORVADEX.Graphics3D {
                     ((Wood)this.member2).height = (Single)((MemberMRC)member3).width / inputedScaledBy;
                 }
                 else {
-                    ((Wood)this.member2).width = (Single)this.member1.width + 2f * (Single)((MemberMRC)member2).width / 100f + 0.5f;
+                    ((Wood)this.member2).width = (Single)this.member1.width + 2f * (Single)((MemberMRC)member2).width / inputedScaledBy + 0.5f;
                     ((Wood)this.member2).height = (Single)((MemberMRC)member2).width / inputedScaledBy;
                 }
             }
@@ -629,8 +629,7 @@ namespace DORVADEX.Graphics3D {
                 ((Wood)this.member2).height = (Single)((MemberMRC)member2).width / inputedScaledBy;
             }
 
-            // Divides by 100, the same factor as inputedScaledBy.
-            this.member2.thickness = (Single)((MemberMRC)member2).thickness / 100f;
+            this.member2.thickness = (Single)((MemberMRC)member2).thickness / inputedScaledBy;
             this.member2.material = ((MemberMRC)member2).material;
         }
 

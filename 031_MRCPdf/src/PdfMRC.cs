@@ -46,7 +46,7 @@ namespace MRC.Pdf
             pdfWords.connection = area.connectionType.Equals(ConnectionType.SINGLE) ? Helper.Helper.getWords("929") : Helper.Helper.getWords("930");
             pdfWords.applicationType = Helper.Helper.getWords("663");
             pdfWords.application = area.applicationType.Equals(ApplicationTypeMRC.RELATIVE_ANGLE_90) ? Helper.Helper.getWords("858") : Helper.Helper.getWords("859");
-            pdfWords.predrill = ((ProjectArea)area).predrill ? Helper.Helper.getWords("0983") : Helper.Helper.getWords("0984");
+            pdfWords.predrill = area.predrill ? Helper.Helper.getWords("0983") : Helper.Helper.getWords("0984");
             pdfWords.washer = Helper.Helper.getWords("0055");
             pdfWords.sketch = Helper.Helper.getWords("755");
             pdfWords.connectionLayout = Helper.Helper.getWords("0043");

@@ -42,7 +42,7 @@ namespace RES.Pdf
             pdfWords.calculation = Helper.Helper.getWords("864");
             pdfWords.applicationType = Helper.Helper.getWords("663");
             pdfWords.application = area.applicationType.Equals(ApplicationTypeRES.NOTCHED_BEAM) ? Helper.Helper.getWords("860") : Helper.Helper.getWords("861");
-            pdfWords.predrill = ((ProjectArea)area).predrill ? Helper.Helper.getWords("0983") : Helper.Helper.getWords("0984");
+            pdfWords.predrill = area.predrill ? Helper.Helper.getWords("0983") : Helper.Helper.getWords("0984");
             pdfWords.sketch = Helper.Helper.getWords("755");
             pdfWords.member = Helper.Helper.getWords("0059");
             pdfWords._base = Helper.Helper.getWords("0193");
