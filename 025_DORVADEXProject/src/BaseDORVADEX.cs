@@ -150,7 +150,6 @@ namespace DORVADEX.Project
                 loads = new Loads(deserializeData.loads);
                 safetyFactors = new SafetyFactors(deserializeData.safetyFactors);
 
-                sr.Close();
                 return true;
             }
             catch (Exception e)

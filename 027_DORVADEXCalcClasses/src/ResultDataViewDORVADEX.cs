@@ -72,7 +72,6 @@ namespace DORVADEX.CalcClasses
             {
                 errors = "";
             }
-            warnings = resultData.warning ?? "";
             picture = GetProductPicture(product);
             pdfImage = getPdfImage();
             approval = getApproval();
