@@ -185,7 +185,7 @@ namespace MRC.Calculate
             }
             if(area.connectionType.Equals(ConnectionType.DOUBLE) && connectionLayout.member3.coordinates!=null)
             {
-                coord = connectionLayout.member1.coordinates;
+                coord = connectionLayout.member3.coordinates;
                 inputForces = new[] { designActions.Md, designActions.Hd, designActions.Vd };
                 connectionLayout.member3.forces = CalculateForceDistribution(coord, inputForces, nsp);
             }
