@@ -738,8 +738,9 @@ namespace GARVEDOR
         /// <summary>
         /// Runs the engine executable from the application base directory, hidden, with the quoted
         /// JSON path and "np" as arguments. exitCode starts at -1 and stays there if starting,
-        /// waiting or reading the code throws, which leads to the failure box. Any non-negative
-        /// code counts as success and leads to polling for the output file.
+        /// waiting or reading the code throws, which leads to the failure box. A non-negative
+        /// code counts as success when the output file was written, and leads to polling for it;
+        /// without the file the failure box is shown.
         /// </summary>
         private void StartProcess(global::GARVEDOR.Pdf.Pdf pdf)
         {
@@ -777,7 +778,7 @@ namespace GARVEDOR
 
             Mouse.OverrideCursor = Cursors.Arrow;
 
-            if (exitCode >= 0)
+            if (exitCode >= 0 && File.Exists(pdf.pdfInfo.resourcesPath + pdf.pdfInfo.fileName))
             {
                 bool pdfExists = false;
                 // Leaves only when the report file exists in the report's resourcesPath and the

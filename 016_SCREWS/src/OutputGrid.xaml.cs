@@ -404,7 +404,7 @@ namespace SCREWS
 
             Mouse.OverrideCursor = System.Windows.Input.Cursors.Arrow;
 
-            if (exitCode >= 0)
+            if (exitCode >= 0 && File.Exists(pdf.pdfInfo.resourcesPath + pdf.pdfInfo.fileName))
             {
                 bool exist = false;
                 while (!exist || (!p.HasExited))

@@ -1454,7 +1454,7 @@ namespace DORVADEX
 
             Mouse.OverrideCursor = Cursors.Arrow;
 
-            if (exitCode >= 0)
+            if (exitCode >= 0 && File.Exists(pdf.pdfInfo.resourcesPath + pdf.pdfInfo.fileName))
             {
                 bool condition = false;
                 while (!condition || !pr.HasExited)
