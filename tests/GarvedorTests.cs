@@ -129,6 +129,11 @@ namespace Tests
             Assert.Equal(1.684743, result.verification.juf, 6);
             Assert.Equal(1, result.verification.alphac);
             Assert.Equal(0, result.verdict);
+            // A pattern with no F1 row does not cover the F1 load
+            Plate plate = data.datafile.plates.Single(x => x.products_code.Exists(y => y.name == "AB9090"));
+            List<Condition_use> withoutF1 = plate.conditions_use.FindAll(x => x.nail_pattern == "maximum" && x.type_load != "F1");
+            Assert.Contains(Helper.Helper.getWords("0103"), Validate.StartValidation(project, DoCalc.calculate.loads, withoutF1, plate,
+                plate.simplified_geom.Find(x => x.ID_code == plate.products_code.Single(y => y.name == "AB9090").ID), data.datafile.materials));
 
             // On concrete: the wood-to-wood pattern does not apply; the concrete one takes its own F1 capacity,
             // frdj(F1) = min(5.9 * 1 / 1.3, 5.9 * 0.8 / 1.3)

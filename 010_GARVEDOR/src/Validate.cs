@@ -182,10 +182,10 @@ namespace GARVEDOR
         {
             bool check = true;
 
-            // The load at index i is matched to the label F(i+1), so index 1 needs a row labelled
-            // F2 and index 2 needs F3; the loop starts at index 1. The first uncovered non-zero
+            // The load at index i is matched to the label F(i+1), so index 0 needs a row labelled
+            // F1 and index 1 needs F2. The first uncovered non-zero
             // load stops the loop, so at most one warning is added.
-            for (int i = 1; i < loads.Count; i++)
+            for (int i = 0; i < loads.Count; i++)
             {
                 if (loads[i] != 0 && !conditionUse.Exists(x => x.type_load.Equals("F" + (i + 1))))
                 {
