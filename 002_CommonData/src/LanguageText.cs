@@ -30,8 +30,8 @@ namespace CommonData
             OleDbCommand cmd = new OleDbCommand();
             cmd.Connection = conn;
             cmd.CommandText =
-              "INSERT INTO LanguageText (ID,LanguageId,WordKey,LanguageText,acp,muf,muc,galdavo) " +
-              "VALUES(@ID,@LanguageId,@WordKey,@LanguageText,@acp,@muf,@muc,@galdavo)";
+              "INSERT INTO LanguageText (ID,LanguageId,WordKey,LanguageText,screws,nailingPlates) " +
+              "VALUES(@ID,@LanguageId,@WordKey,@LanguageText,@screws,@nailingPlates)";
 
             cmd.Parameters.Add("@ID", OleDbType.Integer, 32);
             cmd.Parameters.Add("@LanguageId", OleDbType.Integer, 32);
