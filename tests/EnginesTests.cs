@@ -155,6 +155,12 @@ namespace Tests
             Assert.Equal(1, result.verdict);
             data.projectArea.layout.nPar = 3;
 
+            // A 6 mm screw, not predrilled, in timber above 500 kg/m3 keeps the minimum distances of 420 to 500 kg/m3.
+            data.projectArea.member1.material.rho_k = 510;
+            result = (MRC.Calculate.ResultDataMRC)Run(new DORVADEX.CalcDefinerMRC(), data, Screw("TSCS06120"), out calc);
+            Assert.Equal(7 * 6, result.member1.spacingAndEdgesDistaces.minimumEdges.a2EC5, 6);
+            data.projectArea.member1.material.rho_k = 385;
+
             // Rejected: 30 kN variable shear.
             ((VariableLoadsMRC)data.loads.variable).vq = 30;
             Assert.Equal(0, Run(new DORVADEX.CalcDefinerMRC(), data, Screw("TSHX08160"), out calc).verdict);

@@ -164,7 +164,7 @@ namespace MRC.Calculate
                         }
                         minimumEdges.a4cEC5 = 5 * d;
                     }
-                    else if (rho_k >= 420 && rho_k <= 500)
+                    else if (rho_k >= 420)
                     {
                         minimumEdges.a1EC5 = (7 + 8 * Math.Abs(Math.Cos(newAlpha))) * d;
                         minimumEdges.a2EC5 = 7 * d;
