@@ -601,7 +601,7 @@ namespace GARVEDOR
                     }
                 }
             }
-            else if (column.Contains("Picture"))
+            else if (column.Contains(Helper.Helper.getWords("928"))) //compare to Picture
             {
                 pdfid = result.plate.datasheet_pdf_ID;
                 if (selectedLanguage.ID > 1)

@@ -1291,7 +1291,7 @@ namespace DORVADEX
 
                     pdfID = ID;
                 }
-                else if (column.Contains("Picture"))
+                else if (column.Contains(Helper.Helper.getWords("928")))
                 {
                     int ID = result.product.dowel.dowel_type_infos.FirstOrDefault(x => x.language_ID == 1).datsheet_pdf_ID;
                     Dowel_type_info selectedLangInfo = result.product.dowel.dowel_type_infos.FirstOrDefault(x => x.language_ID == selectedLanguage.ID);
