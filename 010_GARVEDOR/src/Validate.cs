@@ -183,8 +183,8 @@ namespace GARVEDOR
             bool check = true;
 
             // The load at index i is matched to the label F(i+1), so index 0 needs a row labelled
-            // F1 and index 1 needs F2. The first uncovered non-zero
-            // load stops the loop, so at most one warning is added.
+            // F1 and index 1 needs F2. The first uncovered non-zero load stops the loop, so at
+            // most one warning is added.
             for (int i = 0; i < loads.Count; i++)
             {
                 if (loads[i] != 0 && !conditionUse.Exists(x => x.type_load.Equals("F" + (i + 1))))
